@@ -1,0 +1,37 @@
+using System;
+using System.Data.SqlTypes;
+
+namespace PrilaDex.WebAPI.Base.ExtensionMethods
+{
+	public sealed class DateTimeExt
+	{
+		/// <summary>
+		/// Zwraca bezpieczną datę (bez śmiecia) w bazie SQL
+		/// </summary>
+		/// <param name="date"></param>
+		/// <returns>Bezpieczna data</returns>
+		public static DateTime SafeSqlDateTime(DateTime date)
+		{
+			if (date < SqlDateTime.MinValue.Value)
+			{
+				return SqlDateTime.MinValue.Value;
+			}
+
+			if (date > SqlDateTime.MaxValue.Value)
+			{
+				return SqlDateTime.MaxValue.Value;
+			}
+
+			return date;
+		}
+
+		public static DateTime SafeSqlDateTimeOrNow(DateTime? date)
+		{
+			return SafeSqlDateTime(date ?? DateTime.Now);
+		}
+
+        public static bool IsFirstDayOfQuarter(DateTime date) {
+            return date.Day == 1 && (date.Month == 1 || date.Month == 4 || date.Month == 7 || date.Month == 10);
+        }
+	}
+}

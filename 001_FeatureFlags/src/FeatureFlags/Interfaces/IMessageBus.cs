@@ -1,0 +1,23 @@
+using System;
+
+namespace PrilaDex.WebAPI.Base.Interfaces
+{
+    [System.Obsolete(@"Ten interfejs nie jest już wspierany, naelży skorzystać z interfejsu Microsoft.Extensions.Logging.ILogger")]
+    public interface IMessageBus
+    {
+        void SendMessage(string message);
+
+        void SendMessage(enumMessageType type, string message);
+
+        void SendMessage(Exception exc);
+    }
+
+    public enum enumMessageType
+    {
+        Info,
+
+        Warning,
+
+        Error
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrilaDex.WebAPI.Base.Interfaces
+{
+    public interface IModuleLicenseVerificationService
+    {
+        bool IsModuleLicensed(string moduleCode);
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrilaDex.WebAPI.Base.Interfaces
+{
+    public interface IPasswordEncrypter
+    {
+        string Encrypt(string plain);
+
+        string Decrypt(string encrypted);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace PrilaDex.WebAPI.Core.Exceptions
+{
+    public class ApplicationUsersNotDefinedException : Exception
+    {
+        public ApplicationUsersNotDefinedException() : base("Nie zdefiniowano użytkowników Symfonii")
+        {
+        }
+    }
+}

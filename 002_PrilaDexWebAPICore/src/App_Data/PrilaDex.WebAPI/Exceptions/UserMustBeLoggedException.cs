@@ -1,0 +1,11 @@
+using System;
+
+namespace PrilaDex.WebAPI.Core.Exceptions
+{
+    public class UserMustBeLoggedException : Exception
+    {
+        public UserMustBeLoggedException()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace PrilaDex.WebAPI.Core.Exceptions
+{
+    public class InvalidWorkModeException : System.Exception
+    {
+        public InvalidWorkModeException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrilaDex.WebAPI.Core.Interfaces
+{
+    public interface IConditionalApiModule : IApiModule
+    {
+        ConditionalLoadResult CanLoad();
+    }
+}

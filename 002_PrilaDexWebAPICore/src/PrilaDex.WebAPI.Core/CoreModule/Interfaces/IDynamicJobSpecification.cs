@@ -1,0 +1,7 @@
+namespace PrilaDex.WebAPI.Core.Interfaces
+{
+    public interface IDynamicJobSpecification
+    {
+        void RefreshJobSpecificationSettings(JobSpecification jobSpecification);
+    }
+}

@@ -1,0 +1,8 @@
+namespace PrilaDex.WebAPI.Module.Sales.Models
+{
+	public enum enumPrintCodeOrName
+	{
+		Code = 1,
+		Name = 2
+	}
+}

@@ -1,0 +1,7 @@
+namespace Lorvomex.WebApi.Domain.Interfaces
+{
+    public interface IHmInstallPath
+    {
+        string Get();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lorvomex.WebApi.Domain.Interfaces
+{
+    public interface IWebApiRegistryService
+    {
+        bool IsPreviousConfigurationFileExists();
+        string GetPreviousConfigurationFilePath();
+        string GetCurrentInstallationDir();
+    }
+}

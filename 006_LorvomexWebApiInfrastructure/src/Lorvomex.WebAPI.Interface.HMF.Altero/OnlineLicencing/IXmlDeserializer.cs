@@ -1,0 +1,7 @@
+namespace PrilaDex.WebAPI.OnlineLicencing
+{
+    public interface IXmlDeserializer
+    {
+        T Deserialize<T>(string xmlString);
+    }
+}

@@ -1,0 +1,32 @@
+using Lorvomex.WebApi.Infrastructure.DatabaseModels;
+using AutoMapper;
+using PrilaDex.WebAPI.Interface.Purchases.ViewModels;
+using Lorvomex.WebApi.Infrastructure.Models;
+using System;
+using PrilaDex.WebAPI.Interface.Enums;
+
+namespace Lorvomex.WebApi.Infrastructure.Mappings
+{
+    class PurchaseDocumentProfile : Profile
+    {
+        public PurchaseDocumentProfile()
+        {
+            CreateMap<DocumentModel, PurchaseDocumentListElement>()
+                .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.Id))
+                .ForMember(dest => dest.Canceled, opt => opt.MapFrom(src => (enumCalculationType)src.Canceled))
+                .ForMember(dest => dest.Buffer, opt => opt.MapFrom(src => Convert.ToBoolean(src.Buffer)))
+                .ForMember(desc => desc.Settled, opt => opt.MapFrom(src => Convert.ToBoolean(src.Settled)))
+                .ForMember(desc => desc.IssuerId, opt => opt.MapFrom(src => src.IssuerOid ?? 0))
+                .ForMember(dest => dest.SellerId, opt => opt.MapFrom(src => src.SellerOid))
+                .ForMember(desc => desc.DelivererId, opt => opt.MapFrom(src => src.DelivererOid))
+                .ForMember(desc => desc.DelivererId, opt => opt.MapFrom(src => src.DelivererOid))
+                .ForMember(desc => desc.DepartmentId, opt => opt.MapFrom(src => src.DepartmentOid ?? 0))
+                .ForMember(desc => desc.NetValuePLN, opt => opt.MapFrom(src => Convert.ToDecimal(src.NetValuePLN)))
+                .ForMember(dest => dest.VatValuePLN, opt => opt.MapFrom(src => Convert.ToDecimal(src.VatValuePLN)))
+                .ForMember(dest => dest.NetValue, opt => opt.MapFrom(src => Convert.ToDecimal(src.NetValue)))
+                .ForMember(desc => desc.GrossValue, opt => opt.MapFrom(src => Convert.ToDecimal(src.GrossValue)))
+                .ForMember(desc => desc.ForeignDocumentDate, opt => opt.Ignore())
+                .ReverseMap();
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Lorvomex.WebApi.Infrastructure.Models;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
+
+namespace Lorvomex.WebApi.Infrastructure.ValidationAttributes
+{
+    public class ValidateEachItemAttribute : ValidationAttribute
+    {
+        protected readonly List<ValidationResult> _validationResults = new List<ValidationResult>();
+        public ValidateEachItemAttribute()
+        { }
+
+        protected override ValidationResult IsValid(object value, ValidationContext validationContext)
+        {
+            if (value == null)
+                return ValidationResult.Success;
+
+            var enumerableValue = value as IEnumerable<ColumnFilterCriteriaModel>;
+            if (enumerableValue == null)
+                throw new InvalidCastException("Atrybut walidacji ValidateEachItemAttribute może być zastosowany tylko do właściwości implementujących interfejs IEnumerable.");
+
+            _validationResults.Clear();
+
+            // Sprawdzamy każdy element kolekcji
+            var isSuccess = true;
+            foreach (var item in enumerableValue.Select((val, i) => new { val, i }))
+            {
+                var context = new ValidationContext(item.val)
+                { MemberName = $"item[{item.i}]" };
+                isSuccess &= Validator.TryValidateObject(item.val, context, _validationResults, validateAllProperties: true);
+            }
+
+            if (isSuccess)
+                return ValidationResult.Success;
+
+
+            return new ValidationResult("Kolekcja zawiera błędne dane:" + Environment.NewLine +
+                string.Join($",{Environment.NewLine}", _validationResults.Select(r => r.ErrorMessage)),
+                new[] { validationContext.MemberName });
+        }
+    }
+}

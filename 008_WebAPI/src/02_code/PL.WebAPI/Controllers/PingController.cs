@@ -1,0 +1,57 @@
+using System.Net;
+using System.Web;
+using System.Web.Http;
+using System.Web.Http.Description;
+using Asp.Versioning;
+using PrilaDex.WebAPI.Attributes;
+using PrilaDex.WebAPI.Base.Interfaces;
+using PrilaDex.WebAPI.Core.Attributes;
+using PrilaDex.WebAPI.Core.Base;
+using PrilaDex.WebAPI.Core.Exceptions;
+using PrilaDex.WebAPI.Core.Interfaces;
+using PrilaDex.WebAPI.Core.Models;
+using PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces;
+using PrilaDex.WebAPI.Core.Wrappers;
+using PrilaDex.WebAPI.Interface.Attributes;
+using PrilaDex.WebAPI.Interface.Interfaces;
+using PrilaDex.WebAPI.Interface.ViewModels;
+using PrilaDex.WebAPI.Objects;
+using PrilaDex.WebAPI.DAL.MultiConnection.Interfaces;
+using PrilaDex.WebAPI.Interfaces;
+using Swashbuckle.Swagger.Annotations;
+using PrilaDex.WebAPI.Exceptions;
+
+namespace PrilaDex.WebAPI.Controllers
+{
+    [ExceptionLogHandling]
+    [ApiVersion(2025.1)]
+    [ApiVersion(2025.2)]
+    [ApiVersion(2026.0)]
+    [ControllerName("Ping")]
+    public class PingController : AdvancedApiController, IPingController
+    {
+        private readonly IPingService _pingService;
+        public PingController(IPingService pingService)
+        {
+            _pingService = pingService;
+        }
+
+        #region Get
+
+        /// <summary>
+        /// Send a ping to preview if the webapi is running
+        /// </summary>
+        /// <returns>Returns the ping</returns>
+        [HttpGet]
+        [WebApiRoute]
+        [WebApiRoute(assignVersion: true)]
+        [SwaggerResponse(HttpStatusCode.OK, type: typeof(Ping))]
+        public IHttpActionResult Get()
+        {
+            var ping = _pingService.Get();
+            return Ok(ping);
+        }
+
+        #endregion // Get
+    }
+}

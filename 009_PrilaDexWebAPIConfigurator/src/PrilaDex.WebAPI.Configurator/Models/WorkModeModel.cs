@@ -1,0 +1,17 @@
+using System;
+
+namespace PrilaDex.WebAPI.Configurator.Models
+{
+    public class WorkModeModel
+    {
+        public int Id
+        {
+            get; set;
+        }
+
+        public String Name
+        {
+            get; set;
+        }
+    }
+}
