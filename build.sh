@@ -1,0 +1,11 @@
+#!/usr/bin/env bash
+# Builds every project of the solution and runs all tests: ./build.sh
+set -euo pipefail
+cd "$(dirname "$0")"
+# The local feed: placeholder packages from stubs/ that the first restore needs.
+mkdir -p stubs/feed
+if [ ! -f stubs/feed/Microsoft.Data.SqlClient.SNI.2.0.0.nupkg ]; then
+  dotnet pack stubs/Microsoft.Data.SqlClient.SNI/Microsoft.Data.SqlClient.SNI.csproj -o stubs/feed -v q -nologo
+fi
+dotnet build PrilaDex.WebAPI.sln -nologo -v q
+dotnet test PrilaDex.WebAPI.sln --no-build -nologo
