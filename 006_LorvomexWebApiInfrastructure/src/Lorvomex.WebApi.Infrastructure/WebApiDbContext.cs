@@ -78,7 +78,7 @@ namespace Lorvomex.WebApi.Infrastructure
             {
                 var lease = _lease;
                 _lease = null;
-                lease.Dispose();
+                ((IDisposable)lease).Dispose();
             }
             else
             {

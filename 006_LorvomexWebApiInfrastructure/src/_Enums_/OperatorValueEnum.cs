@@ -35,5 +35,11 @@ namespace Lorvomex.WebApi.Infrastructure.Enums
         /// Filter - istnieje tylko w przypadku wewnętrznego odwołania. Filtrowanie na sobie nigdy nie przypisywane
         /// </summary>
         Filter,
+
+        // Nazwy używane przez kontrolery (003) i DynamicFilterCriteriaModelBinder (002)
+        [Description("=")]
+        Equals = Equal,
+
+        Multiple = Filter,
     }
 }

@@ -12,7 +12,8 @@ namespace Lorvomex.WebAPI.Module.RepX.Customization.Functions
     internal class GetCompanyAddressForDocument : GetCompanyDataBase
     {
         private readonly ITranslateTextService _translateTextService;
-        private string _localization;
+        [ThreadStatic]
+        private static string _localization;
         private readonly string[] _addressProperties = new string[] { nameof(CompanyData.City), nameof(CompanyData.PostalCode), nameof(CompanyData.Street),
             nameof(CompanyData.ApartmentNo), nameof(CompanyData.HouseNo), nameof(CompanyData.Country)};
 
@@ -25,6 +26,8 @@ namespace Lorvomex.WebAPI.Module.RepX.Customization.Functions
         {
             _translateTextService = translateTextService;
         }
+
+        public override int MaxOperandCount => -1;
 
         /// <summary>
         /// Evaluate function
@@ -46,7 +49,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Customization.Functions
 
             _localization = operands?.Length > 3 ? operands[3]?.ToString() : null;
             CompanyData companyData = base.GetCompanyData(isDepartmentFunction, operands);
-            IEnumerable<PropertyInfo> propsToOmmit = propsNameToOmmit.Select(sto => typeof(GetCompanyDataResult).GetProperty(sto))
+            IEnumerable<PropertyInfo> propsToOmmit = propsNameToOmmit.Select(sto => typeof(CompanyData).GetProperty(sto))
                 .Where(x => x != default(PropertyInfo))
                 .ToList();
             foreach (PropertyInfo prop in propsToOmmit)

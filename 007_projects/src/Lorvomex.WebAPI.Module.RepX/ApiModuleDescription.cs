@@ -21,6 +21,9 @@ using PrilaDex.WebAPI.Core.Interfaces;
 using PrilaDex.WebAPI.DAL.SQLCreator.Interfaces;
 using PrilaDex.WebAPI.Services;
 using Lorvomex.WebApi.Infrastructure;
+using Lorvomex.WebApi.Domain.Interfaces;
+using PrilaDex.WebAPI.Module.Common.Models.EntityFrameworkCore;
+using PrilaDex.WebAPI.Module.Common.Repositories.EntityFrameworkCore;
 using Unity;
 using System;
 using System.Collections.Generic;
@@ -96,7 +99,7 @@ namespace Lorvomex.WebAPI.Module.RepX {
             unityContainer.RegisterType<ITranslateTextService, TranslateTextService>();
             unityContainer.RegisterType<Services.IReportService, ReportService>();
             unityContainer.RegisterSingleton<ISymmetricCryptographyService, DefaultSymmetricCryptographyService>();
-            unityContainer.RegisterSingleton<ICurrentUserService, CurrentUserService>();
+            // ICurrentUserService -> CurrentUserService: rejestruje host (UnityConfig); klasa hosta nie jest widoczna z modułu
             unityContainer.RegisterType<ILoginService, LoginServiceOverride>();
 
             unityContainer.RegisterType<IKsefDocumentXmlRepository, KsefDocumentXmlRepository>();
@@ -107,6 +110,10 @@ namespace Lorvomex.WebAPI.Module.RepX {
             unityContainer.RegisterType<IKsefCertificatesService, KsefCertificatesService>();
             unityContainer.RegisterType<ICryptographyService, CryptographyService>();
             unityContainer.RegisterType<IKsefCertificatesRepository, KsefCertificatesRepository>();
+
+            WebApiDbContext.RegisterEntities(new[] { typeof(DepartmentModel), typeof(InventoryModel) });
+            unityContainer.RegisterType<IGenericRepository<DepartmentModel>, DepartmentsRepository>();
+            unityContainer.RegisterType<IGenericRepository<InventoryModel>, InventoriesRepository>();
 
             ColumnImageProvider.Instance = new CustomFieldsColumnImageProvider();
             CustomFunctions.Register(unityContainer.Resolve<AmountToWords>());

@@ -468,6 +468,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Services
             {
                 var hmfFactory = container.Resolve<PrilaDex.HMF.Objects.CHFactory>();
                 hmfFactory.ClearAndEmptyKomunikaty();
+                ModelState.Clear();
                 using (var bF = container.Resolve<PrilaDex.HMF.Objects.CFunkcja>())
                 {
                     returnCode = action(bF);

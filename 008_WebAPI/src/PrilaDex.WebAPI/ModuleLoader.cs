@@ -120,7 +120,7 @@ public class ModuleLoader : IModuleLoader
             _logger.LogWarning($"[{module.ModuleName}] {result.Reason}");
         }
 
-        return conditionalModule.CanLoad().CanLoad;
+        return result.CanLoad;
     }
 
     private bool IsModuleDisabled(string fileName)

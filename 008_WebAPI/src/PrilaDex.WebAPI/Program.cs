@@ -33,6 +33,7 @@ public class Program
 
     #endregion shutdown handler
 
+    private static readonly ConsoleCtrlDelegate _consoleCtrlHandler = ConsoleCtrlCheck;
     private static AppHosting _hostingService;
     private static IUnityContainer _container;
 
@@ -52,7 +53,7 @@ public class Program
     {
         AppDomain.CurrentDomain.AssemblyResolve += LorvomexDomainWebApiModules_AssemblyResolve;
         AppDomain.CurrentDomain.AssemblyResolve += SerilogSinks_AssemblyResolve;
-        SetConsoleCtrlHandler(ConsoleCtrlCheck, true);
+        SetConsoleCtrlHandler(_consoleCtrlHandler, true);
         AppDomain.CurrentDomain.UnhandledException += delegate
         {
             CleanUpBeforeShutdown();
@@ -75,7 +76,7 @@ public class Program
     {
         try
         {
-            _container = UnityConfig.CreateUnityContainer(setupAssemblyResolver: true);
+            _container = UnityConfig.CreateUnityContainer(debug: true);
 
             var logger = _container.Resolve<ILogger>();
 

@@ -316,7 +316,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
                 else if (stringVal.Substring(5, 1) == "1")
                 {
                     text += " jeden";
-                    if (text == " jeden")
+                    if (stringVal.Substring(3, 3) == "001")
                     {
                         fraction = "tysiąc";
                     }
@@ -830,7 +830,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
                 else if (stringVal.Substring(5, 1) == "1")
                 {
                     text += " jeden";
-                    if (text == " jeden")
+                    if (stringVal.Substring(3, 3) == "001")
                     {
                         fraction = "tysiąc";
                     }
@@ -1057,7 +1057,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
             {
                 string text = null;
                 string stringVal = null;
-                string fraction = "millions";
+                string fraction = "million";
                 val = val.Replace("-", "").Replace(" ", "").Replace("\u00A0", "");
                 if (!val.Contains(","))
                 {
@@ -1076,7 +1076,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
 
                 if (stringVal.Substring(0, 1) == "1")
                 {
-                    text += " hundred";
+                    text += " one hundred";
                 }
                 else if (stringVal.Substring(0, 1) == "2")
                 {
@@ -1194,17 +1194,17 @@ namespace PrilaDex.WebAPI.Base.Helpers
                 else if (stringVal.Substring(2, 1) == "2")
                 {
                     text += " two";
-                    fraction = "millions";
+                    fraction = "million";
                 }
                 else if (stringVal.Substring(2, 1) == "3")
                 {
                     text += " three";
-                    fraction = "millions";
+                    fraction = "million";
                 }
                 else if (stringVal.Substring(2, 1) == "4")
                 {
                     text += " four";
-                    fraction = "millions";
+                    fraction = "million";
                 }
                 else if (stringVal.Substring(2, 1) == "5")
                 {
@@ -1236,7 +1236,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
 
                 if (stringVal.Substring(3, 1) == "1")
                 {
-                    text += " hundred";
+                    text += " one hundred";
                 }
                 else if (stringVal.Substring(3, 1) == "2")
                 {
@@ -1355,17 +1355,17 @@ namespace PrilaDex.WebAPI.Base.Helpers
                 else if (stringVal.Substring(5, 1) == "2")
                 {
                     text += " two";
-                    fraction = "thousands";
+                    fraction = "thousand";
                 }
                 else if (stringVal.Substring(5, 1) == "3")
                 {
                     text += " three";
-                    fraction = "thousands";
+                    fraction = "thousand";
                 }
                 else if (stringVal.Substring(5, 1) == "4")
                 {
                     text += " four";
-                    fraction = "thousands";
+                    fraction = "thousand";
                 }
                 else if (stringVal.Substring(5, 1) == "5")
                 {
@@ -1395,7 +1395,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
 
                 if (stringVal.Substring(6, 1) == "1")
                 {
-                    text += " hundred";
+                    text += " one hundred";
                 }
                 else if (stringVal.Substring(6, 1) == "2")
                 {

@@ -20,6 +20,13 @@ namespace PrilaDex.WebAPI.Base.Enums
         StructuredToKsefAutoGov = 3,
 
         [Description(@"Faktura ustrukturyzowana - automatyczna wysyłka tylko do Lorvomex KSeF")]
-        StructuredToKsefAutoSymf = 4
+        StructuredToKsefAutoSymf = 4,
+
+        // Wartość domyślna tras ({invoiceKind:IssueInvoiceKind=-1}) pod nazwami używanymi w kontrolerach (004)
+        [Description(@"Bez KSeF")]
+        Default = Legacy,
+
+        [Description(@"Bez KSeF")]
+        Receipt = Legacy
     }
 }

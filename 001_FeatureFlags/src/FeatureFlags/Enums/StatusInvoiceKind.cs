@@ -5,6 +5,11 @@ namespace PrilaDex.WebAPI.Base.Enums
         NoInvoice = -1,
         ForcedPaper = 0,
         EInvoice = 1,
-        Structured = 2
+        Structured = 2,
+
+        // Nazwy używane przez UtilityProvider.DetermineIssueInvoiceKind (002)
+        Einvoice = EInvoice,
+        EinvoiceFromValue = Structured,
+        Normaly = ForcedPaper
     }
 }

@@ -3,14 +3,14 @@ using System.Data.SqlTypes;
 
 namespace PrilaDex.WebAPI.Base.ExtensionMethods
 {
-	public sealed class DateTimeExt
+	public static class DateTimeExt
 	{
 		/// <summary>
 		/// Zwraca bezpieczną datę (bez śmiecia) w bazie SQL
 		/// </summary>
 		/// <param name="date"></param>
 		/// <returns>Bezpieczna data</returns>
-		public static DateTime SafeSqlDateTime(DateTime date)
+		public static DateTime SafeSqlDateTime(this DateTime date)
 		{
 			if (date < SqlDateTime.MinValue.Value)
 			{
@@ -25,12 +25,18 @@ namespace PrilaDex.WebAPI.Base.ExtensionMethods
 			return date;
 		}
 
-		public static DateTime SafeSqlDateTimeOrNow(DateTime? date)
+		public static DateTime SafeSqlDateTimeOrNow(this DateTime? date)
 		{
 			return SafeSqlDateTime(date ?? DateTime.Now);
 		}
 
-        public static bool IsFirstDayOfQuarter(DateTime date) {
+		// 003 wywołuje także na DateTime (nie DateTime?)
+		public static DateTime SafeSqlDateTimeOrNow(this DateTime date)
+		{
+			return SafeSqlDateTimeOrNow((DateTime?)date);
+		}
+
+        public static bool IsFirstDayOfQuarter(this DateTime date) {
             return date.Day == 1 && (date.Month == 1 || date.Month == 4 || date.Month == 7 || date.Month == 10);
         }
 	}

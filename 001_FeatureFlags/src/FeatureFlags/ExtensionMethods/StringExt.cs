@@ -1,8 +1,8 @@
 namespace PrilaDex.WebAPI.Base.ExtensionMethods
 {
-	public sealed class StringExt
+	public static class StringExt
 	{
-		public static string SafeNull(string txt)
+		public static string SafeNull(this string txt)
 		{
 			return string.IsNullOrEmpty(txt)
 				? string.Empty

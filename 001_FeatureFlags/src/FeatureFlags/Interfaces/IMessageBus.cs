@@ -18,6 +18,15 @@ namespace PrilaDex.WebAPI.Base.Interfaces
 
         Warning,
 
-        Error
+        Error,
+
+        // Te same rodzaje pod nazwami używanymi w modułach (003, 004, 008)
+        INFO = Info,
+        mtInformation = Info,
+        mtWarning = Warning,
+        mtError = Error,
+        // komunikaty "nie znaleziono" w kontrolerach; loggery znają tylko Info/Warning/Error
+        Debug = Info,
+        Azure = Info
     }
 }

@@ -124,7 +124,11 @@ namespace PrilaDex.WebAPI.Base.Helpers
                 if (iter == 1 && safeIssueDate.Year < 2011)
                     continue;
 
-                if (safeIssueDate == easterRelated[iter])
+                // Wigilia jest dniem wolnym od 2025 roku
+                if (iter == 7 && safeIssueDate.Year < 2025)
+                    continue;
+
+                if (safeIssueDate.Date == easterRelated[iter])
                     return false;
             }
 

@@ -84,7 +84,7 @@ namespace PrilaDex.WebAPI.Services
 
         public void SendMessage(Exception exc)
         {
-            _logger.LogInformation(exc, exc.Message);
+            _logger.LogError(exc, exc.Message);
         }
 
         public void Warn(Exception exception)

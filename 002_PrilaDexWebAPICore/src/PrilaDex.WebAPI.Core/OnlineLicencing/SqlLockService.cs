@@ -40,7 +40,7 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Services
 		}
 
 		// events
-		public event EventHandler ConnectionRestored;
+		public event EventHandler<ConnectionRestoredEventArgs> ConnectionRestored;
 		private void KeepAlive()
 		{
 			_ = Task.Run(async () =>
@@ -119,7 +119,8 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Services
 					if (HandleConnectionException(ex))
 					{
 						// Jeżeli błąd dotyczył połączenia i udało się je przywrócić, próbuj ponownie
-						return LockResource(resourceId, limit);
+						_semaphore.Release();
+						try { return LockResource(resourceId, limit); } finally { _semaphore.Wait(); }
 					}
 
 					_logger.LogError(ex, $"Błąd podczas zakładania blokady na zasób:{resourceId}");
@@ -195,7 +196,8 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Services
 					if (HandleConnectionException(ex))
 					{
 						// Jeżeli błąd dotyczył połączenia i udało się je przywrócić, próbuj ponownie
-						return UnlockResource(resourceId, limit);
+						_semaphore.Release();
+						try { return UnlockResource(resourceId, limit); } finally { _semaphore.Wait(); }
 					}
 
 					_logger.LogError(ex, $"Błąd podczas zdejmowania blokady z zasobu:" + resourceId);
@@ -371,7 +373,7 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Services
 					KeepAlive();
 				}
 
-				ConnectionRestored?.Invoke(this, EventArgs.Empty);
+				ConnectionRestored?.Invoke(this, new ConnectionRestoredEventArgs { IsFullReset = true });
 
 				return true;
 			}

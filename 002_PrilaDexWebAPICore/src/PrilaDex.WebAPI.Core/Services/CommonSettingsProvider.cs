@@ -31,6 +31,7 @@ namespace PrilaDex.WebAPI.Core.Services
         public bool HMF_OSS { get; private set; }
         public bool HMF_B2BCStore { get; private set; }
         public bool HMF_Visible { get; private set; }
+        public bool HMF_Altero { get; private set; }
         public int HMF_WorkMode { get; private set; }
         public int HMF_WatchdogIntervalSeconds { get; private set; }
         public int HMF_WatchdogMaxRealizationTimeSeconds { get; private set; }
@@ -72,6 +73,7 @@ namespace PrilaDex.WebAPI.Core.Services
             HMF_OSS = settingsProvider.GetBool("HMF", "Oss", false);
             HMF_B2BCStore = settingsProvider.GetBool("HMF", "B2BCStore", false);
             HMF_Visible = settingsProvider.GetBool("HMF", "Visible", false);
+            HMF_Altero = settingsProvider.GetBool("HMF", "Altero", false);
             HMF_WorkMode = settingsProvider.GetInt("HMF", "WorkMode", 1);
             HMF_Server = settingsProvider.GetString("HMF", "Server");
             HMF_Database = settingsProvider.GetString("HMF", "Database");

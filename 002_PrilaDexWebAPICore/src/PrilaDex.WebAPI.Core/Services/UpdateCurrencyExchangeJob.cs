@@ -55,7 +55,8 @@ namespace PrilaDex.WebAPI.Core.Services
                 var executeTimeString = _settingsProvider.GetString(updateCurrencyRatesTimeSetting);
                 if (TimeSpan.TryParse(executeTimeString, out var executeTime))
                 {
-                    jobSpecification.ExecuteRepeatInterval = TimeSpan.FromDays(1);
+                    var nextExecute = DateTime.Today.Add(executeTime);
+                    jobSpecification.ExecuteRepeatInterval = (nextExecute > DateTime.Now ? nextExecute : nextExecute.AddDays(1)) - DateTime.Now;
                 }
 
                 jobSpecification.Cancel = !isE;

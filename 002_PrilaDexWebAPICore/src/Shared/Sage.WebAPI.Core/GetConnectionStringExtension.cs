@@ -38,7 +38,7 @@ namespace PrilaDex.WebAPI.Core.Extensions
                 }
                 catch (Exception e)
                 {
-                    var logger = container.Resolve<ILogger>();
+                    var logger = container.IsRegistered<ILogger>() ? container.Resolve<ILogger>() : null;
                     logger?.LogError(e, "Error while resolving connection string: {0}", e.Message);
 
                     return string.Empty;

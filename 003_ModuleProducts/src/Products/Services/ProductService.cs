@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PrilaDex.HMF.Objects;
-using PrilaDex.WebAPI.Base.DesignPatterns.Interfaces;
 using PrilaDex.WebAPI.Base.Exceptions;
 using PrilaDex.WebAPI.Base.Extensions;
 using PrilaDex.WebAPI.Base.ExtensionMethods;
@@ -191,7 +190,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                         var catalogs = productDataAdapter.Value.GetCatalogs();
                         product.Catalog = catalogMapper.Map(katalog: tw.katalog, all: catalogs);
                         var salePriceTypes = priceTypeDataAdapter.Value.GetListOfSalePriceTypes();
-                        product.SalePrices = productPriceMapper.Map(tw: tw, priceTypes: salePriceTypes);
+                        product.SalePrices = productPriceMapper.Map(tw: tw, types: salePriceTypes);
                         product.RtfNote = _rtfNotesRepository.GetByTableIdAndElementId(22, tw.id)?.EncodeBase64();
                         if (!ModelState.IsValid)
                             throw new ModelStateIsInvalidException(ModelState);
@@ -327,13 +326,13 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                         if (criteria.Marker_From >= (short)0)
                         {
                             marker = markers.Give(criteria.Marker_From);
-                            if (marker == null) NotFound(name: nameof(criteria.Marker_From), id: criteria.Marker_From);
+                            if (marker == null) NotFound(key: nameof(criteria.Marker_From), id: criteria.Marker_From);
                             else editParams.znacznik = marker;
                         }
                         if (criteria.Marker_To >= (short)0)
                         {
                             markerTo = markers.Give(criteria.Marker_To);
-                            if (markerTo == null) NotFound(name: nameof(criteria.Marker_To), id: criteria.Marker_To);
+                            if (markerTo == null) NotFound(key: nameof(criteria.Marker_To), id: criteria.Marker_To);
                             else editParams.znacznikDo = markerTo;
                         }
                         editParams.czyZnacznikNa = criteria.Marker_Mode == enumFilterCriteriaMode.range;
@@ -453,7 +452,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                     }
                     if (product.Type == enumProductType.GoodsAndMaterials || product.Type == enumProductType.Pack)
                     {
-                        tw.szablonDost = product.DeliveryScheme.SafeNull();
+                        tw.szablonDost = (int)product.DeliveryScheme;
                         tw.stanMin = product.MinState;
                         tw.stanMax = product.MaxState;
                     }
@@ -500,7 +499,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                             if (catalog != null)
                                 Validate(tw.UstawKatalog, catalog.Oid, true);
                             else
-                                NotFound(nameof(product.Catalog), product.Catalog.Id);
+                                NotFound(nameof(product.Catalog), product.Catalog?.Id);
                         }
                     }
                     if (product.Marker > 0 & isNew || !isNew)
@@ -643,7 +642,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                         if (kind != null)
                             Validate(tw.UstawRodzaj, kind, true);
                         else
-                            NotFound(nameof(product.Kind), product.Kind.Id, product.Kind.Code);
+                            NotFound(nameof(product.Kind), product.Kind?.Id, product.Kind?.Code);
                     }
                     #endregion Ustawienia Rodzaju
                     #region Ustawienia AgriculturalPromotionFund

@@ -9,7 +9,6 @@ using PrilaDex.WebAPI.Module.Common.Extensions;
 using PrilaDex.WebAPI.Module.Products.DataAdapters;
 using PrilaDex.WebAPI.Module.Products.Exceptions;
 using PrilaDex.WebAPI.Module.Products.Interfaces;
-using PrilaDex.WebAPI.Module.Products.Interfaces.Mappers.DataAdapters;
 using PrilaDex.WebAPI.Module.Products.Models;
 using System;
 using System.Collections.Generic;
@@ -17,7 +16,6 @@ using System.IO;
 using System.Threading.Tasks;
 using PrilaDex.WebAPI.Interface.Enums;
 using Microsoft.Extensions.Logging;
-using PrilaDex.WebAPI.Module.Common.Interface.Mappers.DataAdapters;
 
 namespace PrilaDex.WebAPI.Module.Products.Services
 {

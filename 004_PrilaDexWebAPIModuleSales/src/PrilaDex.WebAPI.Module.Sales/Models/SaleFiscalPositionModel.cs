@@ -1,5 +1,4 @@
 using PrilaDex.WebAPI.DAL;
-using PrilaDex.WebAPI.Module.Enums;
 
 
 namespace PrilaDex.WebAPI.Module.Sales.Models

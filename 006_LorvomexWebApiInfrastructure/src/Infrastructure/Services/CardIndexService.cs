@@ -43,7 +43,7 @@ public class CardIndexService : ICardIndexService
         var serpInstallDir = _settingsProvider.GetString("HMF", LorvomexSerpInstallDir) ?? string.Empty;
 
 
-        var serp2KFileInfo = new System.IO.FileInfo($"{serpInstallDir}\\Resources\\{cardIndexMetadataModel.CardIndexDefinitionFileName}.xml");
+        var serp2KFileInfo = new System.IO.FileInfo(System.IO.Path.Combine(serpInstallDir, "Resources", $"{cardIndexMetadataModel.CardIndexDefinitionFileName}.xml"));
 
         if (!serp2KFileInfo.Exists)
         {

@@ -13,7 +13,7 @@ namespace Lorvomex.WebApi.Infrastructure.Mappings
         {
             CreateMap<DocumentModel, PurchaseDocumentListElement>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.Id))
-                .ForMember(dest => dest.Canceled, opt => opt.MapFrom(src => (enumCalculationType)src.Canceled))
+                .ForMember(dest => dest.Canceled, opt => opt.MapFrom(src => (enumCancelationType)src.Canceled))
                 .ForMember(dest => dest.Buffer, opt => opt.MapFrom(src => Convert.ToBoolean(src.Buffer)))
                 .ForMember(desc => desc.Settled, opt => opt.MapFrom(src => Convert.ToBoolean(src.Settled)))
                 .ForMember(desc => desc.IssuerId, opt => opt.MapFrom(src => src.IssuerOid ?? 0))

@@ -14,7 +14,7 @@ namespace Lorvomex.WebApi.Infrastructure.Mappings
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => src.Oid))
                 .ForMember(dest => dest.DocumentNumber, opt => opt.MapFrom(src => src.DocumentNumber))
                 .ForMember(dest => dest.Active, opt => opt.MapFrom(src => src.Active))
-                .ForMember(dest => dest.Canceled, opt => opt.MapFrom(src => (enumCalculationType)src.Canceled))
+                .ForMember(dest => dest.Canceled, opt => opt.MapFrom(src => (enumCancelationType)src.Canceled))
                 .ForMember(dest => dest.Buffer, opt => opt.MapFrom(src => Convert.ToBoolean(src.Buffer)))
                 .ForMember(dest => dest.Settled, opt => opt.MapFrom(src => Convert.ToBoolean(src.Settled)))
                 .ForMember(dest => dest.IssueDate, opt => opt.MapFrom(src => src.IssueDate))

@@ -34,11 +34,11 @@ namespace Lorvomex.WebApi.Infrastructure.Models
         public List<ColumnFilterCriteriaModel> Filters { get; set; }
 
         [JsonProperty(PropertyName = "pageNumber", NullValueHandling = NullValueHandling.Ignore)]
-        [Range(0, int.MaxValue, ErrorMessage = "Numer strony nie może być mniejszy niż 0.")]
+        [Range(1, int.MaxValue, ErrorMessage = "Numer strony nie może być mniejszy niż 1.")]
         public int? PageNumber { get; set; }
 
         [JsonProperty(PropertyName = "pageSize", NullValueHandling = NullValueHandling.Ignore)]
-        [Range(0, int.MaxValue, ErrorMessage = "Rozmiar strony nie może być mniejszy niż 0.")]
+        [Range(1, int.MaxValue, ErrorMessage = "Rozmiar strony nie może być mniejszy niż 1.")]
         public int? PageSize { get; set; }
 
         [JsonProperty(PropertyName = "orderBy", NullValueHandling = NullValueHandling.Ignore)]

@@ -180,7 +180,7 @@ namespace Lorvomex.WebApi.Infrastructure.Services
                     throw new IndexOutOfRangeException("W definicji 'ORDER BY' nie podano nazwy kolumny do sortowania.");
                 }
 
-                var orderBySpan = orderBy.AsSpan();
+                var orderBySpan = orderBy.Trim().AsSpan();
                 var endChar = orderBySpan[0] == '[' ? ']' : ' ';
 
                 var columnName = new StringBuilder();
@@ -382,7 +382,7 @@ namespace Lorvomex.WebApi.Infrastructure.Services
 
 
             // właściwa nazwa parametru i dwa parametry
-            var parameterName = $"@{filterColumnName}_{depth}_{index}";
+            var parameterName = $"@{filterColumnName}_{depth}_{_sqlWhereParameters.Count}";
             var parameter = CreateFilterSqlParameter(parameterName, sqlType, columnFilter);
             var countingParameter = CreateFilterSqlParameter(parameterName, sqlType, columnFilter);
 
@@ -408,7 +408,7 @@ namespace Lorvomex.WebApi.Infrastructure.Services
             if (!isNull && !isEmptyString) { return null; }
 
             if (IsLikeOperator(columnFilter.Operator) &&
-                _likeBlockedTypes.Contains(sqlType.Value))
+                sqlType.HasValue && _likeBlockedTypes.Contains(sqlType.Value))
             {
                 var typeText = sqlType.HasValue ? sqlType.Value.ToString() : "NieznanyTyp";
                 throw new ArgumentOutOfRangeException("Operator",

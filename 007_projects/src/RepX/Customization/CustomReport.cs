@@ -73,9 +73,9 @@ namespace Lorvomex.WebAPI.Module.RepX.Customization
 				{
 					parameter.Value = objectIds;
 				}
-				else if (parameter.Enabled && printParameters != null && printParameters.TryGetValue(parameter.Name, out var value) && value != null && value.GetType() == parameter.Type)
+				else if (parameter.Enabled && printParameters != null && printParameters.TryGetValue(parameter.Name, out var value) && value != null && (value.GetType() == parameter.Type || value.GetType().IsNumeric() && parameter.Type.IsNumeric()))
 				{
-					parameter.Value = value;
+					parameter.Value = XmlConverter.ToType(value, parameter.Type);
 				}
 			}
 		}

@@ -7,7 +7,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Exceptions
 	{
 		public const string SwaggerDescription = "W przypadku gdy definicja raportu RepX jest w niewspieranej lokalizacji.";
 
-		public ReportDefinitionLocationNotSupportedException(int id) : base($"Definicja raportu RepX o id: [{id}] jest w niewspieranej lokalizacji. Wspierana lokalizacja to: [{enumRepXPrintLocation.FS}].")
+		public ReportDefinitionLocationNotSupportedException(int id) : base($"Definicja raportu RepX o id: [{id}] jest w niewspieranej lokalizacji. Wspierana lokalizacja to: [{enumRepXPrintLocation.Server}].")
 		{
 		}
 	}

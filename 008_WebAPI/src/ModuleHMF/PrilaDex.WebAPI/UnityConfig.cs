@@ -124,6 +124,8 @@ namespace PrilaDex.WebAPI
         string myConnectionString = container.ResolveConnectionString();
         container.AddMemoryCache();
         container.RegisterBootstrapDbContext(myConnectionString);
+        container.RegisterEntityFramework(myConnectionString);
+        container.RegisterRepositories();
         container.RegisterUpdateExchangeRates(myConnectionString);
         container.RegisterAutoMapperConfigurationExpression();
         container.RegisterAutoMapper();

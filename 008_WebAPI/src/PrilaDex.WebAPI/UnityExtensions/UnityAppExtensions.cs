@@ -69,7 +69,7 @@ namespace PrilaDex.WebAPI.UnityExtensions
             #region HMF/MASTER
 
             container.RegisterFactory<IConnectionContainer>("MASTER", con => con.Resolve<IConnectionPool>().GetMasterConnection());
-            container.RegisterFactory<ISQLHelper>("MASTER", c => c.Resolve<SQLHelperFactory>().Create(new ParameterOverride("connectionContainer", c.Resolve<IConnectionContainer>("MASTER"))));
+            container.RegisterFactory<ISQLHelper>("MASTER", c => c.Resolve<SQLHelperFactory>(new ParameterOverride("connectionContainer", c.Resolve<IConnectionContainer>("MASTER"))).Create());
             container.RegisterType<IDBCreator, DBCreator>();
 
             #endregion
@@ -89,7 +89,7 @@ namespace PrilaDex.WebAPI.UnityExtensions
             container.RegisterFactory<int>("CurrentHMFUser", con => con.Resolve<ICurrentUserService>().GetCurrentUserId());
 
             container.RegisterType<IDBCreator, DBCreator>("HMF");
-            container.RegisterFactory<ISQLHelper>("HMF", con => con.Resolve<SQLHelperFactory>().Create(new ParameterOverride("connectionContainer", con.Resolve<IConnectionContainer>("HMF"))));
+            container.RegisterFactory<ISQLHelper>("HMF", con => con.Resolve<SQLHelperFactory>(new ParameterOverride("connectionContainer", con.Resolve<IConnectionContainer>("HMF"))).Create());
             container.RegisterType<ISQLModule, HMFSQLCreatorModule>("HMF_SQLCreator");
             container.RegisterType<ISQLModule, HMFPesimisticLockingSQLModule>("HMF_PesimisticLocking");
             container.RegisterType<IModuleSQLVersionDataAdapter, ModuleSQLVersionDataAdapter>("HMF");

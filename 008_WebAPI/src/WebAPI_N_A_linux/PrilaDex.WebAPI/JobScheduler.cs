@@ -95,7 +95,7 @@ namespace PrilaDex.WebAPI.Services
             try
             {
                 var task = new JobTask(jobType, jobSpecification, unityContainer.CreateChildContainer(), logService, sessionManager);
-                HostingEnvironment.QueueBackgroundWorkItem(async t => await task.ExecuteAsync(cancellationToken));
+                Task.Run(() => task.ExecuteAsync(cancellationToken));
                 tasks.Add(task);
             }
             catch (Exception e)

@@ -8,10 +8,7 @@ using DevExpress.XtraVerticalGrid.Data;
 using DevExpress.XtraVerticalGrid.Rows;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Configuration.Json;
-using PrilaDex.WebAPI.ApplicationServices.QueryServices.PublicClasses;
-using PrilaDex.WebAPI.Common.Models.Utilities.Updater;
 using PrilaDex.WebAPI.Configurator.Properties;
-using Lorvomex.WebApi.Infrastructure.Core.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Configuration.Install;
@@ -19,7 +16,6 @@ using System.Drawing;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using Unity;
-using XmlConfiguration;
 
 namespace PrilaDex.WebAPI.Configurator.UI
 {
@@ -559,7 +555,7 @@ namespace PrilaDex.WebAPI.Configurator.UI
             this.gridControlExperimentalFeatures.Location = new global::System.Drawing.Point(0, 0);
             this.gridControlExperimentalFeatures.MainView = this.advBandedGridViewExperimentalFeatures;
             this.gridControlExperimentalFeatures.MenuManager = this.barManager;
-            this.gridControlExperimentalFeatures.Name = "gridControlFkfUsers";
+            this.gridControlExperimentalFeatures.Name = "gridControlExperimentalFeatures";
             this.gridControlExperimentalFeatures.Size = new global::System.Drawing.Size(354, 206);
             this.gridControlExperimentalFeatures.TabIndex = 36;
             this.gridControlExperimentalFeatures.ViewCollection.AddRange(new global::DevExpress.XtraGrid.Views.Base.BaseView[] { this.advBandedGridViewExperimentalFeatures });

@@ -1,6 +1,7 @@
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 using System;
+using System.Linq;
 using System.ServiceProcess;
 using System.Windows.Forms;
 
@@ -242,11 +243,11 @@ namespace PrilaDex.WebAPI.Configurator.UI
                 int numberOfInstances = 1;
                 if (di)
                 {
-                    numberOfInstances = _configuratorService.GetModuleSettings<int>(ref rootElement, HMF, "InstancesNumber", 1);
+                    numberOfInstances = Math.Max(1, _hUsers.Sum(x => x.InstanceNumber));
                 }
                 else if (fk)
                 {
-                    numberOfInstances = _configuratorService.GetModuleSettings<int>(ref rootElement, FKF, "InstancesNumber", 1);
+                    numberOfInstances = Math.Max(1, _fUsers.Sum(x => x.InstanceNumber));
                 }
 
                 var status = _windowsServiceInstaller.RunService(mServiceName, TimeSpan.FromSeconds(90 * numberOfInstances));

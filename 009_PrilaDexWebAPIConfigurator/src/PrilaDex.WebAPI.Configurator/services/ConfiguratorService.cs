@@ -189,7 +189,7 @@ namespace PrilaDex.WebAPI.Configurator.Services
             {
                 model.Prefix = "http://";
             }
-            endpoint = endpoint.Replace(model.Prefix, String.Empty);
+            endpoint = model.Prefix == null ? endpoint : endpoint.Replace(model.Prefix, String.Empty);
 
             var indexOfPortDelimiter=endpoint.IndexOf(':');
             if(indexOfPortDelimiter>0)

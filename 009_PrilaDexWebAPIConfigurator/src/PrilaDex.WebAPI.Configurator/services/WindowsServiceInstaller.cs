@@ -96,7 +96,7 @@ namespace PrilaDex.WebAPI.Configurator.Services
                                 sc.WaitForStatus(ServiceControllerStatus.Running, timeout);
                                 sc.Refresh();
                             }
-                            catch (System.ServiceProcess.TimeoutException) { }
+                            catch (System.ServiceProcess.TimeoutException) { break; }
                         }
                     }
                 }

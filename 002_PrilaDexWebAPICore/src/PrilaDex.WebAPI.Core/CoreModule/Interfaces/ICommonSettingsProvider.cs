@@ -11,6 +11,7 @@ namespace PrilaDex.WebAPI.Core.Interfaces
         bool HMF_Run { get; }
         bool HMF_Watchdog { get; }
         bool HMF_Visible { get; }
+        bool HMF_Altero { get; }
         int HMF_WorkMode { get; }
         bool FKF_Run { get; }
         int FKF_WorkMode { get; }

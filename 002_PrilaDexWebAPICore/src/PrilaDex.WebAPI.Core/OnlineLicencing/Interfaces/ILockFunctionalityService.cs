@@ -7,7 +7,7 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces
 {
     public interface ILockFunctionalityService : ILockService
     {
-        event EventHandler ConnectionRestored;
+        event EventHandler<ConnectionRestoredEventArgs> ConnectionRestored;
         LockStatus GetLockStatus(string resourceId);
         Task<LockStatus> GetLockStatusAsync(string resourceId);
     }

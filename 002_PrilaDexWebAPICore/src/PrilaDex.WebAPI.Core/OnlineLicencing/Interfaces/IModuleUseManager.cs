@@ -13,6 +13,6 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces
         LicenceStatus GetLicenceStatus(string moduleCode, string functionalityCode);
         Task<LicenceStatus> GetLicenceStatusAsync(string moduleCode, string functionalityCode);
         WebApiLicenceDataInfo GetWebApiLicenceDataInfo();
-        Task<WebApiLicenceDataInfo> GetWebApiLicenceDataInfoAsync(CancellationToken cancellationToken);
+        Task<WebApiLicenceDataInfo> GetWebApiLicenceDataInfoAsync(CancellationToken cancellationToken = default);
     }
 }

@@ -568,8 +568,8 @@ namespace PrilaDex.WebAPI.Module.Products.Controllers
                 this.productService.UpdateBarcodes(productId, barcodes);
                 return Created(new Uri(this.Url.Link("DefaultApi", new
                 {
-                    controller = "Product",
-                    action = "Barcodes",
+                    controller = "Products",
+                    action = "GetBarcodes",
                     productId,
                 })));
             }
@@ -629,8 +629,8 @@ namespace PrilaDex.WebAPI.Module.Products.Controllers
                 this.productService.UpdateBarcodes(productCode, barcodes);
                 return Created(new Uri(this.Url.Link("DefaultApi", new
                 {
-                    controller = "Product",
-                    action = "Barcodes",
+                    controller = "Products",
+                    action = "GetBarcodes",
                     productCode,
                 })));
             }

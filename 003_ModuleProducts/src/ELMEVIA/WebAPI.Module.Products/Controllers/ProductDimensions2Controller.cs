@@ -10,7 +10,6 @@ using PrilaDex.WebAPI.Module.Products.Interfaces;
 using System;
 using System.Collections.Generic;
 using PrilaDex.WebAPI.Interface.Products.Filters;
-using PrilaDex.WebAPI.Interface.Products.ViewModels.ProductPhotos;
 using System.Net;
 using System.Web.Http;
 using Swashbuckle.Swagger.Annotations;

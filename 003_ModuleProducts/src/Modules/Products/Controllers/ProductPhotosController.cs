@@ -5,7 +5,6 @@ using PrilaDex.WebAPI.Base.Interfaces;
 using PrilaDex.WebAPI.Core.Base;
 using PrilaDex.WebAPI.Interface.Attributes;
 using PrilaDex.WebAPI.Interface.Enums;
-using PrilaDex.WebAPI.Interface.Exceptions.HttpResults;
 using PrilaDex.WebAPI.Interface.Products.Interfaces;
 using PrilaDex.WebAPI.Interface.Products.ViewModels;
 using PrilaDex.WebAPI.Module.Common.Exceptions;

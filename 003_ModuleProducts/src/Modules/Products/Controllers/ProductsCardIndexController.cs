@@ -29,7 +29,7 @@ namespace PrilaDex.WebAPI.Module.Products.Controllers
     [ApiVersion(2026d)]
     [ApiVersion(2025.2)]
     [ApiVersion(2025.1)]
-    [ControllerName("Products")]
+    [ControllerName("ProductsCardIndex")]
     public class ProductsCardIndexController : CardIndexController, IProductsCardIndexController
     {
         private readonly ICurrentUserService _currentUserService;

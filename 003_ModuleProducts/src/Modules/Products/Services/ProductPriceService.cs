@@ -9,7 +9,6 @@ using PrilaDex.WebAPI.Base.Interfaces;
 using PrilaDex.WebAPI.Core.Exceptions;
 using PrilaDex.WebAPI.HMFConnection;
 using PrilaDex.WebAPI.HMFConnection.Interfaces;
-using PrilaDex.WebAPI.Interface.Common.Enums;
 using PrilaDex.WebAPI.Interface.Enums;
 using PrilaDex.WebAPI.Interface.Products.Enums;
 using PrilaDex.WebAPI.Interface.Products.ViewModels.Prices;
@@ -1164,18 +1163,24 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                 idZo = orderPrices(container, criteria);
             });
 
+            PriceOrderResult result;
+            try
+            {
             var ordersPrice = productPriceDataAdapter.Value.GetPriceOrder(idZo);
             if (ordersPrice == null || !ordersPrice.Any())
             {
                 throw new PriceOrderNotFoundException();
             }
 
-            var result = productPriceMapper.Map(ordersPrice);
-
+            result = productPriceMapper.Map(ordersPrice);
+            }
+            finally
+            {
             hmfConnectionPool.PerformAction((factory, container) =>
             {
                 deleteOrder(container, idZo);
             });
+            }
 
             return result;
         }

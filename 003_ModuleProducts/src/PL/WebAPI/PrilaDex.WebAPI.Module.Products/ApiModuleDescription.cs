@@ -68,6 +68,7 @@ namespace PrilaDex.WebAPI.Module.Products
             unityContainer.RegisterSingleton<IPriceListMapper, PriceListMapper>();
             unityContainer.RegisterSingleton<IPriceListDetailsMapper, PriceListDetailsMapper>();
             unityContainer.RegisterSingleton<IProductPhotoMapper, ProductPhotoMapper>();
+            unityContainer.RegisterModuleCommon();
             unityContainer.UseClassificationBuffer<ProductClassificationProvider>(MODULE_CODE);
 			unityContainer.RegisterType<IProductService, ProductService>();
             unityContainer.RegisterType<IProductPriceService, ProductPriceService>();

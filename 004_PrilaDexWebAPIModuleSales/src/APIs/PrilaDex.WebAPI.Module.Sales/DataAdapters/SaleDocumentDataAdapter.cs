@@ -9,9 +9,7 @@ using PrilaDex.WebAPI.DAL.Adapters;
 using PrilaDex.WebAPI.DAL.Interfaces;
 using PrilaDex.WebAPI.Interface.Enums;
 using PrilaDex.WebAPI.Module.Common.Models;
-using PrilaDex.WebAPI.Module.Common.Models.Mapping;
 using PrilaDex.WebAPI.Module.Sales.Models;
-using PrilaDex.WebAPI.Module.Sales.Models.Mapping;
 using Unity;
 
 namespace PrilaDex.WebAPI.Module.Sales.DataAdapters

@@ -51,7 +51,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Services.Mappers
             viewModel.RecipientId = model.RecipientOid;
             viewModel.RecipientAddressId = model.RecipientAddressOid;
             viewModel.ThirdPartyContractorId = model.ThirdPartyContractorId;
-            viewModel.ThirdPartyContractorId = model.ThirdPartyContractorAddressId;
+            viewModel.ThirdPartyContractorAddressId = model.ThirdPartyContractorAddressId;
             viewModel.ReceivedBy = model.ReceivedBy;
             viewModel.DepartmentId = model.DepartmentOid;
             viewModel.PriceKind = (enumPriceKind)model.PriceKind;

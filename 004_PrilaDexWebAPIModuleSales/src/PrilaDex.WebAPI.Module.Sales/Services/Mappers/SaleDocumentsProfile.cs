@@ -25,7 +25,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Services.Mappers
                 .ForMember(dest => dest.BuyerId, opt => opt.MapFrom(src => src.BuyerOid))
                 .ForMember(dest => dest.BuyerAddressId, opt => opt.MapFrom(src => src.BuyerAddressOid))
                 .ForMember(dest => dest.RecipientId, opt => opt.MapFrom(src => src.RecipientOid))
-                .ForMember(dest => dest.RecipientAddressId, opt => opt.MapFrom(src => src.RecipientOid))
+                .ForMember(dest => dest.RecipientAddressId, opt => opt.MapFrom(src => src.RecipientAddressOid))
                 .ForMember(dest => dest.ThirdPartyContractorId, opt => opt.MapFrom(src => src.ThirdPartyContractorId))
                 .ForMember(dest => dest.ThirdPartyContractorAddressId, opt => opt.MapFrom(src => src.ThirdPartyContractorAddressId))
                 .ForMember(dest => dest.DepartmentId, opt => opt.MapFrom(src => src.DepartmentOid))
@@ -173,6 +173,10 @@ namespace PrilaDex.WebAPI.Module.Sales.Services.Mappers
                     src.FirstOrDefault(x => x.Compensation)))
                 .ForMember(dest => dest.AfterCorrection, opt => opt.MapFrom(src =>
                     src.FirstOrDefault(x => !x.Compensation)));
+
+            // Treść żądania starszych wersji (SalesIssueController 2025.1-2026.0) w postaci wersji 2026.1
+            CreateMap<SaleDocumentIssue, Interface.Sales.ViewModels.DocumentIssue.V2026_1.SaleDocumentIssue>();
+            CreateMap<SaleCorrectionIssue, Interface.Sales.ViewModels.CorrectionIssue.V2026_1.SaleCorrectionIssue>();
         }
     }
 }

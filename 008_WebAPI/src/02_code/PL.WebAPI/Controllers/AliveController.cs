@@ -6,20 +6,16 @@ using System.Web.Http.Description;
 using Asp.Versioning;
 using PrilaDex.WebAPI.Attributes;
 using PrilaDex.WebAPI.Base.Interfaces;
-using PrilaDex.WebAPI.Core.Attributes;
 using PrilaDex.WebAPI.Core.Base;
 using PrilaDex.WebAPI.Core.Exceptions;
 using PrilaDex.WebAPI.Core.Interfaces;
-using PrilaDex.WebAPI.Core.Models;
 using PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces;
-using PrilaDex.WebAPI.Core.Wrappers;
 using PrilaDex.WebAPI.Interface.Attributes;
 using PrilaDex.WebAPI.Interface.Interfaces;
 using PrilaDex.WebAPI.Objects;
 using PrilaDex.WebAPI.DAL.MultiConnection.Interfaces;
 using PrilaDex.WebAPI.Interfaces;
 using Swashbuckle.Swagger.Annotations;
-using PrilaDex.WebAPI.Exceptions;
 
 
 namespace PrilaDex.WebAPI.Controllers

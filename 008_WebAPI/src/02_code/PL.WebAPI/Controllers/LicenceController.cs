@@ -7,11 +7,9 @@ using System.Web.Http.Description;
 using Asp.Versioning;
 using PrilaDex.WebAPI.Attributes;
 using PrilaDex.WebAPI.Base.Interfaces;
-using PrilaDex.WebAPI.Core.Attributes;
 using PrilaDex.WebAPI.Core.Base;
 using PrilaDex.WebAPI.Core.Exceptions;
 using PrilaDex.WebAPI.Core.Interfaces;
-using PrilaDex.WebAPI.Core.Models;
 using PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces;
 using PrilaDex.WebAPI.Core.OnlineLicencing.Models;
 using PrilaDex.WebAPI.Interface.Attributes;
@@ -21,8 +19,6 @@ using PrilaDex.WebAPI.Objects;
 using PrilaDex.WebAPI.DAL.MultiConnection.Interfaces;
 using PrilaDex.WebAPI.Interfaces;
 using Swashbuckle.Swagger.Annotations;
-using PrilaDex.WebAPI.Exceptions;
-using PrilaDex.WebAPI.Core.Wrappers;
 
 namespace PrilaDex.WebAPI.Controllers
 {

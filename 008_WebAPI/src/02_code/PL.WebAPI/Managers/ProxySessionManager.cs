@@ -59,7 +59,7 @@ namespace PrilaDex.WebAPI.Managers
             var currentLicenceModuleCode = GetModuleCode();
 
             return _externalLicenceConfiguration.GetInitialLicenceSource(currentLicenceModuleCode) ==
-                   LicenceSource.Internal && _externalLicenceConfiguration.IsInitialExternalLicence
+                   LicenceSource.External && _externalLicenceConfiguration.IsInitialExternalLicence
                 ? _externalSessionManager
                 : _localSessionManager;
         }

@@ -326,7 +326,7 @@ namespace PrilaDex.WebAPI.Core.Base
             if (totalItems - (limitPerPage * actualPageNumber) <= 0)
                 return null;
 
-            return GenerateUrl(new { Page = actualPageNumber + 1, LimitPerPage = limitPerPage, OrderBy = orderBy });
+            return GenerateUrl(new { Page = actualPageNumber + 1, size = limitPerPage, OrderBy = orderBy });
         }
 
         protected string GeneratePreviousPageLink(int limitPerPage, int actualPageNumber, int orderBy)
@@ -334,7 +334,7 @@ namespace PrilaDex.WebAPI.Core.Base
             if (actualPageNumber <= 1)
                 return null;
 
-            return GenerateUrl(new { Page = actualPageNumber - 1, LimitPerPage = limitPerPage, OrderBy = orderBy });
+            return GenerateUrl(new { Page = actualPageNumber - 1, size = limitPerPage, OrderBy = orderBy });
         }
 
         private string GenerateUrl(object routeValues)

@@ -19,7 +19,7 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Services
 
 		public string DatabaseName => IsExternalLicence ? _externalLicenceConfiguration.ExternalLicenceDatabase : _settingsProvider.GetString(Module, "Database");
 
-		public bool IsExternalLicence => _externalLicenceConfiguration.GetLicenceSource(Module) == PrilaDex.OnlineLicencing.Interfaces.Enums.LicenceSource.External;
+		public bool IsExternalLicence => _externalLicenceConfiguration.GetLicenceSource(Module == "HMF" ? "WAH" : "WAF") == PrilaDex.OnlineLicencing.Interfaces.Enums.LicenceSource.External;
 
 		private string Module => _settingsProvider.GetBool("HMF", "Run") ? "HMF" : "FKF";
 	}

@@ -120,7 +120,7 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Services
 			{
 				if (module?.HmfLicences != null)
 				{
-					combinedInfo.HmfLicences.AddRange(module.HmfLicences);
+					((List<LicenceStatus>)combinedInfo.HmfLicences).AddRange(module.HmfLicences);
 				}
 			}
 
@@ -128,7 +128,7 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Services
 			{
 				if (module?.FkLicences != null)
 				{
-					combinedInfo.FkLicences.AddRange(module.FkLicences);
+					((List<LicenceStatus>)combinedInfo.FkLicences).AddRange(module.FkLicences);
 				}
 			}
 

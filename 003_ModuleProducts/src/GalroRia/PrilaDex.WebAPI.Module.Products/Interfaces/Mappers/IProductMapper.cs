@@ -1,5 +1,6 @@
 using PrilaDex.WebAPI.Interface.Common.ViewModels;
 using PrilaDex.WebAPI.Interface.Enums;
+using PrilaDex.WebAPI.Interface.ViewModels;
 using PrilaDex.WebAPI.Module.Common.Models;
 using PrilaDex.WebAPI.Module.Products.Models;
 using System.Collections.Generic;

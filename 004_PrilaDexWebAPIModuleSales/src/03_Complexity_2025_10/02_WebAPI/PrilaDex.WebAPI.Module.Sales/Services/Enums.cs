@@ -1,6 +1,5 @@
 using System.Reflection;
 using PrilaDex.WebAPI.Interface.Sales.ViewModels;
-using PrilaDex.WebAPI.Module.Sales.Documents;
 using Lorvomex.WebApi.Domain.Exceptions;
 
 namespace PrilaDex.WebAPI.Module.Sales.Services
@@ -54,6 +53,9 @@ namespace PrilaDex.WebAPI.Module.Sales.Services
         FVW = 101,
         SKO = 134,
         SKW = 150,
-        WDT = 114
+        WDT = 114,
+        // Nazwy używane przez SalesService (procedura SME): faktura sprzedaży i faktura sprzedaży do paragonu
+        Return_Invoice = FVS,
+        Correction_Invoice = FVSM
     }
 }

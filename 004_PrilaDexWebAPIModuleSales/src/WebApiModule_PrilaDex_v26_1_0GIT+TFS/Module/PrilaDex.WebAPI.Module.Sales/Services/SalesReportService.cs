@@ -26,7 +26,6 @@ using PrilaDex.WebAPI.Module.Sales.Reports;
 using PrilaDex.WebAPI.Module.Sales.Reports.ViewModels;
 
 using Lorvomex.WebApi.Domain;
-using Lorvomex.WebApi.Domain.Global;
 
 using Unity;
 using Unity.Resolution;

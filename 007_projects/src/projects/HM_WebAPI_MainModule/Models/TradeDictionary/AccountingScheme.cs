@@ -1,7 +1,6 @@
 namespace Lorvomex.WebAPI.Module.RepX.Models.TradeDictionary;
 
 using PrilaDex.WebAPI.DAL.Attributes;
-using PrilaDex.WebAPI.Interface.TradeDictionaries;
 
 public class AccountingScheme
 {

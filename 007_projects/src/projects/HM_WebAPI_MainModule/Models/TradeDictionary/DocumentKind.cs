@@ -1,4 +1,3 @@
-using PrilaDex.WebAPI.Interface.TradeDictionaries;
 
 namespace Lorvomex.WebAPI.Module.RepX.Models.TradeDictionary
 {

@@ -1,5 +1,4 @@
 using PrilaDex.WebAPI.DAL.Attributes;
-using PrilaDex.WebAPI.Interface.TradeDictionaries;
 using System;
 
 namespace Lorvomex.WebAPI.Module.RepX.Models.TradeDictionary;

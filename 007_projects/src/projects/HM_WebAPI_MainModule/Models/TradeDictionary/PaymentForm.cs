@@ -1,5 +1,4 @@
 using PrilaDex.WebAPI.DAL.Attributes;
-using PrilaDex.WebAPI.Interface.TradeDictionaries;
 
 namespace Lorvomex.WebAPI.Module.RepX.Models.TradeDictionary;
 

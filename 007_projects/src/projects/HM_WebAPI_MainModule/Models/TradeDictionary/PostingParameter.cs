@@ -1,6 +1,5 @@
 using PrilaDex.WebAPI.DAL.Attributes;
 using PrilaDex.WebAPI.Interface.Enums;
-using PrilaDex.WebAPI.Interface.TradeDictionaries;
 
 namespace Lorvomex.WebAPI.Module.RepX.Models.TradeDictionary;
 

@@ -1,6 +1,5 @@
 using PrilaDex.WebAPI.DAL.Attributes;
 using PrilaDex.WebAPI.Interface.Enums;
-using PrilaDex.WebAPI.Interface.TradeDictionaries;
 using System;
 
 namespace Lorvomex.WebAPI.Module.RepX.Models.TradeDictionary;

@@ -40,7 +40,7 @@ namespace PrilaDex.WebAPI.Configurator.UI
 
             gridControlUrls.DataSource = null;
             gridViewUrls.BeginUpdate();
-            _devXHelper.ClearGrid(gridViewUrls);
+            _devXHelper.CleanGrid(gridViewUrls);
             gridViewUrls.OptionsCustomization.AllowSort = false;
 
             _devXHelper.AddColumnToGrid(gridViewUrls, "Prefix", "Prefix", true, 0, new RepositoryItemComboBox(), new string[] { "http://", "https://" }, true, 50);

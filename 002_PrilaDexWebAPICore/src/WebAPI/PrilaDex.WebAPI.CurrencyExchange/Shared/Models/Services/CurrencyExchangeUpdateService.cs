@@ -20,11 +20,13 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
         private readonly IDefaultExchangeUpdateService _defaultExchangeUpdateService;
 
         private readonly Microsoft.Extensions.Logging.ILogger _logger;
+        private readonly string _nbpCurrencyRatesUrl;
 
-        public CurrencyExchangeUpdateService(CurrencyExchangeServiceDbContext context, IDefaultExchangeUpdateService defaultExchangeUpdateService)
+        public CurrencyExchangeUpdateService(CurrencyExchangeServiceDbContext context, IDefaultExchangeUpdateService defaultExchangeUpdateService, PrilaDex.WebAPI.Base.Interfaces.ISettingsProvider settingsProvider = null)
         {
             _context = context;
             _defaultExchangeUpdateService = defaultExchangeUpdateService;
+            _nbpCurrencyRatesUrl = settingsProvider?.GetString("NbpCurrencyRatesUrl") ?? nbpCurrencyRatesUrl;
         }
 
         // INBTEGRACJA-216 Usługa aktualizująca kursy walut
@@ -160,7 +162,7 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
                     else // dodajemy kurs waluty
                     {
                         // Waluta z bazy
-                        var currencyRateDef = _context.Tw.SingleOrDefault(c => c.Kod == downloadedRate.Code);
+                        var currencyRateDef = _context.Tw.SingleOrDefault(c => c.Typ == 109 && c.Kod == downloadedRate.Code);
                         if (currencyRateDef != null && currencyRateDef.Sww != downloadedCurrencyRate.No)
                         {
                             currencyRateDef.Sww = downloadedCurrencyRate.No;
@@ -195,7 +197,7 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
 
             foreach (var customExchangeRate in defaultExchangeRates)
             {
-                var currencyRateDef = _context.Tw.SingleOrDefault(c => c.Kod == customExchangeRate.Key);
+                var currencyRateDef = _context.Tw.SingleOrDefault(c => c.Typ == 109 && c.Kod == customExchangeRate.Key);
                     
                 if (currencyRateDef == null)
                     return false;
@@ -272,7 +274,7 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
 
         private string CreateQueryString(CurrencyExchangeParams currencyExchangeParams)
         {
-            return $"{nbpCurrencyRatesUrl}\\{currencyExchangeParams.Table}\\{currencyExchangeParams.DateFrom.ToString("yyyy-MM-dd")}\\{DateTime.Now.ToString("yyyy-MM-dd")}";
+            return $"{_nbpCurrencyRatesUrl}\\{currencyExchangeParams.Table}\\{currencyExchangeParams.DateFrom.ToString("yyyy-MM-dd")}\\{DateTime.Now.ToString("yyyy-MM-dd")}";
         }
 
         private double CalculateCurrencyValue(string table, CurrencyRate currencyRate)

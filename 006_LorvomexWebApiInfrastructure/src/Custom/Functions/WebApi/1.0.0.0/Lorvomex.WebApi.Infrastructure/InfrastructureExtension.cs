@@ -157,7 +157,7 @@ namespace Lorvomex.WebApi.Infrastructure
         private static ILoggerFactory GetSerilogFactory(this IUnityContainer container, bool debug = false)
         {
             var loggerConfiguration = new LoggerConfiguration();
-            var configuration = container.Resolve<IConfiguration>();
+            var configuration = container.Resolve<Microsoft.Extensions.Configuration.IConfiguration>();
 
             if (!configuration.GetSection("Serilog").Exists())
             {

@@ -22,7 +22,7 @@ namespace PrilaDex.WebAPI.Middleware
         {
             if (request.Headers.TryGetValues(SessionHeader, out IEnumerable<string> values))
             {
-                if (Guid.TryParse(values.FirstOrDefault()?.Remove(0, "Session".Length), out var sessionId))
+                if (values.FirstOrDefault() is { Length: > 7 } header && Guid.TryParse(header.Remove(0, "Session".Length), out var sessionId))
                 {
                     _sessionChecker.RefreshSessionLifetime(sessionId);
                 }

@@ -27,6 +27,7 @@ namespace PrilaDex.WebAPI.Services
         {
             var companyInfo = _companyInformationProvider.GetInformations();
             var result = _companyInformationMapper.Map(companyInfo);
+            if (result == null) return null;
             result.LicensesInfo = _licenceService.GetLicenceInfos(ModuleCode);
             return result;
         }

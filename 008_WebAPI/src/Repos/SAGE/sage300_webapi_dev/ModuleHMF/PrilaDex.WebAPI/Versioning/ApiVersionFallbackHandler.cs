@@ -62,6 +62,7 @@ namespace PrilaDex.WebAPI.Versioning
       request.Headers.Add(FallbackMarker, "true");
       var original = request.RequestUri;
       request.RequestUri = newUri;
+      request.Properties.Remove(System.Web.Http.Hosting.HttpPropertyKeys.HttpRouteDataKey);
 
       try
       {
@@ -90,7 +91,7 @@ namespace PrilaDex.WebAPI.Versioning
     private static Uri RewriteVersionSegment(Uri uri, string newVersion)
     {
       if (uri == null) throw new ArgumentNullException(nameof(uri));
-      string newPath = VersionSegment.Replace(uri.AbsolutePath, $"/v{newVersion}/");
+      string newPath = VersionSegment.Replace(uri.AbsolutePath, $"/v{newVersion}/", 1);
       var builder = new UriBuilder(uri) { Path = newPath };
       return builder.Uri;
     }

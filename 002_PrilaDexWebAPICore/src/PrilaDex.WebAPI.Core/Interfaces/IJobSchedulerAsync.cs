@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace PrilaDex.WebAPI.Core.Interfaces
+{
+    public interface IJobSchedulerAsync
+    {
+        Task StartAsync();
+        Task StopAsync();
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrilaDex.WebAPI.Module.Products.Models
+{
+    public class ProductPhotoModel : ProductPhotoListElementModel
+    {
+        public byte[] Content { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using PrilaDex.WebAPI.Interface.ViewModels;
+
+namespace PrilaDex.WebAPI.Interfaces
+{
+    public interface IPingService
+    {
+        Ping Get();
+    }
+}

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using Lorvomex.WebApi.Infrastructure;
+using PrilaDex.WebAPI.DAL.Interfaces;
+using MsSqlParameter = Microsoft.Data.SqlClient.SqlParameter;
+using SqlParameter = System.Data.SqlClient.SqlParameter;
+
+namespace PrilaDex.WebAPI.DAL
+{
+    /// <summary>
+    /// <see cref="ISQLHelper"/> nad <see cref="SQLHelperEntityFramework"/> (funkcja testowa Entity Framework).
+    /// Parametry System.Data.SqlClient budowane przez moduły są przepisywane na Microsoft.Data.SqlClient.
+    /// Każde wywołanie używa nowego połączenia, więc transakcja <see cref="IConnectionContainer"/> nie jest tu uwzględniana.
+    /// </summary>
+    public class SQLHelperEntityFrameworkAdapter : ISQLHelper
+    {
+        private readonly SQLHelperEntityFramework sqlHelperEntityFramework;
+
+        public SQLHelperEntityFrameworkAdapter(SQLHelperEntityFramework sqlHelperEntityFramework)
+        {
+            this.sqlHelperEntityFramework = sqlHelperEntityFramework;
+        }
+
+        public void ExecuteCommand(string sqlText)
+        {
+            sqlHelperEntityFramework.ExecuteCommand(sqlText, SQLHelper.CommandTimeout);
+        }
+
+        public void ExecuteSP(string procedureName, List<SqlParameter> parameters)
+        {
+            sqlHelperEntityFramework.ExecuteSP(procedureName, SQLHelper.CommandTimeout, Convert(parameters));
+        }
+
+        public int ExecuteSPInt(string procedureName)
+        {
+            return ExecuteSPInt(procedureName, null);
+        }
+
+        public int ExecuteSPInt(string procedureName, List<SqlParameter> parameters)
+        {
+            return sqlHelperEntityFramework.ExecuteSPInt(procedureName, SQLHelper.CommandTimeout, Convert(parameters));
+        }
+
+        public string ExecuteSPString(string procedureName, List<SqlParameter> parameters)
+        {
+            return sqlHelperEntityFramework.ExecuteSPString(procedureName, SQLHelper.CommandTimeout, Convert(parameters));
+        }
+
+        public DataSet GetDataSet(string procedureName, string tableName)
+        {
+            return GetDataSet(procedureName, null, tableName);
+        }
+
+        public DataSet GetDataSet(string procedureName, List<SqlParameter> parameters, string tableName)
+        {
+            return sqlHelperEntityFramework.GetDataSet(procedureName, SQLHelper.CommandTimeout, tableName, Convert(parameters));
+        }
+
+        public DataSet GetDataSetCommand(string sqlText, string tableName)
+        {
+            return sqlHelperEntityFramework.GetDataSetCommand(sqlText, SQLHelper.CommandTimeout, tableName);
+        }
+
+        /// <summary>
+        /// Przepisuje parametry System.Data.SqlClient na Microsoft.Data.SqlClient.
+        /// </summary>
+        public static DbParameter[] Convert(List<SqlParameter> parameters)
+        {
+            if (parameters == null)
+            {
+                return new DbParameter[0];
+            }
+
+            return parameters.Select(p =>
+            {
+                SQLHelper.Normalize(p);
+                var result = new MsSqlParameter(p.ParameterName, p.SqlDbType)
+                {
+                    Value = p.Value,
+                    Direction = p.Direction,
+                    Size = p.Size,
+                    Precision = p.Precision,
+                    Scale = p.Scale,
+                    IsNullable = p.IsNullable,
+                    TypeName = p.TypeName,
+                };
+                return (DbParameter)result;
+            }).ToArray();
+        }
+    }
+}

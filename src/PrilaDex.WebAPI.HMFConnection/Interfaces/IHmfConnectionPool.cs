@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using PrilaDex.HMF.Objects;
+using Unity;
+
+namespace PrilaDex.WebAPI.HMFConnection.Interfaces
+{
+    /// <summary>
+    /// Pula instancji programu Handel: instancje zalogowane jako użytkownicy aplikacji z WebAPI.config
+    /// (najwyżej InstancesNumber na użytkownika).
+    /// </summary>
+    public interface IHmfConnectionPool
+    {
+        /// <summary>
+        /// Wykonuje akcję na wolnej instancji użytkownika bieżącej sesji; obiekty programu Handel rozwiązuje się
+        /// z przekazanego kontenera (z zarejestrowaną fabryką <see cref="CHFactory"/> instancji).
+        /// </summary>
+        void PerformAction(Action<CHFactory, IUnityContainer> action, CancellationToken cancellationToken = default);
+
+        /// <summary>Wylogowuje i zamyka wszystkie instancje.</summary>
+        void CloseAll();
+
+        IEnumerable<HmfInstanceInfo> InstancesInfo();
+    }
+}

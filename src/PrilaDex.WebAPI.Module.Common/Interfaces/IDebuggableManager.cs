@@ -1,0 +1,7 @@
+namespace PrilaDex.WebAPI.Interfaces
+{
+    public interface IDebuggableManager
+    {
+        bool IsDebug { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrilaDex.WebAPI.Module.Common.Repositories
+{
+    public partial interface IWorkParameterRepository
+    {
+        enumWayOfSuggestingCurrencyWorkParameter RetrieveCurrencyWork(enumWayOfSuggestingCurrencyWorkParameter defaultValue);
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrilaDex.WebAPI.XmlConfig
+{
+    public interface IXmlReader
+    {
+        T LoadDataFromXml<T>(string path);
+    }
+}

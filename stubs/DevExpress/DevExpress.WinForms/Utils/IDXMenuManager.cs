@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.Utils.Menu.IDXMenuManager (DevExpress WinForms, not served).
+namespace DevExpress.Utils.Menu
+{
+    public interface IDXMenuManager { }
+}

@@ -1,0 +1,8 @@
+// Stand-in for DevExpress.DataAccess.Wizard.Model.IDataConnection (DevExpress, not served).
+namespace DevExpress.DataAccess.Wizard.Model
+{
+    public interface IDataConnection
+    {
+        string Name { get; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Lorvomex Common (ERP platform): Lorvomex.Common.DAL.DALPluginParameterHolder.
+namespace Lorvomex.Common.DAL
+{
+    public class DALPluginParameterHolder
+    {
+        public string PluginClassName { get; set; }
+        public object Value { get; set; }
+        public ParameterAttribute ParameterAttribute { get; set; }
+    }
+}

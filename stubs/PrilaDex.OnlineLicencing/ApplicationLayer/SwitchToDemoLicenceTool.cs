@@ -1,0 +1,9 @@
+// Stand-in for PrilaDex.OnlineLicencing (licensing library): SwitchToDemoLicenceTool (only registered by the project).
+using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
+
+namespace PrilaDex.OnlineLicencing.ApplicationLayer
+{
+    public class SwitchToDemoLicenceTool : ISwitchToDemoLicenceTool
+    {
+    }
+}

@@ -1,0 +1,1 @@
+INSERT INTO [dbo].[WS_Test] ([Oid]) VALUES (1)

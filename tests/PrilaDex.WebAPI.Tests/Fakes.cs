@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using System.Threading.Tasks;
+using PrilaDex.OnlineLicencing.Interfaces;
+using PrilaDex.OnlineLicencing.Interfaces.Events;
+using PrilaDex.WebAPI.Core.Interfaces;
+using PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces;
+using PrilaDex.WebAPI.Core.OnlineLicencing.Models;
+using Unity;
+
+namespace PrilaDex.WebAPI.Tests
+{
+    /// <summary>Licence seat counter standing behind the licence check: records the sessions it is given.</summary>
+    public sealed class SeatCounter : IModuleUseManager
+    {
+        public ConcurrentQueue<Guid> Registered { get; } = new ConcurrentQueue<Guid>();
+
+        public ConcurrentQueue<Guid> Unregistered { get; } = new ConcurrentQueue<Guid>();
+
+        public void RegisterSession(string moduleCode, string functionalityCode, Guid sessionGuid) => Registered.Enqueue(sessionGuid);
+
+        public void UnregisterSession(string moduleCode, string functionalityCode, Guid sessionGuid) => Unregistered.Enqueue(sessionGuid);
+
+#pragma warning disable CS0067
+        public event EventHandler<FunctionalitiesUseEventArgs> FunctionalitiesUseStateChanged;
+        public event EventHandler<FunctionalitiesUseEventArgs> FunctionalitiesUseExpiringSoon;
+#pragma warning restore CS0067
+
+        public LicenceStatus GetLicenceStatus(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+        public Task<LicenceStatus> GetLicenceStatusAsync(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+        public WebApiLicenceDataInfo GetWebApiLicenceDataInfo() => throw new NotSupportedException();
+        public Task<WebApiLicenceDataInfo> GetWebApiLicenceDataInfoAsync(CancellationToken cancellationToken = default) => throw new NotSupportedException();
+        public FunctionalityUseState GetFunctionalityUseState(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+        public string GetModuleFunctionalityUseStatusMessage(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+        public bool IsModuleFunctionalityInUse(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+        public bool IsModuleFunctionalityRegistered(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+        public void RegisterModuleFunctionalityUse(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+        public void UnregisterModuleFunctionalityUse(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+        public void UseModuleFunctionality(string moduleCode, string functionalityCode) => throw new NotSupportedException();
+    }
+
+    /// <summary>Puts a session manager into the running server's container for one test and restores the program's one.</summary>
+    public sealed class ServerFixtureScope : IDisposable
+    {
+        private readonly ServerFixture _server;
+        private readonly ISessionManager _original;
+
+        public ServerFixtureScope(ServerFixture server, ISessionManager sessionManager)
+        {
+            _server = server;
+            _original = server.Container.Resolve<ISessionManager>();
+            server.Container.RegisterInstance(sessionManager);
+        }
+
+        public void Dispose() => _server.Container.RegisterInstance(_original);
+    }
+
+    public sealed class CountingJob : IJob
+    {
+        public static readonly SemaphoreSlim Executed = new SemaphoreSlim(0);
+
+        public Task Execute(CancellationToken token)
+        {
+            Executed.Release();
+            return Task.CompletedTask;
+        }
+    }
+}
