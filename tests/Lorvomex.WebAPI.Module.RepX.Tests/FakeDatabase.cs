@@ -17,6 +17,8 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         public readonly Dictionary<string, Func<IDictionary<string, object>, IEnumerable<IDictionary<string, object>>>> Rows =
             new Dictionary<string, Func<IDictionary<string, object>, IEnumerable<IDictionary<string, object>>>>();
         public readonly List<string> Calls = new List<string>();
+        /// <summary>Result columns of a key, returned also when no row matches (as the database does).</summary>
+        public readonly Dictionary<string, string[]> Columns = new Dictionary<string, string[]>();
 
         public void Set(string key, params object[] rows) => Rows[key] = _ => rows.Select(ToDictionary);
 
@@ -29,7 +31,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
             var key = Rows.Keys.FirstOrDefault(k => text.IndexOf(k, StringComparison.OrdinalIgnoreCase) >= 0);
             var rows = key == null ? new List<IDictionary<string, object>>() : Rows[key](parameters).ToList();
             var table = new DataTable("A");
-            foreach (var name in columns ?? rows.SelectMany(r => r.Keys).Distinct().ToList())
+            foreach (var name in columns ?? (key != null && Columns.ContainsKey(key) ? Columns[key] : rows.SelectMany(r => r.Keys).Distinct().ToArray()))
             {
                 var sample = rows.Select(r => r.TryGetValue(name, out var v) ? v : null).FirstOrDefault(v => v != null);
                 table.Columns.Add(name, sample is null ? typeof(object) : Nullable.GetUnderlyingType(sample.GetType()) ?? sample.GetType());

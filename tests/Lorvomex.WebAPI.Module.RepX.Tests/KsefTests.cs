@@ -30,6 +30,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
                 ("IsSaleDocument", true), ("IsKsefDocument", id != 405), ("KsefStatus", 1), ("KsefNumber", "1111111111-20260201-0100A0B0C0D0-E1"),
                 ("KsefIssueDate", new DateTime(2026, 2, 1)), ("IsGuidEarchFilled", false), ("IssueDate", new DateTime(2026, 2, 1, 10, 30, 0)),
                 ("SellerNip", "1111111111"), ("ContextNip", "2222222222"), ("Hash", Hash))));
+            fixture.Db.Columns["KsefGetDocument"] = new[] { "IsSaleDocument", "IsKsefDocument", "KsefStatus", "KsefNumber", "KsefIssueDate", "IsGuidEarchFilled", "IssueDate", "SellerNip", "ContextNip", "Hash" };
             fixture.Db.Rows["[KsefCertificatesUsers] AS"] = p => new[] { FakeDatabase.ToDictionary(RepXFixture.Row(("UserId", (int)p["__userId_0"]), ("CertificateId", 3))) }
                 .Where(r => (int)r["UserId"] == RepXFixture.UserId);
             fixture.Db.Set("[KsefCertificates] AS", RepXFixture.Row(("Id", 3), ("Name", "Offline"), ("FileName", "offline.crt"), ("SerialNumber", "01F20A5D352AE590"),

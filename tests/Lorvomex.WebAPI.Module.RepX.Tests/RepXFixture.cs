@@ -5,6 +5,8 @@ using System.Net.Http;
 using System.Web.Http;
 using Lorvomex.WebApi.Infrastructure;
 using Lorvomex.WebApi.Infrastructure.DbContextFactory;
+using Lorvomex.WebApi.Infrastructure.Interfaces;
+using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -52,6 +54,9 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
             c.RegisterInstance<IDbContextFactory<WebApiDbContext>>(new PooledDbContextFactory(
                 new DbContextOptionsBuilder<WebApiDbContext>().UseSqlServer(Db.CreateConnection()).Options, 8));
             c.RegisterAutoMapperConfigurationExpression();
+            // as ModuleLoader registers a module's EF entities
+            WebApiDbContext.RegisterEntities(typeof(ApiModuleDescription).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract
+                && (t.GetCustomAttributes(typeof(TableAttribute), false).Any() || typeof(IWebApiDbContextModelCreating).IsAssignableFrom(t))));
             c.RegisterType<IApiModule, ApiModuleDescription>();
             c.Resolve<IApiModule>().Configure();
             c.RegisterAutoMapper();

@@ -42,7 +42,18 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         </Item4>
       </Controls>
     </Item2>
-    <Item3 Ref=""16"" ControlType=""BottomMarginBand"" Name=""BottomMargin"" HeightF=""20"" />
+    <Item3 Ref=""17"" ControlType=""DetailReportBand"" Name=""Positions"" Level=""0"">
+      <Bands>
+        <Item1 Ref=""18"" ControlType=""DetailBand"" Name=""PositionDetail"" HeightF=""25"">
+          <Controls>
+            <Item1 Ref=""19"" ControlType=""XRLabel"" Name=""lblPosition"" LocationFloat=""0,0"" SizeF=""300,20"">
+              <ExpressionBindings><Item1 Ref=""20"" EventName=""BeforePrint"" PropertyName=""Text"" Expression=""FormatString('Position total: {0:0.00}', ?Amount * 2)"" /></ExpressionBindings>
+            </Item1>
+          </Controls>
+        </Item1>
+      </Bands>
+    </Item3>
+    <Item4 Ref=""16"" ControlType=""BottomMarginBand"" Name=""BottomMargin"" HeightF=""20"" />
   </Bands>
   <ObjectStorage>
     <Item1 ObjectType=""DevExpress.XtraReports.Serialization.ObjectStorageInfo, DevExpress.XtraReports.v23.1"" Ref=""2"" Content=""System.Int32[]"" Type=""System.Type"" />
@@ -100,6 +111,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
             Assert.Contains("Issued by Anna Nowak, printed by Jan Kowalski", text);
             Assert.Contains("twelve", text.ToLowerInvariant());
             Assert.Contains("00-001 Warszawa, Polna 1", text);
+            Assert.Contains("Position total: 24", text);
         }
 
         [Fact]

@@ -64,7 +64,7 @@ namespace PrilaDex.WebAPI.Configurator.Tests
             root.ModuleSettings.Add(new Setting { Module = "SNC", Key = "Product", Value = "True" });
             new XmlWriter().SaveDataToXml(root, ConfigPath);
 
-            using (var form = Open(Program.CreateContainer()))
+            using (var form = Open(Container(InMemoryOptions())))
             {
                 var endpoints = Field<List<EndpointModel>>(form, "_endpoints");
                 Assert.Equal(new[] { "https://|srv.local|8443", "|localhost|8080" }, endpoints.Select(x => $"{x.Prefix}|{x.Address}|{x.Port}"));
@@ -113,7 +113,7 @@ namespace PrilaDex.WebAPI.Configurator.Tests
         public void Validate_RefusesMissingEndpointAndServiceName_EmptyLogin_AndDuplicateToken()
         {
             File.Delete(ConfigPath);
-            using (var form = Open(Program.CreateContainer()))
+            using (var form = Open(Container(InMemoryOptions())))
             {
                 var messages = Field<MessageHelper>(form, "_messageHelper");
                 Call(form, "simpleButtonAddHmfUser_Click", form, EventArgs.Empty);
@@ -138,19 +138,14 @@ namespace PrilaDex.WebAPI.Configurator.Tests
         public void DefaultExchangeRates_ListedAddedRemovedAndSaved_ThroughCore()
         {
             File.Delete(ConfigPath);
-            var options = new DbContextOptionsBuilder<CurrencyExchangeServiceDbContext>().UseInMemoryDatabase(Guid.NewGuid().ToString()).Options;
+            var options = InMemoryOptions();
             using (var db = new CurrencyExchangeServiceDbContext(options))
             {
                 db.Tw.AddRange(new HmTw { Id = 1, Typ = 109, Kod = "EUR" }, new HmTw { Id = 2, Typ = 109, Kod = "USD" }, new HmTw { Id = 3, Typ = 1, Kod = "TOWAR" });
                 db.IniFile.Add(new Settings { File = "WEBAPI.HM", Section = "DefaultExchangeRates", Key = "EUR", Value = "4.5" });
                 db.SaveChanges();
             }
-            var container = Program.CreateContainer();
-            container.RegisterInstance(new CurrencyExchangeServiceDbContext(options));
-            container.RegisterType<IDefaultExchangeUpdateService, DefaultExchangeUpdateService>();
-            container.RegisterType<IDefaultExchangeRatesService, DefaultExchangeRatesService>();
-
-            using (var form = Open(container))
+            using (var form = Open(Container(options)))
             {
                 var rates = Field<List<DefaultExchangeRate>>(form, "_defaultExchangeRates");
                 Pump(() => rates.Count == 1);
@@ -183,7 +178,7 @@ namespace PrilaDex.WebAPI.Configurator.Tests
             Assert.Null(installer.StopService("PrilaDexWebAPI_NotInstalled", TimeSpan.FromSeconds(1)));
 
             File.Delete(ConfigPath);
-            using (var form = Open(Program.CreateContainer()))
+            using (var form = Open(Container(InMemoryOptions())))
             {
                 Assert.Equal("Niezainstalowana", Field<BarStaticItem>(form, "barStaticItemServiceState").Caption);
                 Assert.Equal("Zapisz i zainstaluj", Field<BarButtonItem>(form, "barButtonItemSaveInstall").Caption);
@@ -191,6 +186,19 @@ namespace PrilaDex.WebAPI.Configurator.Tests
                 Assert.False(Field<BarButtonItem>(form, "barButtonItemUninstall").Enabled);
                 Assert.True(Field<BarButtonItem>(form, "barButtonItemRunConsole").Enabled);
             }
+        }
+
+        private static DbContextOptions<CurrencyExchangeServiceDbContext> InMemoryOptions() =>
+            new DbContextOptionsBuilder<CurrencyExchangeServiceDbContext>().UseInMemoryDatabase(Guid.NewGuid().ToString()).Options;
+
+        /// <summary>The container Program builds, with the ERP database of the default exchange rates replaced by EF Core InMemory.</summary>
+        private static IUnityContainer Container(DbContextOptions<CurrencyExchangeServiceDbContext> options)
+        {
+            var container = Program.CreateContainer();
+            container.RegisterInstance(new CurrencyExchangeServiceDbContext(options));
+            container.RegisterType<IDefaultExchangeUpdateService, DefaultExchangeUpdateService>();
+            container.RegisterType<IDefaultExchangeRatesService, DefaultExchangeRatesService>();
+            return container;
         }
 
         private static FormConfigurator Open(IUnityContainer container)

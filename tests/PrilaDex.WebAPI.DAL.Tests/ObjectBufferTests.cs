@@ -1,6 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Web.Http.ModelBinding;
 using PrilaDex.WebAPI.Base.Interfaces;
-using PrilaDex.WebAPI.ObjectBuffer;
+using PrilaDex.WebAPI.Interface.Common.ViewModels;
+using PrilaDex.WebAPI.Module.Common.Extensions;
+using PrilaDex.WebAPI.Module.Common.Interfaces;
 using PrilaDex.WebAPI.ObjectBuffer.Interfaces;
 using PrilaDex.WebAPI.ObjectBuffer.Objects;
 using PrilaDex.WebAPI.XmlConfig;
@@ -18,8 +22,8 @@ namespace PrilaDex.WebAPI.DAL.Tests
             Calls++;
             return new List<BufferedClassification>
             {
-                new BufferedClassification { Code = "KOLOR", Name = "Kolor", Values = new List<string> { "czerwony", "zielony" } },
-                new BufferedClassification { Code = "WAGA", Name = "Waga" },
+                new BufferedClassification { Oid = 1, Code = "KOLOR", Name = "Kolor", Values = new List<string> { "czerwony", "zielony" } },
+                new BufferedClassification { Oid = 2, Code = "WAGA", Name = "Waga" },
             };
         }
     }
@@ -27,24 +31,32 @@ namespace PrilaDex.WebAPI.DAL.Tests
     public class ObjectBufferTests
     {
         [Fact]
-        public void Named_classification_buffer_loads_once_finds_by_code_and_reloads_after_refresh()
+        public void Module_classification_buffer_feeds_its_named_validator_and_reloads_after_refresh()
         {
             var container = new UnityContainer();
             container.RegisterInstance<ISettingsProvider>(new XmlSettingsProvider(new XmlReader()));
-            container.RegisterClassificationBuffer<CountingClassificationProvider>("Products");
+            container.UseClassificationBuffer<CountingClassificationProvider>("Products");
             CountingClassificationProvider.Calls = 0;
 
+            var validator = container.Resolve<IClassificationValidator>("Products");
+            var modelState = new ModelStateDictionary();
+            validator.Validate(ref modelState, new List<Dimension>
+            {
+                new Dimension { Code = "kolor", DictionaryValue = "Zielony" },
+                new Dimension { Code = "KOLOR", DictionaryValue = "niebieski" },
+                new Dimension { Code = "ROZMIAR", Value = "XL" },
+                new Dimension { Code = "WAGA", Value = "12" },
+            });
+
+            Assert.Equal(new[] { "[1].DictionaryValue", "[2].Code" }, modelState.Where(x => x.Value.Errors.Any()).Select(x => x.Key).OrderBy(x => x));
             var buffer = container.Resolve<IClassificationBuffer>("Products");
             Assert.Same(buffer, container.Resolve<IClassificationBuffer>("Products"));
-            Assert.Equal(new[] { "czerwony", "zielony" }, buffer.GetClassification("kolor").Values);
-            Assert.Null(buffer.GetClassification("ROZMIAR"));
-            Assert.Equal(2, buffer.GetClassifications().Count);
             Assert.Equal(1, CountingClassificationProvider.Calls);
 
             buffer.Refresh();
-            buffer.GetClassifications();
+            Assert.Equal(2, buffer.GetClassifications().Count);
             Assert.Equal(2, CountingClassificationProvider.Calls);
-            Assert.False(container.IsRegistered<IClassificationBuffer>("Sales"));
+            Assert.False(container.IsRegistered<IClassificationValidator>("Sales"));
         }
     }
 }

@@ -19,6 +19,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         public readonly Dictionary<string, Func<IDictionary<string, object>, object>> Scalars = new Dictionary<string, Func<IDictionary<string, object>, object>>();
         public readonly List<(string Name, IDictionary<string, object> Parameters)> Calls = new List<(string, IDictionary<string, object>)>();
 
+        public void Reset() { Rows.Clear(); Scalars.Clear(); Calls.Clear(); }
         public void Set(string name, params object[] rows) => Rows[name] = _ => rows;
         public void Scalar(string name, object value) => Scalars[name] = _ => value;
         public IDictionary<string, object> Call(string name) => Calls.Last(c => c.Name == name).Parameters;
@@ -67,18 +68,18 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         public DataSet GetDataSet(string procedureName, List<SqlParameter> parameters, string tableName) => DataSet(procedureName, parameters, tableName);
         public DataSet GetDataSetCommand(string sqlText, string tableName) => DataSet(sqlText, null, tableName);
 
-        public SqlConnection Connection => null;
+        SqlConnection IConnectionContainer.Connection => null;
         public SqlTransaction Transaction { get; set; }
         public void Dispose() { }
 
         /// <summary>ADO.NET connection for EF Core (UseSqlServer(connection)): commands answered like the procedures above.</summary>
-        public DbConnection CreateConnection() => new Connection(this);
+        public DbConnection CreateConnection() => new FakeConnection(this);
 
-        private class Connection : DbConnection
+        private class FakeConnection : DbConnection
         {
             private readonly FakeDatabase db;
             private ConnectionState state = ConnectionState.Closed;
-            public Connection(FakeDatabase db) { this.db = db; }
+            public FakeConnection(FakeDatabase db) { this.db = db; }
             public override string ConnectionString { get; set; } = "Data Source=127.0.0.1;Initial Catalog=ERP;Connect Timeout=1";
             public override string Database => "ERP";
             public override string DataSource => "127.0.0.1";

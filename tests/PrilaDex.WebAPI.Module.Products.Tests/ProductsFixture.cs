@@ -26,6 +26,7 @@ using PrilaDex.WebAPI.XmlConfig;
 using PrilaDex.WebAPI.XmlConfig.Helpers;
 using PrilaDex.WebAPI.XmlConfig.Objects;
 using Unity;
+using Xunit;
 
 namespace PrilaDex.WebAPI.Module.Products.Tests
 {
@@ -33,13 +34,36 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
     /// The module configured in a container as the server does (host services, then the module's Configure), over a fake
     /// database and the ERP stand-in (the real HmfConnectionPool logging in to PrilaDex.HMF.Objects).
     /// </summary>
+    [CollectionDefinition(Name)]
+    public class ProductsCollection : ICollectionFixture<ProductsFixture> { public const string Name = "Products"; }
+
     public class ProductsFixture
     {
         public FakeDatabase Db { get; } = new FakeDatabase();
         public IUnityContainer Container { get; } = new UnityContainer();
         public string SerpDir { get; } = Path.Combine(Path.GetTempPath(), "products-" + Guid.NewGuid().ToString("N"));
 
-        public ProductsFixture(params (string Module, string Key, string Value)[] settings)
+        /// <summary>Incremental sync settings (module SNC) as WebAPI.config holds them: products on, price lists off.</summary>
+        public static readonly (string, string, string)[] SncSettings =
+        {
+            ("SNC", "Product", "true"), ("SNC", "Product_BasePrices", "false"), ("SNC", "Product_Dimensions", "true"),
+            ("SNC", "PriceList", "false"), ("SNC", "PriceList_Values", "true"), ("SNC", "PriceList_Relations", "false")
+        };
+
+        private readonly Lazy<HttpConfiguration> configuration = new Lazy<HttpConfiguration>(() =>
+        {
+            var config = new HttpConfiguration();
+            var constraints = new DefaultInlineConstraintResolver();
+            constraints.ConstraintMap.Add("apiVersion", typeof(ApiVersionRouteConstraint));
+            config.MapHttpAttributeRoutes(constraints);
+            config.Routes.MapHttpRoute("DefaultApi", "api/{controller}/{id}", new { id = RouteParameter.Optional });
+            config.EnsureInitialized();
+            return config;
+        });
+
+        public ProductsFixture() : this(SncSettings) { }
+
+        internal ProductsFixture(params (string Module, string Key, string Value)[] settings)
         {
             Directory.CreateDirectory(SerpDir);
             var root = new RootElement();
@@ -94,12 +118,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         public T Controller<T>(string url = "http://localhost/api/test") where T : ApiController
         {
             var controller = Container.Resolve<T>();
-            var config = new HttpConfiguration();
-            var constraints = new DefaultInlineConstraintResolver();
-            constraints.ConstraintMap.Add("apiVersion", typeof(ApiVersionRouteConstraint));
-            config.MapHttpAttributeRoutes(constraints);
-            config.Routes.MapHttpRoute("DefaultApi", "api/{controller}/{id}", new { id = RouteParameter.Optional });
-            config.EnsureInitialized();
+            var config = configuration.Value;
             controller.Configuration = config;
             controller.Request = new HttpRequestMessage(HttpMethod.Get, url);
             controller.Request.SetConfiguration(config);

@@ -67,3 +67,32 @@ namespace PrilaDex.WebAPI.Tests
         }
     }
 }
+
+namespace PrilaDex.WebAPI.Tests
+{
+    using System.Collections.Generic;
+    using PrilaDex.WebAPI.Core.Objects;
+
+    /// <summary>
+    /// The program's ModuleLoader reads Modules/ beside the entry exe, which a test host lacks: this one reports the test
+    /// assembly as the loaded module (its controllers are served as module controllers).
+    /// </summary>
+    public sealed class TestModuleLoader : IModuleLoader, IApiModule
+    {
+        public TestModuleLoader() => LoadedModules.Add(new LoadedModule { Assembly = typeof(TestModuleLoader).Assembly, Description = this });
+
+        public List<LoadedModule> LoadedModules { get; } = new List<LoadedModule>();
+
+        public IEnumerable<LoadedModule> LoadAndRegisterModules(string moduleCode) => LoadedModules;
+
+        public string ModuleName => "Tests";
+
+        public Version ModuleVersion => new Version(1, 2);
+
+        public void Configure()
+        {
+        }
+
+        public bool GetLicence() => false;
+    }
+}

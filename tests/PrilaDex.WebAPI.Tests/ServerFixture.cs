@@ -21,7 +21,18 @@ using PrilaDex.WebAPI.DAL.MultiConnection.Interfaces;
 using PrilaDex.WebAPI.XmlConfig;
 using PrilaDex.WebAPI.XmlConfig.Helpers;
 using PrilaDex.WebAPI.XmlConfig.Objects;
+using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
+using PrilaDex.WebAPI.Base.Interfaces.Mappers;
+using PrilaDex.WebAPI.Core.OnlineLicencing;
+using PrilaDex.WebAPI.Interfaces;
+using PrilaDex.WebAPI.Interfaces.Mappers;
+using PrilaDex.WebAPI.Managers;
+using PrilaDex.WebAPI.Middleware;
+using PrilaDex.WebAPI.Services;
+using PrilaDex.WebAPI.Services.Mappers;
+using PrilaDex.WebAPI.UnityExtensions;
 using Unity;
+using Unity.Lifetime;
 using Xunit;
 
 namespace PrilaDex.WebAPI.Tests
@@ -46,6 +57,8 @@ namespace PrilaDex.WebAPI.Tests
             root.MainSettings.Add(new Setting { Key = "EnableSwaggerUI", Value = "True" });
             root.MainSettings.Add(new Setting { Key = "SessionIdleTimeoutMinutes", Value = "5" });
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "Run", Value = "True" });
+            root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "Server", Value = "127.0.0.1" });
+            root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "Database", Value = "HANDEL" });
             root.ApplicationUsers.Add(new ApplicationUser { Module = "HMF", Login = "ADMIN", ApplicationGUID = AppGuid.ToString(), InstancesNumber = 1 });
             var configPath = Path.Combine(dir, "WebAPI.config");
             new XmlWriter().SaveDataToXml(root, configPath);
@@ -62,11 +75,36 @@ namespace PrilaDex.WebAPI.Tests
             Container.RegisterInstance(loggerFactory);
             Container.RegisterInstance(loggerFactory.CreateLogger("DefaultLogger"));
             Container.ConfigureLegacyLogging();
-            Container.ConfigureWebApi();
+            try
+            {
+                Container.ConfigureWebApi();
+            }
+            catch (ArgumentException)
+            {
+                // Without SQL Server the connection check gives an empty connection string and EF's UseSqlServer stops
+                // ConfigureWebApi there, as it stops the program. The registrations after that point which the HTTP layer
+                // uses, as ConfigureWebApi makes them:
+            }
 
-            // Test controllers (SessionProbe, Twin) are found next to the server's own, as module controllers are.
-            var modules = Container.Resolve<IAssembliesResolver>();
-            Container.RegisterInstance<IAssembliesResolver>(new ExtraAssembliesResolver(modules, typeof(ServerFixture).Assembly));
+            Container.RegisterDatabaseInfrastructure();
+            Container.RegisterType<IPingService, PingService>();
+            Container.RegisterType<ICompanyInfoProvider, CompanyInfoProvider>();
+            Container.RegisterSingleton<IJobSchedulerExt, JobScheduler>();
+            Container.RegisterSingleton<ICompanyInformationMapper, CompanyInformationMapper>();
+            Container.RegisterSingleton<ILicenceInformationMapper, LicenceInformationMapper>();
+            Container.AddOnlineLicencing();
+            Container.Resolve<WebApiLicencingModule>().RegisterProxy<ISessionManager>((root, local, external) =>
+            {
+                local.RegisterSingleton<ISessionManager, SessionManager>();
+                external.RegisterSingleton<ISessionManager, SessionManager>();
+                return new ProxySessionManager(local.Resolve<ISessionManager>(), external.Resolve<ISessionManager>(),
+                    root.Resolve<IExternalLicenceConfiguration>(), root.Resolve<ICommonSettingsProvider>());
+            }, new ContainerControlledLifetimeManager());
+            Container.RegisterSingleton<ISessionIdleManager, SessionIdleManager>();
+            Container.RegisterType<SessionCheckActivityHandler>();
+
+            // Test controllers (SessionProbe, Twin, ...) are served as a loaded module's controllers (ModulesAssembliesResolver).
+            Container.RegisterInstance<IModuleLoader>(new TestModuleLoader());
 
             _webApp = WebApp.Start(new StartOptions(BaseAddress), app => new Startup(Container).Configuration(app));
             Client = new HttpClient { BaseAddress = new Uri(BaseAddress) };
@@ -104,20 +142,6 @@ namespace PrilaDex.WebAPI.Tests
         {
             Client.Dispose();
             _webApp.Dispose();
-        }
-
-        private sealed class ExtraAssembliesResolver : IAssembliesResolver
-        {
-            private readonly IAssembliesResolver _inner;
-            private readonly Assembly _extra;
-
-            public ExtraAssembliesResolver(IAssembliesResolver inner, Assembly extra)
-            {
-                _inner = inner;
-                _extra = extra;
-            }
-
-            public ICollection<Assembly> GetAssemblies() => _inner.GetAssemblies().Concat(new[] { _extra }).ToList();
         }
     }
 

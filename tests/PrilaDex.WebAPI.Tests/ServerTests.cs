@@ -62,7 +62,10 @@ namespace PrilaDex.WebAPI.Tests
             var ping = JObject.Parse(Body(_server.Get("api/Ping")));
 
             Assert.Equal(_server.Container.Resolve<ISessionManager>().SessionsCount, (int)ping["OpenSessionsNumber"]);
-            Assert.NotNull(ping["LoadedModuleInfo"]);
+            var module = ping["LoadedModuleInfo"].Single();
+            Assert.Equal("Tests", (string)module["ModuleName"]);
+            Assert.Equal("1.2", (string)module["ModuleVersion"]);
+            Assert.Empty(ping["ActiveHMFInfo"]);
         }
 
         [Fact]

@@ -55,6 +55,8 @@ namespace PrilaDex.WebAPI.Module.Sales
 
             _unityContainer.UseClassificationBuffer<SaleDocumentClassificationProvider>("Sales");
             _unityContainer.UseClassificationBuffer<SaleDocumentPositionClassificationProvider>("SalesPositions");
+            _unityContainer.UseClassificationBuffer<SaleDocumentPositionClassificationProvider>("Aspects");
+            _unityContainer.RegisterModuleCommonDocuments();
 
             _unityContainer.RegisterType<ISalesService, SalesService>();
             _unityContainer.RegisterType<ISalesCorrectionService, SalesCorrectionService>();

@@ -99,6 +99,7 @@ public class Program
 
     private static void CleanUpBeforeShutdown()
     {
+        if (_container?.IsRegistered<IJobSchedulerExt>() != true) return; // start stopped before ConfigureWebApi: nothing runs
         _container?.Resolve<IJobSchedulerExt>()?.Stop();
         var schedulerAsync = _container?.Resolve<IJobSchedulerAsync>();
         if (schedulerAsync != null)

@@ -23,11 +23,46 @@ namespace Asp.Versioning.Dispatcher
         public const string RequestedApiVersionKey = "MS_RequestedApiVersion";
 
         private readonly ApiVersioningOptions _options;
+        private readonly HttpConfiguration _configuration;
+        private readonly object _mappingLock = new object();
+        private IDictionary<string, HttpControllerDescriptor> _mapping;
 
         public ApiVersionControllerSelector(HttpConfiguration configuration, ApiVersioningOptions options)
             : base(configuration)
         {
+            _configuration = configuration;
             _options = options ?? new ApiVersioningOptions();
+        }
+
+        /// <summary>
+        /// The mapping attribute routing reads: the default one, plus the same-named controllers (other API versions)
+        /// that the default selector leaves out as duplicates, each under its full type name.
+        /// </summary>
+        public override IDictionary<string, HttpControllerDescriptor> GetControllerMapping()
+        {
+            lock (_mappingLock)
+            {
+                if (_mapping != null)
+                {
+                    return _mapping;
+                }
+
+                var mapping = new Dictionary<string, HttpControllerDescriptor>(base.GetControllerMapping(), StringComparer.OrdinalIgnoreCase);
+                var mapped = new HashSet<Type>(mapping.Values.Select(d => d.ControllerType));
+                var services = _configuration.Services;
+                foreach (var type in services.GetHttpControllerTypeResolver().GetControllerTypes(services.GetAssembliesResolver()))
+                {
+                    if (!mapped.Contains(type))
+                    {
+                        var name = type.Name.EndsWith(ControllerSuffix, StringComparison.OrdinalIgnoreCase)
+                            ? type.Name.Substring(0, type.Name.Length - ControllerSuffix.Length)
+                            : type.Name;
+                        mapping[type.FullName] = new HttpControllerDescriptor(_configuration, name, type);
+                    }
+                }
+
+                return _mapping = mapping;
+            }
         }
 
         public override HttpControllerDescriptor SelectController(HttpRequestMessage request)

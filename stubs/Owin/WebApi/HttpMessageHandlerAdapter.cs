@@ -24,6 +24,9 @@ namespace System.Web.Http.Owin
             using (var request = CreateRequest(context))
             {
                 request.Properties[OwinContextKey] = context;
+                var remote = context.Request.RemoteIpAddress;
+                request.Properties[Hosting.HttpPropertyKeys.IsLocalKey] = new Lazy<bool>(
+                    () => Net.IPAddress.TryParse(remote ?? string.Empty, out var address) && Net.IPAddress.IsLoopback(address));
                 HttpResponseMessage response = await _invoker.SendAsync(request, CancellationToken.None).ConfigureAwait(false);
                 using (response)
                 {

@@ -233,7 +233,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
             {
                 salesDimensionService.UpdateDimension(documentId, documentDimension);
 
-                return Created(new Uri(Url.Link("DefaultApi", new { controller = "OrderDimensions", action = "Get", documentId = documentId})));
+                return Created(new Uri(Url.Link("DefaultApi", new { controller = "SalesDimensions", action = "Get", documentId = documentId})));
             }
             catch (SaleDocumentNotFoundException exception)
             {
@@ -276,7 +276,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
             {
                 salesDimensionService.UpdateDimension(documentNumber, buffer, documentDimension);
 
-                return Created(new Uri(Url.Link("DefaultApi", new { controller = "OrderDimensions", action = "Get", documentNumber = documentNumber, buffer = buffer })));
+                return Created(new Uri(Url.Link("DefaultApi", new { controller = "SalesDimensions", action = "Get", documentNumber = documentNumber, buffer = buffer })));
             }
             catch (SaleDocumentNotFoundException exception)
             {
@@ -318,7 +318,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
             {
                 salesDimensionService.UpdateDimensions(documentId, documentDimensions);
 
-                return Created(new Uri(Url.Link("DefaultApi", new { controller = "OrderDimensions", action = "Get", documentId = documentId })));
+                return Created(new Uri(Url.Link("DefaultApi", new { controller = "SalesDimensions", action = "Get", documentId = documentId })));
             }
             catch (SaleDocumentNotFoundException exception)
             {
@@ -361,7 +361,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
             {
                 salesDimensionService.UpdateDimensions(documentNumber, buffer, documentDimensions);
 
-                return Created(new Uri(Url.Link("DefaultApi", new { controller = "OrderDimensions", action = "Get", documentNumber = documentNumber, buffer = buffer })));
+                return Created(new Uri(Url.Link("DefaultApi", new { controller = "SalesDimensions", action = "Get", documentNumber = documentNumber, buffer = buffer })));
             }
             catch (SaleDocumentNotFoundException exception)
             {
@@ -404,7 +404,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
             {
                 salesDimensionService.UpdatePositionDimension(positionId, positionDimension);
 
-                return Created(new Uri(Url.Link("DefaultApi", new { controller = "OrderDimensions", action = "Position", positionId = positionId })));
+                return Created(new Uri(Url.Link("DefaultApi", new { controller = "SalesDimensions", action = "Position", positionId = positionId })));
             }
             catch (SaleDocumentPositionNotFoundException exception)
             {
@@ -447,7 +447,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
             {
                 salesDimensionService.UpdatePositionDimensions(positionId, positionDimensions);
 
-                return Created(new Uri(Url.Link("DefaultApi", new { controller = "OrderDimensions", action = "Position", positionId = positionId })));
+                return Created(new Uri(Url.Link("DefaultApi", new { controller = "SalesDimensions", action = "Position", positionId = positionId })));
             }
             catch (SaleDocumentPositionNotFoundException exception)
             {

@@ -203,8 +203,11 @@ namespace DevExpress.XtraReports.Expressions
         private object GetField(string name)
         {
             if (name.StartsWith("Parameters.", StringComparison.Ordinal)) return GetParameter(name.Substring("Parameters.".Length));
-            CalculatedField field = report?.CalculatedFields[name];
-            if (field != null) return field.GetValueFor(report, row);
+            for (XtraReport owner = report; owner != null; owner = (owner as DetailReportBand)?.MasterReport)
+            {
+                CalculatedField field = owner.CalculatedFields[name];
+                if (field != null) return field.GetValueFor(report, row);
+            }
             object value = ExpressionEvaluator.GetValue(row, name);
             return value is DBNull ? null : value;
         }
@@ -212,6 +215,10 @@ namespace DevExpress.XtraReports.Expressions
         private object GetParameter(string name)
         {
             var parameter = report?.Parameters[name];
+            for (XtraReport owner = report; parameter == null && owner is DetailReportBand detail; owner = detail.MasterReport)
+            {
+                parameter = detail.MasterReport?.Parameters[name];
+            }
             if (parameter == null) throw new InvalidOperationException("Nieznany parametr raportu: " + name);
             return parameter.Value;
         }

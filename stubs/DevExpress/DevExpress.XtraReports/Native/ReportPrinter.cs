@@ -41,6 +41,10 @@ namespace DevExpress.XtraReports.Native
                 for (int i = 0; i < rows.Count; i++)
                 {
                     PrintBands<DetailBand>(report, rows, i, offsetX);
+                    foreach (DetailReportBand detailReport in report.Bands.OfType<DetailReportBand>().ToList())
+                    {
+                        PrintReport(detailReport, offsetX);
+                    }
                 }
                 int last = rows.Count > 0 ? rows.Count - 1 : 0;
                 PrintBands<GroupFooterBand>(report, rows, last, offsetX);
@@ -58,7 +62,7 @@ namespace DevExpress.XtraReports.Native
         /// <summary>Rows of the report's data: a collection gives its items, an object one row, no data source one empty row, a bare type (design-time schema) none.</summary>
         private static IList GetRows(XtraReport report)
         {
-            object source = report.DataSource;
+            object source = report.DataSource ?? (report as DetailReportBand)?.MasterReport?.DataSource;
             if (source is ObjectDataSource objectDataSource)
             {
                 source = objectDataSource.DataSource;

@@ -103,7 +103,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Services
             int documentCharacter = this.saleDocumentDataAdapter.Value.GetSaleDocumentCharacter(documentId);
             if (Enum.IsDefined(typeof(enumSupportedDocumentCharacters), documentCharacter)
                 || Enum.IsDefined(typeof(enumAdvancePaymentDocumentCharacters), documentCharacter)
-                || Enum.IsDefined(typeof(enumSupportedCorrectionCharacters), documentCharacter))
+                || Enum.IsDefined(typeof(enumSupportedCorrectionCharacters), documentCharacter)
+                || Enum.IsDefined(typeof(enumAdvancePaymentCorrectionCharacters), documentCharacter))
             {
                 if (settings.IncludedDimensions != null && settings.IncludedDimensions.Count > 0)
                 {

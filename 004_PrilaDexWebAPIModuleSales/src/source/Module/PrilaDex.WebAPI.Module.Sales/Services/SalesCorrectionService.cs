@@ -375,7 +375,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Services
                             }
                             if (type.IsThirdPartyContractorEnabled && document.ThirdPartyContractor == null)
                             {
-                                NotFound("ThirdPartyContractor", $"Dokument {type.Code} wymaga wypełnienia danych podmiotu trzeciego, należy użyć analogicznego endpointa dostępnego od wersji 2026.1 z uzupełnionymi danymi: ThirdPartyContractor");
+                                CustomError("ThirdPartyContractor", $"Dokument {type.Code} wymaga wypełnienia danych podmiotu trzeciego, należy użyć analogicznego endpointa dostępnego od wersji 2026.1 z uzupełnionymi danymi: ThirdPartyContractor");
                                 throw new ModelStateIsInvalidException(ModelState);
                             }
 
