@@ -8,4 +8,5 @@ if [ ! -f stubs/feed/Microsoft.Data.SqlClient.SNI.2.0.0.nupkg ]; then
   dotnet pack stubs/Microsoft.Data.SqlClient.SNI/Microsoft.Data.SqlClient.SNI.csproj -o stubs/feed -v q -nologo
 fi
 dotnet build PrilaDex.WebAPI.sln -nologo -v q
-dotnet test PrilaDex.WebAPI.sln --no-build -nologo
+# The configurator tests open WinForms windows: the tests run under a virtual display.
+xvfb-run -a dotnet test PrilaDex.WebAPI.sln --no-build -nologo

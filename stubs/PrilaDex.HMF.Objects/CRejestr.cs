@@ -9,11 +9,11 @@ namespace PrilaDex.HMF.Objects
     /// </summary>
     public partial class CRejestr
     {
-        public CRejestr() { }
+        internal CRejestr() { }
 
-        public CRejestr(CHFactory factory, int id) : this(factory.Rejestry.FirstOrDefault(x => x.id == id)) { }
-
-        public CRejestr(CHFactory factory, string code) : this(factory.Rejestry.FirstOrDefault(x => string.Equals(x.kod, code, StringComparison.OrdinalIgnoreCase))) { }
+        /// <summary>Wczytuje rejestr po id (gdy &gt; 0), inaczej po kodzie.</summary>
+        public CRejestr(CHFactory factory, int id = 0, string code = null)
+            : this(id > 0 ? factory.Rejestry.FirstOrDefault(x => x.id == id) : factory.Rejestry.FirstOrDefault(x => string.Equals(x.kod, code, StringComparison.OrdinalIgnoreCase))) { }
 
         private CRejestr(CRejestr rejestr)
         {

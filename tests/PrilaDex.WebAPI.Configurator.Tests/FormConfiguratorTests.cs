@@ -58,6 +58,7 @@ namespace PrilaDex.WebAPI.Configurator.Tests
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "Database", Value = "HM_DEMO" });
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "DatabaseLogin", Value = "webapi" });
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "DatabasePassword", Value = encrypter.Encrypt("tajne") });
+            root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "LorvomexSerpInstallDir", Value = @"C:\SERP" });
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "Login", Value = "Admin" });
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "Password", Value = encrypter.Encrypt("a1") });
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "InstancesNumber", Value = "2" });
@@ -79,7 +80,7 @@ namespace PrilaDex.WebAPI.Configurator.Tests
                 users[1].UserPassword = "m2";
                 users[1].InstanceNumber = 3;
 
-                Assert.True((bool)Call(form, "saveConfiguration"));
+                Assert.True((bool)Call(form, "saveConfiguration"), string.Join("; ", Field<MessageHelper>(form, "_messageHelper").Messages.Select(m => m.Message)));
             }
 
             var settings = new XmlSettingsProvider(new XmlReader()).Initialize(ConfigurationHelper.Instance.ConfigurationFileName);
@@ -107,6 +108,7 @@ namespace PrilaDex.WebAPI.Configurator.Tests
             Assert.Equal("m2", encrypter.Decrypt(hmfUsers[1].Password));
             Assert.Null(settings.GetString("HMF", "Login"));
             Assert.Equal("True", settings.GetString("SNC", "Product"));
+            Assert.Equal(@"C:\SERP", settings.GetString("HMF", "LorvomexSerpInstallDir"));
         }
 
         [Fact]
@@ -204,6 +206,11 @@ namespace PrilaDex.WebAPI.Configurator.Tests
         private static FormConfigurator Open(IUnityContainer container)
         {
             var form = new FormConfigurator(container);
+            // a message list the form shows is modal: close it so that a failing load fails the test instead of hanging it
+            var closer = new System.Windows.Forms.Timer { Interval = 200 };
+            closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList().ForEach(f => f.Close());
+            closer.Start();
+            form.Disposed += (s, e) => closer.Dispose();
             form.Show();
             Pump(() => !Field<bool>(form, "isLoading"));
             return form;

@@ -40,6 +40,7 @@ namespace PrilaDex.WebAPI.DAL.Tests
             var container = new UnityContainer();
             container.RegisterType<IXmlReader, XmlReader>();
             container.RegisterInstance(container.Resolve<XmlSettingsProvider>().Initialize(path));
+            File.Delete(path);
             container.RegisterInstance<ISettingsProvider>(container.Resolve<XmlSettingsProvider>());
             container.RegisterSingleton<IPasswordEncrypter, PasswordEncrypter>();
             container.RegisterSingleton<IConnectionStringProvider, ConnectionStringProvider>();

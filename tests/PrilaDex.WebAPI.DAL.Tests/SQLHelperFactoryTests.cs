@@ -31,6 +31,7 @@ namespace PrilaDex.WebAPI.DAL.Tests
             var container = new UnityContainer();
             container.RegisterType<IXmlReader, XmlReader>();
             container.RegisterInstance<ISettingsProvider>(container.Resolve<XmlSettingsProvider>().Initialize(path));
+            File.Delete(path);
             container.RegisterSingleton<ICommonSettingsProvider, CommonSettingsProvider>();
             container.RegisterInstance(new SQLHelperEntityFramework(null));
             container.RegisterInstance<IConnectionContainer>(new ConnectionContainer("Data Source=nowhere"));

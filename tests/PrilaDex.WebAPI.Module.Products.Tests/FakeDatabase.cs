@@ -78,7 +78,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         private class FakeConnection : DbConnection
         {
             private readonly FakeDatabase db;
-            private ConnectionState state = ConnectionState.Closed;
+            private ConnectionState state = ConnectionState.Open; // open already: EF Core neither opens nor closes it (its async close path cannot start under Mono)
             public FakeConnection(FakeDatabase db) { this.db = db; }
             public override string ConnectionString { get; set; } = "Data Source=127.0.0.1;Initial Catalog=ERP;Connect Timeout=1";
             public override string Database => "ERP";

@@ -90,5 +90,125 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
             var call = f.Db.Call(P + "InsertOrUpdateBarcode");
             Assert.Equal((id, unit, "590123", true), ((int)call["ProductOid"], (Guid)call["UnitGuid"], (string)call["BarCode"], (bool)call["SendToKSeF"]));
         }
+
+        [Fact]
+        public void P3_OrderPrices_ImportsTemporaryOrderAndDeletesIt()
+        {
+            int id = f.AddProduct("ZO1");
+            var controller = f.Controller<ProductPricesController>();
+            f.Db.Scalar("dbo.essp_WS_Contractors_RetrieveCode", "K1");
+            f.Db.Set(P + "RetrievePriceOrder", new { Oid = 1, Department = "MAG", IssueDate = new DateTime(2026, 3, 2), SalePriceType = 1, Currency = "",
+                BuyerOid = 7, BuyerCode = "K1", RecipientOid = 7, RecipientCode = "K1", ProductOid = id, ProductCode = "ZO1", Quantity = 2m, Price = 10.5m });
+            var criteria = new PriceOrderCriteria { Department = "MAG", TypeCode = "ZO", Series = "sZO", Date = new DateTime(2026, 3, 2),
+                SalePriceType = enumSalePriceType.PriceSalePrice1, Contractor = new PriceOrderContractor { Id = 7 },
+                Products = new List<PriceOrderProduct> { new PriceOrderProduct { Code = "ZO1", Quantity = 2m } } };
+
+            var result = Content<PriceOrderResult>(controller.OrderPrices(criteria));
+
+            Assert.Equal(("K1", 10.5m, 2m), (result.Contractor.Code, result.Products.Single().Price, result.Products.Single().Quantity));
+            Assert.True((int)f.Db.Call(P + "RetrievePriceOrder")["Oid"] > 0);
+            f.Erp((factory, c) => Assert.Empty(factory.Dokumenty));
+
+            // The order of the temporary document is not found: 422, and the document is still removed from the ERP.
+            f.Db.Set(P + "RetrievePriceOrder");
+            Assert.Equal(422, (int)Run(f.Controller<ProductPricesController>().OrderPrices(criteria)).StatusCode);
+            f.Erp((factory, c) => Assert.Empty(factory.Dokumenty));
+        }
+
+        [Fact]
+        public void P4_PriceList_IsReadWithDetails()
+        {
+            const string L = "dbo.essp_WS_PriceLists_";
+            var controller = f.Controller<PriceListsController>();
+            f.Db.Scalar(L + "IsExistByOid", 3);
+            f.Db.Set(L + "Retrieve", new { Oid = 3, Code = "HURT", Description = "Hurtowy", Active = true, Priority = 2, MinimalPriority = 1, ConnectionType = 1, Type = 1 });
+            f.Db.Set(L + "RetrieveProductDetailsByPriceListOid", new { Oid = 10, Code = "T1", Name = "Towar", PriceType = 1, PriceKind = 0, Value = 5m, Currency = "PLN" },
+                new { Oid = 10, Code = "T1", Name = "Towar", PriceType = 2, PriceKind = 0, Value = 3m, Currency = "%" });
+            f.Db.Set(L + "RetrieveProductKindDetailsByPriceListOid");
+            f.Db.Set(L + "RetrieveContractorDetailsByPriceListOid", new { Oid = 7, Code = "K1", Name = "Kontrahent" });
+            f.Db.Set(L + "RetrieveContractorKindDetailsByPriceListOid");
+
+            var priceList = Content<PriceList>(controller.Get(3));
+
+            Assert.Equal(("HURT", enumPriceListConnectionType.OR), (priceList.Code, priceList.ConnectionType));
+            Assert.True(new[] { enumPriceFactorType.Value, enumPriceFactorType.Percent }.SequenceEqual(priceList.Products.Single().Prices.Select(x => x.Type)));
+            Assert.Equal("K1", priceList.Contractors.Single().Code);
+            Assert.Equal(3, f.Db.Call(L + "RetrieveProductDetailsByPriceListOid")["PriceListOid"]);
+            // SNC/PriceList is off in WebAPI.config: incremental sync of price lists answers 406.
+            Assert.Equal(HttpStatusCode.NotAcceptable, Run(controller.IncrementalSync(new DateTime(2026, 1, 1))).StatusCode);
+        }
+
+        [Fact]
+        public void P5_ProductPhotos_AreListed()
+        {
+            var controller = f.Controller<ProductPhotosController>();
+            f.Db.Scalar(P + "IsExistByCode", 42);
+            f.Db.Set("dbo.essp_WS_ProductPhotos_RetrieveByProductId", new { Oid = 1, Name = "front.png", Description = "Przód", CreateDate = new DateTime(2026, 1, 5) });
+
+            var photos = Content<List<ProductPhotoListElement>>(controller.Get("T1"));
+
+            Assert.Equal(("front.png", "Przód"), (photos.Single().Name, photos.Single().Description));
+            Assert.Equal(42, f.Db.Call("dbo.essp_WS_ProductPhotos_RetrieveByProductId")["ProductId"]);
+        }
+
+        [Fact]
+        public void P6_ProductDimension_IsValidatedAndUpdated()
+        {
+            int id = f.AddProduct("DIM1");
+            f.Db.Scalars["IsExistByOid"] = p => p["ProductOid"];
+            f.Db.Set(P + "RetrieveClassification", new { Oid = 1, Code = "KOLOR", Name = "Kolor", Type = 1 });
+            f.Db.Scalar(P + "UpdateDimensionByProductOid", 1);
+
+            var result = f.Controller<ProductDimensionsController>().Update(id, new Dimension { Code = "KOLOR", Value = "Czerwony" });
+
+            Assert.Equal(HttpStatusCode.Created, Run(result).StatusCode);
+            var call = f.Db.Call(P + "UpdateDimensionByProductOid");
+            Assert.Equal((id, "KOLOR", "Czerwony"), ((int)call["ProductOid"], (string)call["DimensionCode"], (string)call["DimensionValue"]));
+            Assert.Equal(HttpStatusCode.BadRequest, Run(f.Controller<ProductDimensionsController>().Update(id, new Dimension { Code = "ROZMIAR", Value = "XL" })).StatusCode);
+
+            // Version 2.0 reads the dimensions in the standardized format.
+            f.Db.Set(P + "RetrieveDimensionsByProductOid", new { Code = "KOLOR", Name = "Kolor", Type = 1, Value = "Czerwony" });
+            Assert.Equal("Czerwony", Content<List<Dimension>>(f.Controller<ProductDimensions2Controller>().Get(id)).Single().Value);
+            Assert.Equal(true, f.Db.Call(P + "RetrieveDimensionsByProductOid")["IsStandard"]);
+        }
+
+        [Fact]
+        public void P7_CardIndex_FindByCode_BuildsTheQueryForTheErpDatabase()
+        {
+            var file = Path.Combine(f.SerpDir, "Resources", CardIndexMetadataModel.Products.CardIndexDefinitionFileName + ".xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, @"<CardIndexDefinition><ShemaName>HM</ShemaName><TableName>ProductsCardIndexView</TableName><ColumnDescriptions>
+<ColumnDescriptionDTO><FieldName>Id</FieldName><FieldTypeName>System.Int32</FieldTypeName></ColumnDescriptionDTO>
+<ColumnDescriptionDTO><FieldName>Shortcut</FieldName><FieldTypeName>System.String</FieldTypeName></ColumnDescriptionDTO></ColumnDescriptions></CardIndexDefinition>");
+            f.Db.Set("STClasifications", new { ColumnName = "CF_Kolor", Symbol = "Kolor", Type = "System.String" });
+            var controller = f.Controller<ProductsCardIndexController>();
+
+            try
+            {
+                // The ERP's SQL Server is not here: the query stops at SqlClient.
+                Assert.Equal(HttpStatusCode.InternalServerError, Run(controller.GetAsync("T1", CancellationToken.None).Result).StatusCode);
+            }
+            catch (AggregateException ex) when (ex.InnerException?.GetType().Namespace?.StartsWith("Microsoft.Data") == true || ex.InnerException is TypeInitializationException)
+            {
+            }
+
+            var query = f.Container.Resolve<FilterRepository>().CardIndexQueryDefinition;
+            Assert.Contains("@UserId = 3", query.FullSql);
+            Assert.Contains("FROM HM.ProductsCardIndexView AS PCX\nWHERE Shortcut = @Shortcut_0_0", query.FullSql.Replace("\r", ""));
+            Assert.Contains(query.SqlParameters, p => "T1".Equals(p.Value));
+        }
+
+        [Fact]
+        public void P8_TriggerManagers_SwitchSyncTriggersBySncSettings()
+        {
+            foreach (var manager in f.Container.ResolveAll<IModuleTriggerManager>())
+                manager.EnableDisableTriggers();
+
+            var commands = string.Join("\n", f.Db.Calls.Select(c => c.Name));
+            foreach (var trigger in new[] { "WS_TWLogs_AD", "WS_TWLogs_AIU", "WS_PCLogs_AIU", "WS_CKCNLogs_AD", "WS_CKCNLogs_AIU" })
+                Assert.Contains("ENABLE TRIGGER [" + (trigger == "WS_PCLogs_AIU" ? "SSCommon" : "HM") + "].[" + trigger + "]", commands);
+            foreach (var trigger in new[] { "WS_TWCNLogs_AIU", "WS_CKLogs_AD", "WS_CKLogs_AIU", "WS_CKKPLogs_AD", "WS_CKKPLogs_AIU" })
+                Assert.Contains("DISABLE TRIGGER [HM].[" + trigger + "]", commands);
+        }
     }
 }

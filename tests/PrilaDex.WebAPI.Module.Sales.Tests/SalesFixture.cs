@@ -52,6 +52,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Container.RegisterSingleton<IIncrementalSyncSettingsProvider, IncrementalSyncSettingsProvider>();
             Container.RegisterInstance<IHmfConnectionPool>(new ErpPool(Erp));
             Container.RegisterType<IDebuggableManager, Debuggable>();
+            Container.RegisterSingleton<IMoneyHelper, PrilaDex.WebAPI.Base.Helpers.MoneyHelper>();
             var options = new DbContextOptionsBuilder<WebApiDbContext>().UseInMemoryDatabase(Guid.NewGuid().ToString()).Options;
             Container.RegisterInstance<IDbContextFactory<WebApiDbContext>>(new PooledDbContextFactory(options, 8));
             Container.RegisterRepositories();
@@ -66,10 +67,13 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             var controller = Container.Resolve<T>();
             var config = new HttpConfiguration();
             config.Routes.MapHttpRoute("DefaultApi", "api/{controller}/{action}");
-            controller.Configuration = config;
-            controller.Request = new HttpRequestMessage(HttpMethod.Get, "http://localhost/api/test");
-            controller.Request.Properties[HttpPropertyKeys.HttpConfigurationKey] = config;
-            controller.ControllerContext = new HttpControllerContext(config, new System.Web.Http.Routing.HttpRouteData(config.Routes[0]), controller.Request) { Controller = controller };
+            var request = new HttpRequestMessage(HttpMethod.Get, "http://localhost/api/test");
+            request.SetConfiguration(config);
+            var routeData = new System.Web.Http.Routing.HttpRouteData(config.Routes[0]);
+            request.SetRouteData(routeData);
+            var context = new HttpRequestContext { Configuration = config, RouteData = routeData, Url = new System.Web.Http.Routing.UrlHelper(request) };
+            request.SetRequestContext(context);
+            controller.ControllerContext = new HttpControllerContext(context, request, new HttpControllerDescriptor(config, typeof(T).Name, typeof(T)), controller);
             return controller;
         }
     }
@@ -97,12 +101,12 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
         public int ExecuteSPInt(string procedureName, List<SqlParameter> parameters) => Convert.ToInt32(find(procedureName, parameters).FirstOrDefault() ?? 0);
         public string ExecuteSPString(string procedureName, List<SqlParameter> parameters) => find(procedureName, parameters).FirstOrDefault() as string;
         public DataSet GetDataSet(string procedureName, string tableName) => GetDataSet(procedureName, null, tableName);
-        public DataSet GetDataSet(string procedureName, List<SqlParameter> parameters, string tableName) => toDataSet(find(procedureName, parameters));
-        public DataSet GetDataSetCommand(string sqlText, string tableName) => toDataSet(find(sqlText, null));
+        public DataSet GetDataSet(string procedureName, List<SqlParameter> parameters, string tableName) => toDataSet(find(procedureName, parameters), tableName);
+        public DataSet GetDataSetCommand(string sqlText, string tableName) => toDataSet(find(sqlText, null), tableName);
 
-        private static DataSet toDataSet(object[] rows)
+        private static DataSet toDataSet(object[] rows, string tableName)
         {
-            var table = new DataTable("Table");
+            var table = new DataTable(tableName);
             foreach (var property in rows.FirstOrDefault()?.GetType().GetProperties() ?? new System.Reflection.PropertyInfo[0])
                 table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
             foreach (var row in rows)

@@ -6,7 +6,13 @@ using System.Threading;
 using System.Web.Http.Results;
 using PrilaDex.WebAPI.Interface.Common.ViewModels;
 using PrilaDex.WebAPI.Interface.Sales.ViewModels;
+using PrilaDex.HMF.Objects;
+using PrilaDex.WebAPI.Base.Enums;
+using PrilaDex.WebAPI.Interface.Common.ViewModels.DocumentIssue;
+using Lorvomex.WebApi.Infrastructure.Repositories;
+using Unity;
 using Xunit;
+using OldIssue = PrilaDex.WebAPI.Module.Sales.Controllers.SalesIssueController;
 using OldSales = PrilaDex.WebAPI.Module.Sales.Controllers.SalesController;
 using NewSales = PrilaDex.WebAPI.Module.Sales.Controllers.V2026_1.SalesController;
 
@@ -27,6 +33,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             return f;
         }
 
+        private static HttpStatusCode status(System.Web.Http.IHttpActionResult result) => result.ExecuteAsync(CancellationToken.None).Result.StatusCode;
+
         private static T content<T>(System.Web.Http.IHttpActionResult result) => Assert.IsType<OkNegotiatedContentResult<T>>(result).Content;
 
         [Fact] // D1
@@ -45,7 +53,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Equal(5, correction.ThirdPartyContractorId);       // slip: was overwritten by the address id
             Assert.Equal(6, correction.ThirdPartyContractorAddressId);
 
-            Assert.IsType<NotFoundResult>(new SalesFixture().Controller<OldSales>().Get(8));
+            Assert.Equal(HttpStatusCode.NotFound, status(new SalesFixture().Controller<OldSales>().Get(8)));
         }
 
         [Fact] // D2
@@ -83,6 +91,52 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.StartsWith("%PDF", text);
             Assert.Contains("FS 7/2026", text);
             Assert.Contains("Towar testowy", text);
+        }
+
+        [Fact] // D3
+        public void D3_NewDocumentIsImportedAndIssuedInTheErp_ThenRenumbered()
+        {
+            var f = document();
+            f.Erp.Towary[1] = new CTowar(f.Erp) { kod = "T1" };
+            f.Sql.Value("WS_Products_IsExistByCode", 3).Value("WS_Contractors_IsExistByCode", 5)
+                .Rows("WS_DocumentTypes_RetrieveByCode", new { Oid = 1, Code = "FS", Character = 40, IsThirdPartyContractorEnabled = false })
+                .Rows("WS_SaleDocumentTypes_RetrieveByCode", new { Oid = 1, Code = "FS", Character = 40, IsThirdPartyContractorEnabled = false });
+            var body = new SaleDocumentIssue
+            {
+                TypeCode = "FS", PaymentFormId = 2, PaymentRegistry = new DocumentIssuePaymentRegistry { Id = 1 }, Buyer = new DocumentIssueContractor { Code = "K1" }, Recipient = new DocumentIssueRecipient { Code = "K1" }, DocumentExternalMetadata = "bWV0YQ==",
+                Positions = new System.Collections.Generic.List<SaleDocumentIssuePosition> { new SaleDocumentIssuePosition { Code = "T1", Quantity = 2, VatRate = new VatRateBase { Code = "23%" } } }
+            };
+
+            var result = f.Controller<OldIssue>().AddNew(body, true, IssueInvoiceKind.Receipt);
+
+            var created = result.ExecuteAsync(CancellationToken.None).Result;
+            Assert.True(created.StatusCode == HttpStatusCode.Created, created.Content?.ReadAsStringAsync().Result);
+            var imported = f.Erp.Dokumenty[Tuple.Create("BDokumentSp", 1)];
+            Assert.Equal("FS", imported.Pola["typDk"]);
+            Assert.Equal("0", imported.Pola["bufor"]);                      // issued (WystawDokument)
+            Assert.Equal("T1", imported.Sekcje.Single(x => x.NazwaSekcji == "Pozycja dokumentu").Pola["kod"]);
+            Assert.NotNull(f.Container.Resolve<IDocumentExternalMetadataRepository>().GetDocumentExternalMetadataByDocumentIdAndDocumentType(1, 16));
+
+            f.Sql.Value("WS_Sales_IsExistByNumber", 0);
+            Assert.Equal(HttpStatusCode.NoContent, status(f.Controller<OldIssue>().ChangeDocumentNumber(1, "FS 1/NOWY")));
+            Assert.Equal("FS 1/NOWY", imported.Pola["kod"]);
+        }
+
+        [Fact] // D3: correction of a third-party type through the old version
+        public void D3_CorrectionOfThirdPartyType_IsRefusedWithTheRequirementMessage()
+        {
+            var f = document();
+            f.Sql.Rows("WS_SaleCorrections_RetrievePreviousByOid", new { Oid = 7, DocumentNumber = "FS 7/2026", Buffer = (short)0, Character = 40 })
+                .Rows("WS_SaleDocumentTypes_RetrieveByCode", new { Oid = 2, Code = "FKS", Character = 41, IsThirdPartyContractorEnabled = true });
+            var body = new SaleCorrectionIssue { MasterDocumentId = 7, TypeCode = "FKS", Positions = new System.Collections.Generic.List<SaleCorrectionIssuePosition>() };
+
+            var response = f.Controller<OldIssue>().AddNew(body, false, IssueInvoiceKind.Receipt).ExecuteAsync(CancellationToken.None).Result;
+
+            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+            var message = response.Content.ReadAsStringAsync().Result;
+            Assert.Contains("wymaga wypełnienia danych podmiotu trzeciego", message);
+            Assert.DoesNotContain("Nie odnaleziono", message);               // slip: reported through the "not found" helper
+            Assert.Empty(f.Erp.Dokumenty);
         }
     }
 }

@@ -40,6 +40,19 @@ namespace PrilaDex.WebAPI.Tests
         public void UseModuleFunctionality(string moduleCode, string functionalityCode) => throw new NotSupportedException();
     }
 
+    /// <summary>The licence lock store (SQL in the program) of one session: no connection to restore.</summary>
+    public sealed class NoDatabaseLockService : ILockFunctionalityService
+    {
+#pragma warning disable CS0067
+        public event EventHandler<ConnectionRestoredEventArgs> ConnectionRestored;
+#pragma warning restore CS0067
+
+        public LockStatus GetLockStatus(string resourceId) => throw new NotSupportedException();
+        public Task<LockStatus> GetLockStatusAsync(string resourceId) => throw new NotSupportedException();
+        public bool LockResource(string resourceId, int limit) => throw new NotSupportedException();
+        public bool UnlockResource(string resourceId, int limit) => throw new NotSupportedException();
+    }
+
     /// <summary>Puts a session manager into the running server's container for one test and restores the program's one.</summary>
     public sealed class ServerFixtureScope : IDisposable
     {

@@ -166,14 +166,7 @@ namespace PrilaDex.WebAPI.Tests
             public bool IsEnabled(LogLevel logLevel) => true;
 
             public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception exception, Func<TState, Exception, string> formatter)
-                => _provider.Messages.Enqueue($"{logLevel}: {formatter(state, exception)} {exception?.Message} {Headers(state)}");
-
-            // Structured header dictionaries ({@RequestHeaders}) as "name=value" pairs.
-            private static string Headers<TState>(TState state)
-                => state is IEnumerable<KeyValuePair<string, object>> values
-                    ? string.Join(" ", values.Select(v => v.Value).OfType<IDictionary<string, string[]>>()
-                        .SelectMany(d => d.Select(h => h.Key + "=" + string.Join("|", h.Value))))
-                    : string.Empty;
+                => _provider.Messages.Enqueue($"{logLevel}: {formatter(state, exception)} {exception?.Message}");
         }
     }
 

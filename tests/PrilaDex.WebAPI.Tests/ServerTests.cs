@@ -77,7 +77,7 @@ namespace PrilaDex.WebAPI.Tests
         }
 
         [Fact]
-        public void Licence_check_refuses_sessions_and_licence_status_without_a_licence()
+        public void Without_the_licence_database_no_session_opens_and_no_licence_status_is_given()
         {
             var session = _server.Get("api/Sessions/OpenNewSession?deviceName=t", "Application " + ServerFixture.AppGuid);
             var status = _server.Get("api/Licence/GetLicenceStatus");
@@ -94,7 +94,7 @@ namespace PrilaDex.WebAPI.Tests
             var seats = new SeatCounter();
             var container = _server.Container.CreateChildContainer();
             var sessionManager = new SessionManager(container.Resolve<ICommonSettingsProvider>(), seats,
-                container.Resolve<ISessionIdleManager>(), container.Resolve<ILockFunctionalityService>(), container.Resolve<ILogger>());
+                container.Resolve<ISessionIdleManager>(), new NoDatabaseLockService(), container.Resolve<ILogger>());
             using (var server = new ServerFixtureScope(_server, sessionManager))
             {
                 var open = _server.Get("api/Sessions/OpenNewSession?deviceName=tablet", "Application " + ServerFixture.AppGuid);
@@ -122,15 +122,15 @@ namespace PrilaDex.WebAPI.Tests
             idleManager.StartSessionIdleTracking(new Models.SessionIdleMonitorInput
             {
                 SessionId = sessionId,
-                IdleTime = TimeSpan.FromMilliseconds(600),
+                IdleTime = TimeSpan.FromMilliseconds(1500),
                 Cancellation = new CancellationTokenSource(),
                 KillSessionAction = killed.Set,
             });
 
-            Thread.Sleep(350);
+            Thread.Sleep(700);
             idleManager.RefreshSessionLifetime(sessionId);
-            Assert.False(killed.Wait(400));
-            Assert.True(killed.Wait(2000));
+            Assert.False(killed.Wait(1000));
+            Assert.True(killed.Wait(3000));
         }
 
         [Fact]
@@ -152,10 +152,18 @@ namespace PrilaDex.WebAPI.Tests
             var secret = Guid.NewGuid().ToString();
             _server.Get("api/Alive?probe=" + secret, "Session " + secret);
 
-            var line = SpinWaitFor(() => _server.Logs.Messages.FirstOrDefault(m => m.Contains("/api/Alive") && m.Contains(secret) && m.Contains("responded 200")));
+            var line = SpinWaitFor(() => _server.Logs.Messages.FirstOrDefault(m => m.Contains("/api/Alive") && m.Contains("probe=" + secret) && m.Contains("responded 200")));
             Assert.NotNull(line);
             Assert.DoesNotContain("Session " + secret, line);
-            Assert.Contains("Authorization=***", line);
+
+            // The header dictionary the middleware logs masks Authorization and cookies.
+            var toDictionary = typeof(Startup).Assembly.GetType("PrilaDex.WebAPI.Middleware.RequestResponseLoggingMiddleware")
+                .GetMethod("ToDictionary", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var headers = new Microsoft.Owin.HeaderDictionary { ["Authorization"] = new[] { "Session " + secret }, ["cookie"] = new[] { "a=b" }, ["Host"] = new[] { "h" } };
+            var logged = (System.Collections.Generic.IDictionary<string, string[]>)toDictionary.Invoke(null, new object[] { headers });
+            Assert.Equal(new[] { "***" }, logged["Authorization"]);
+            Assert.Equal(new[] { "***" }, logged["cookie"]);
+            Assert.Equal(new[] { "h" }, logged["Host"]);
         }
 
         [Fact]

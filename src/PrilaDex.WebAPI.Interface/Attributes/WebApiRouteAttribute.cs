@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Linq;
 using System.Web.Http.Routing;
@@ -89,6 +90,9 @@ namespace PrilaDex.WebAPI.Interface.Attributes
             IDirectRouteBuilder builder = context.CreateBuilder(template);
             builder.Name = Name;
             builder.Order = Order;
+            // AdvancedApiController.GenerateUrl czyta nazwę trasy z DataTokens (linki stron).
+            if (!string.IsNullOrEmpty(Name))
+                builder.DataTokens = new Dictionary<string, object> { { "MS_DirectRouteName", Name } };
             return builder.Build();
         }
 

@@ -25,7 +25,7 @@ namespace PrilaDex.WebAPI.Swagger
                 if (enumType == null || !enumType.IsEnum) continue;
 
                 var enumValues = Enum.GetValues(enumType);
-                var enumDictionary = enumValues.Cast<object>().ToDictionary(value => (int)value,
+                var enumDictionary = enumValues.Cast<object>().Distinct().ToDictionary(value => (int)value,
                                                                             value => GetEnumDescription((Enum)value));
 
                 var descriptions = "Dostępne wartości:\n" + string.Join(",\n", enumDictionary.Select(x => string.Format("* {0} = {1}", x.Key, x.Value)));

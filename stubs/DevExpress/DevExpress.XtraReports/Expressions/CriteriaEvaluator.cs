@@ -16,6 +16,7 @@ namespace DevExpress.XtraReports.Expressions
         private readonly object row;
         private readonly string text;
         private int pos;
+        private string summaryArgument;
 
         private CriteriaEvaluator(XtraReport report, string text, object row)
         {
@@ -188,6 +189,7 @@ namespace DevExpress.XtraReports.Expressions
             if (pos < text.Length && text[pos] == '(')
             {
                 pos++;
+                int argumentStart = pos;
                 var args = new List<object>();
                 SkipSpaces();
                 if (!Symbol(")"))
@@ -195,6 +197,7 @@ namespace DevExpress.XtraReports.Expressions
                     do { args.Add(ParseOr()); } while (Symbol(","));
                     Expect(')');
                 }
+                summaryArgument = args.Count > 0 ? text.Substring(argumentStart, pos - 1 - argumentStart) : null;
                 return CallFunction(identifier, args.ToArray());
             }
             return GetField(identifier);
@@ -232,6 +235,10 @@ namespace DevExpress.XtraReports.Expressions
                     throw new ArgumentException($"Nieprawidłowa liczba argumentów funkcji {name}.");
                 return custom.Evaluate(args);
             }
+            if (name.StartsWith("sum", StringComparison.OrdinalIgnoreCase) && name.Length > 3 && char.IsUpper(name[3]))
+            {
+                return Summary(name.Substring(3), args);
+            }
             string Str(int i) => args.Length > i ? Convert.ToString(args[i], CultureInfo.CurrentCulture) ?? string.Empty : string.Empty;
             switch (name.ToLowerInvariant())
             {
@@ -264,6 +271,24 @@ namespace DevExpress.XtraReports.Expressions
                 case "getday": return Convert.ToDateTime(args[0], CultureInfo.CurrentCulture).Day;
                 case "getdate": return Convert.ToDateTime(args[0], CultureInfo.CurrentCulture).Date;
                 default: throw new InvalidOperationException("Nieznana funkcja w wyrażeniu: " + name);
+            }
+        }
+
+        /// <summary>sumSum/sumCount/sumAvg/sumMin/sumMax over the rows the report prints (its argument evaluated per row).</summary>
+        private object Summary(string kind, object[] args)
+        {
+            var rows = report?.PrintRows?.Cast<object>().ToList() ?? new List<object> { row };
+            // the argument was parsed for the current row; evaluate its text again for every row
+            string argument = summaryArgument;
+            var values = rows.Select(r => argument == null ? null : Evaluate(report, argument, r)).Where(v => v != null).ToList();
+            switch (kind.ToLowerInvariant())
+            {
+                case "count": return rows.Count;
+                case "sum": return values.Aggregate(0m, (total, v) => total + ToDecimal(v));
+                case "avg": return values.Count == 0 ? (object)null : values.Average(v => ToDecimal(v));
+                case "min": return values.Count == 0 ? null : values.OrderBy(v => v, Comparer<object>.Create(Compare)).First();
+                case "max": return values.Count == 0 ? null : values.OrderBy(v => v, Comparer<object>.Create(Compare)).Last();
+                default: throw new InvalidOperationException("Nieznana funkcja w wyrażeniu: sum" + kind);
             }
         }
 

@@ -33,6 +33,10 @@ namespace DevExpress.XtraReports.Native
                 {
                     foreach (PrintedLine line in printed.Lines)
                     {
+                        if (!line.IsRule && line.Items.Count == 0)
+                        {
+                            continue;
+                        }
                         double height = line.IsRule ? 4 : line.Items.Max(i => i.FontSize * 1.3 * (i.Text.Split((char)10).Length));
                         if (page == null || y + height > bottom)
                         {

@@ -29,6 +29,9 @@ namespace DevExpress.XtraReports.UI
         public CalculatedFieldCollection CalculatedFields { get; } = new CalculatedFieldCollection();
         public ParameterCollection Parameters { get; } = new ParameterCollection();
 
+        /// <summary>The rows being printed (for summary functions such as sumSum).</summary>
+        internal IList PrintRows => printRows;
+
         public void LoadLayoutFromXml(Stream stream, bool active = true)
         {
             ExpressionEvaluator.Fallback = ExpressionEvaluator.Fallback ?? CriteriaEvaluator.Evaluate;
@@ -263,7 +266,7 @@ namespace DevExpress.XtraReports.UI
                         property.SetValue(target, value);
                     }
                 }
-                catch (Exception ex) when (ex is FormatException || ex is ArgumentException || ex is InvalidCastException || ex is OverflowException)
+                catch (Exception)
                 {
                     // a property this reader cannot convert keeps its default
                 }

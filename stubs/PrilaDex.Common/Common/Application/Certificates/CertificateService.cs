@@ -12,6 +12,8 @@ namespace PrilaDex.Common.Application.Certificates
     public class CertificateService : ICertificateService
     {
         private const string RsaEncryptionOid = "1.2.840.113549.1.1.1";
+        private const string EcPublicKeyOid = "1.2.840.10045.2.1";
+        private const string P256Oid = "1.2.840.10045.3.1.7";
 
         public X509Certificate2 LoadCertificate(byte[] crtData)
         {
@@ -44,6 +46,34 @@ namespace PrilaDex.Common.Application.Certificates
                 DQ = outer.ReadInteger(),
                 InverseQ = outer.ReadInteger()
             };
+        }
+
+        public bool IsEcPrivateKey(byte[] keyData)
+        {
+            var key = new DerReader(FromPem(keyData)).ReadSequence();
+            byte[] version = key.ReadInteger();
+            if (key.PeekTag() == 0x04)
+                return version.Length == 1 && version[0] == 1; // SEC1 ECPrivateKey
+            return key.PeekTag() == 0x30 && key.ReadSequence().ReadOid() == EcPublicKeyOid;
+        }
+
+        public ECParameters LoadEcPrivateKey(byte[] keyData)
+        {
+            var key = new DerReader(FromPem(keyData)).ReadSequence();
+            key.ReadInteger();
+            if (key.PeekTag() == 0x30)
+            {
+                // PKCS#8 PrivateKeyInfo with id-ecPublicKey and the named curve
+                var algorithm = key.ReadSequence();
+                algorithm.ReadOid();
+                string curve = algorithm.ReadOid();
+                if (curve != P256Oid)
+                    throw new NotSupportedException("Nieobsługiwana krzywa klucza EC: " + curve);
+                key = new DerReader(key.ReadOctetString()).ReadSequence();
+                key.ReadInteger();
+            }
+            byte[] d = key.ReadOctetString();
+            return new ECParameters { D = d };
         }
 
         private static byte[] FromPem(byte[] data)

@@ -11,5 +11,11 @@ namespace PrilaDex.Common.Interfaces.Certificates
 
         /// <summary>Klucz prywatny RSA z danych PKCS#8 lub PKCS#1 (DER lub PEM).</summary>
         RSAParameters LoadRsaPrivateKey(byte[] keyData);
+
+        /// <summary>Czy klucz prywatny jest kluczem EC (PKCS#8 id-ecPublicKey lub SEC1).</summary>
+        bool IsEcPrivateKey(byte[] keyData);
+
+        /// <summary>Klucz prywatny EC P-256 z danych PKCS#8 lub SEC1 (DER lub PEM).</summary>
+        ECParameters LoadEcPrivateKey(byte[] keyData);
     }
 }

@@ -41,7 +41,10 @@ namespace PrilaDex.Common.Business.ApplicationLayer.Ksef.Services
                 : certificate.SerialNumber;
             string url = $"{BaseQrUrl}/certificate/{contextIdentifierType}/{contextIdentifierValue}/{sellerNip}/{serial}/{ToBase64Url(invoiceHash)}";
             string pathToSign = url.Substring(url.IndexOf("://", StringComparison.Ordinal) + 3);
-            byte[] signature = _cryptographyService.SignRsaPss(Encoding.UTF8.GetBytes(pathToSign), _certificateService.LoadRsaPrivateKey(certificate.KeyData));
+            byte[] data = Encoding.UTF8.GetBytes(pathToSign);
+            byte[] signature = _certificateService.IsEcPrivateKey(certificate.KeyData)
+                ? _cryptographyService.SignEcdsaP256(data, _certificateService.LoadEcPrivateKey(certificate.KeyData))
+                : _cryptographyService.SignRsaPss(data, _certificateService.LoadRsaPrivateKey(certificate.KeyData));
             return $"{url}/{ToBase64Url(signature)}";
         }
 
