@@ -4,7 +4,7 @@ namespace Asp.Versioning
     using System.Globalization;
 
     /// <summary>Parses "major[.minor]" URL versions (an optional leading "v") into <see cref="ApiVersion"/>.</summary>
-    public static class ApiVersionText
+    internal static class ApiVersionText
     {
         public static bool TryParse(string text, out ApiVersion version)
         {

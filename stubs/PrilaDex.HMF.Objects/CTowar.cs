@@ -163,15 +163,12 @@ namespace PrilaDex.HMF.Objects
         public int UstawPrzeliczanieCen(CHandelForte._xSposobPrzeliczaniaCenSp value) { przeliczCenSp = value; return 0; }
 
         /// <summary>
-        /// Przelicza ceny: sprzedaży powiązane z ceną bazową (narzut/marża) albo cenę zakupu z ceny w walucie, kursu i kosztów.
+        /// Przelicza ceny sprzedaży powiązane z ceną bazową (narzut/marża); przy xTCS_Zakup najpierw cenę zakupu z ceny w walucie, kursu i kosztów.
         /// </summary>
         public int PrzeliczCeny(CHandelForte._xTypCenySp rodzajPrzeliczenia)
         {
             if (rodzajPrzeliczenia == CHandelForte._xTypCenySp.xTCS_Zakup)
-            {
                 cenaZak.cena = cenaZakW.cena * (kursWal == 0 ? 1 : kursWal) + kalkInne.cena + kalkClo.cena + kalkAkc.cena;
-                return 0;
-            }
             foreach (var cena in ceny.Values)
             {
                 if (!cena.powiazanieCeny) continue;

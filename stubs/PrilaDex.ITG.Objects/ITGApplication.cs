@@ -8,11 +8,7 @@ namespace PrilaDex.ITG.Objects
     /// </summary>
     public partial class ITGApplication : IDisposable
     {
-        public string serwer { get; private set; }
-        public string baza { get; private set; }
         public string firma { get; private set; }
-        public string uzytkownik { get; private set; }
-        public bool zalogowany { get; private set; }
 
         /// <summary>Ostatni błąd logowania.</summary>
         public string blad { get; private set; }
@@ -26,18 +22,13 @@ namespace PrilaDex.ITG.Objects
                 return 1;
             }
 
-            this.serwer = serwer;
-            this.baza = baza;
             this.firma = baza;
-            this.uzytkownik = uzytkownik;
             blad = null;
-            zalogowany = true;
             return 0;
         }
 
         public void Wyloguj()
         {
-            zalogowany = false;
         }
 
         public void Dispose()

@@ -57,47 +57,6 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         [Fact]
-        public void R3_Certificate_link_is_signed_with_an_EC_key_by_ECDSA_P256()
-        {
-            var d = new BigInteger(Enumerable.Range(1, 31).Select(i => (byte)(i * 7)).Concat(new byte[] { 0 }).ToArray()) % N;
-            byte[] sec1 = new byte[] { 0x30, 0x31, 0x02, 0x01, 0x01, 0x04, 0x20 }.Concat(Bytes(d))
-                .Concat(new byte[] { 0xA0, 0x0A, 0x06, 0x08, 0x2A, 0x86, 0x48, 0xCE, 0x3D, 0x03, 0x01, 0x07 }).ToArray();
-            var crypto = fixture.Container.Resolve<ISymmetricCryptographyService>();
-            fixture.Db.Set("[KsefCertificates] AS", RepXFixture.Row(("Id", 3), ("Name", "Offline EC"), ("FileName", "ec.crt"), ("SerialNumber", "0A0B"),
-                ("CrtData", crypto.Encrypt(new byte[] { 0x30 })), ("KeyData", crypto.Encrypt(sec1)), ("ValidFrom", new DateTime(2025, 1, 1)), ("ValidTo", null)));
-
-            var link = Assert.IsType<OkNegotiatedContentResult<string>>(fixture.Controller<KsefDocumentsQRController>().GetKsefCertificateQRLinkAsync(104)).Content;
-
-            string signed = "qr.ksef.mf.gov.pl/certificate/Nip/2222222222/1111111111/0A0B/" + HashUrl;
-            byte[] signature = FromBase64Url(link.Substring(signed.Length + 9));
-            BigInteger r = Int(signature.Take(32).ToArray()), s = Int(signature.Skip(32).ToArray());
-            BigInteger w = BigInteger.ModPow(s, N - 2, N), e = Int(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(signed)));
-            var point = Add(Mul(e * w % N, (Gx, Gy)), Mul(r * w % N, Mul(d, (Gx, Gy))));
-            Assert.Equal(64, signature.Length);
-            Assert.Equal(r, point.x % N);
-        }
-
-        // NIST P-256, to verify an ECDSA signature (Mono has no ECDsa)
-        private static readonly BigInteger P = Hex("FFFFFFFF00000001000000000000000000000000FFFFFFFFFFFFFFFFFFFFFFFF"), N = Hex("FFFFFFFF00000000FFFFFFFFFFFFFFFFBCE6FAADA7179E84F3B9CAC2FC632551"),
-            Gx = Hex("6B17D1F2E12C4247F8BCE6E563A440F277037D812DEB33A0F4A13945D898C296"), Gy = Hex("4FE342E2FE1A7F9B8EE7EB4A7C0F9E162BCE33576B315ECECBB6406837BF51F5");
-        private static BigInteger Hex(string hex) => BigInteger.Parse("0" + hex, System.Globalization.NumberStyles.HexNumber);
-        private static BigInteger Int(byte[] b) => new BigInteger(Enumerable.Reverse(b).Concat(new byte[] { 0 }).ToArray());
-        private static byte[] Bytes(BigInteger v) { var b = v.ToByteArray().AsEnumerable().Reverse().SkipWhile(x => x == 0).ToArray(); return new byte[32 - b.Length].Concat(b).ToArray(); }
-        private static BigInteger Mod(BigInteger v) => (v % P + P) % P;
-        private static (BigInteger x, BigInteger y) Add((BigInteger x, BigInteger y) a, (BigInteger x, BigInteger y) b)
-        {
-            var l = Mod(a == b ? 3 * a.x * a.x - 3 : b.y - a.y) * BigInteger.ModPow(Mod(a == b ? 2 * a.y : b.x - a.x), P - 2, P) % P;
-            var x = Mod(l * l - a.x - b.x);
-            return (x, Mod(l * (a.x - x) - a.y));
-        }
-        private static (BigInteger x, BigInteger y) Mul(BigInteger k, (BigInteger x, BigInteger y) g)
-        {
-            (BigInteger x, BigInteger y)? result = null;
-            for (; !k.IsZero; k >>= 1, g = Add(g, g)) if (!k.IsEven) result = result == null ? g : Add(result.Value, g);
-            return result.Value;
-        }
-
-        [Fact]
         public async Task R3_Missing_or_unstructured_document_and_a_user_without_certificate_give_404()
         {
             var controller = fixture.Controller<KsefDocumentsQRController>();

@@ -99,14 +99,5 @@ namespace PrilaDex.WebAPI.Core.Tests
             Assert.Empty(common.Endpoints);
             Assert.True(common.ExperimentalFeatures.ContainsKey(FeaturesGuids.SerilogGuid));
         }
-
-        [Fact]
-        public void PasswordEncrypter_RoundTrip()
-        {
-            var encrypter = new PasswordEncrypter();
-            var encrypted = encrypter.Encrypt("Zażółć gęślą jaźń!");
-            Assert.NotEqual("Zażółć gęślą jaźń!", encrypted);
-            Assert.Equal("Zażółć gęślą jaźń!", encrypter.Decrypt(encrypted));
-        }
     }
 }

@@ -80,9 +80,9 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
             private readonly FakeDatabase db;
             private ConnectionState state = ConnectionState.Open; // open already: EF Core neither opens nor closes it (its async close path cannot start under Mono)
             public FakeConnection(FakeDatabase db) { this.db = db; }
-            public override string ConnectionString { get; set; } = "Data Source=127.0.0.1;Initial Catalog=ERP;Connect Timeout=1";
+            public override string ConnectionString { get; set; } = "Data Source=localhost;Initial Catalog=ERP;Connect Timeout=1";
             public override string Database => "ERP";
-            public override string DataSource => "127.0.0.1";
+            public override string DataSource => "localhost";
             public override string ServerVersion => "13.0.0";
             public override ConnectionState State => state;
             public override void ChangeDatabase(string databaseName) { }

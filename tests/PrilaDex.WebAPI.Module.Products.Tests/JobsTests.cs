@@ -52,6 +52,12 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
             Assert.Equal((enumSalePriceType.PriceSalePrice1, 12.5m), (price.Type, price.Value));
             Assert.Equal(id, f.Db.Call(P + "RetrieveDimensionsByProductOid")["ProductOid"]);
             Assert.Equal(HttpStatusCode.NotFound, Run(controller.Get(id + 100)).StatusCode);
+
+            // Filter through the ERP card filter: the ids found go to the list procedure in one temp-table batch.
+            f.Db.Set("RetrieveAllByOidList", new { Oid = id, Code = "T1", Name = "Towar T1", Active = true, Type = 0 });
+            var list = Content<List<ProductListElement>>(f.Controller<ProductsController>().Filter(new ProductFilterCriteria { Code_Mode = enumFilterCriteriaMode.range, Code_From = "T1", Code_To = "T1" }));
+            Assert.Equal(enumProductType.GoodsAndMaterials, list.Single().Type);
+            Assert.Contains($"INSERT INTO #WebAPIOidTable ([Oid]) VALUES ({id});", f.Db.Calls.Last().Name);
         }
 
         [Fact]
@@ -81,6 +87,11 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
                 Assert.Equal(("NOWY", "8%", "szt", "GTU_06", (short)2), (tw.kod, tw.stVAT.kod, tw.jm, tw.jpk_v7, tw.znacznik));
                 Assert.Equal(9.99m, tw.GetCenaTowaru("cena 1").cena);
             });
+
+            // An update without a catalog when the ERP has no root catalog: 400 naming the catalog.
+            var update = Run(f.Controller<ProductsController>().Update(new Product { Id = id, Code = "NOWY", Name = "Nowy", Type = enumProductType.GoodsAndMaterials }));
+            Assert.Equal(HttpStatusCode.BadRequest, update.StatusCode);
+            Assert.Contains("Catalog", update.Content.ReadAsStringAsync().Result);
 
             var barcodes = controller.UpdateBarcodes(id, new List<ProductBarcode> { new ProductBarcode { UnitOfMeasurementGuid = unit, Barcode = "590123", SendToKSeF = true } });
 
@@ -113,6 +124,18 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
             f.Db.Set(P + "RetrievePriceOrder");
             Assert.Equal(422, (int)Run(f.Controller<ProductPricesController>().OrderPrices(criteria)).StatusCode);
             f.Erp((factory, c) => Assert.Empty(factory.Dokumenty));
+
+            // Prices written to the ERP card: a sale price linked with the base price is recalculated from it (markup 20%).
+            f.Db.Scalar(P + "IsExistByCode", id);
+            f.Db.Set("dbo.essp_WS_PriceTypes_RetrieveSalePriceTypes", new { PriceType = 1, Name = "cena 1", Active = true });
+            var edit = new Interface.Products.ViewModels.Prices.ProductPricesEdit
+            {
+                BasePrice = new Interface.Products.ViewModels.Prices.ProductBasePrice { Value = 100m, Date = new DateTime(2026, 3, 2) }, SalePriceRecalculate = true,
+                SalePrices = new List<Interface.Products.ViewModels.Prices.ProductSalePrice> { new Interface.Products.ViewModels.Prices.ProductSalePrice {
+                    Type = enumSalePriceType.PriceSalePrice1, LinkedWithBasePrice = true, AutomaticValue = true, PriceParameter = enumPriceParameter.typNarzut, ProfitPercent = 20m } }
+            };
+            Assert.Equal(HttpStatusCode.Created, Run(f.Controller<ProductPricesController>().Update("ZO1", edit)).StatusCode);
+            f.Erp((factory, c) => Assert.Equal((100m, 120m), (factory.Towary[id].cenaBaz.cena, factory.Towary[id].GetCenaTowaru("cena 1").cena)));
         }
 
         [Fact]

@@ -83,6 +83,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
     {
         private readonly Dictionary<string, Func<List<SqlParameter>, object[]>> results = new Dictionary<string, Func<List<SqlParameter>, object[]>>();
         public readonly List<string> Calls = new List<string>();
+        public readonly List<List<SqlParameter>> Parameters = new List<List<SqlParameter>>();
 
         public FakeSql Rows(string procedureSuffix, params object[] rows) { results[procedureSuffix] = p => rows; return this; }
 
@@ -91,6 +92,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
         private object[] find(string name, List<SqlParameter> parameters)
         {
             Calls.Add(name);
+            Parameters.Add(parameters);
             var key = results.Keys.Where(name.EndsWith).OrderByDescending(x => x.Length).FirstOrDefault();
             return key == null ? new object[0] : results[key](parameters);
         }

@@ -12,6 +12,10 @@ using PrilaDex.WebAPI.Interface.Common.ViewModels.DocumentIssue;
 using Lorvomex.WebApi.Infrastructure.Repositories;
 using Unity;
 using Xunit;
+using PrilaDex.WebAPI.DAL.SQLCreator.Interfaces;
+using PrilaDex.WebAPI.Interfaces;
+using PrilaDex.WebAPI.ObjectBuffer.Interfaces;
+using Dimensions = PrilaDex.WebAPI.Module.Sales.Controllers.SalesDimensionsController;
 using OldIssue = PrilaDex.WebAPI.Module.Sales.Controllers.SalesIssueController;
 using OldSales = PrilaDex.WebAPI.Module.Sales.Controllers.SalesController;
 using NewSales = PrilaDex.WebAPI.Module.Sales.Controllers.V2026_1.SalesController;
@@ -91,6 +95,16 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.StartsWith("%PDF", text);
             Assert.Contains("FS 7/2026", text);
             Assert.Contains("Towar testowy", text);
+
+            // correction printout (XtraReportCorrection): positions before and after the correction
+            f.Sql.Value("WS_Sales_RetrieveCharacterByOid", 41)
+                .Rows("WS_SaleCorrections_RetrieveSequenceByDocumentOid", new { Oid = 6, No = (int?)0, DocumentNumber = "FS 6/2026" }, new { Oid = 7, No = (int?)1, DocumentNumber = "FKS 7/2026" })
+                .Rows("WS_SaleReports_RetrievePositionsByDocumentOid",
+                    new { Oid = 71, No = 1, Compensation = true, Description = "Towar testowy", Quantity = 2m, NetValue = 100m, GrossValue = 123m, VatRate = "23%" },
+                    new { Oid = 72, No = 1, Compensation = false, Description = "Towar testowy", Quantity = 1m, NetValue = 50m, GrossValue = 61.5m, VatRate = "23%" });
+            var correction = Encoding.GetEncoding("ISO-8859-1").GetString(Convert.FromBase64String(content<PDF>(f.Controller<OldSales>().GetPDF(7)).ContentFile_Base64));
+            Assert.StartsWith("%PDF", correction);
+            Assert.Contains("FS 6/2026", correction);
         }
 
         [Fact] // D3
@@ -120,6 +134,17 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             f.Sql.Value("WS_Sales_IsExistByNumber", 0);
             Assert.Equal(HttpStatusCode.NoContent, status(f.Controller<OldIssue>().ChangeDocumentNumber(1, "FS 1/NOWY")));
             Assert.Equal("FS 1/NOWY", imported.Pola["kod"]);
+
+            // 2026.1: a type with a third-party contractor, through the async service and ISaleDocumentsRepository
+            f.Sql.Rows("WS_DocumentTypes_RetrieveByCode", new { Oid = 1, Code = "FS", Character = 40, IsThirdPartyContractorEnabled = true });
+            var v2026 = new PrilaDex.WebAPI.Interface.Sales.ViewModels.DocumentIssue.V2026_1.SaleDocumentIssue
+            {
+                TypeCode = "FS", PaymentFormId = 2, PaymentRegistry = body.PaymentRegistry, Buyer = body.Buyer, Recipient = body.Recipient,
+                Positions = body.Positions, ThirdPartyContractor = new DocumentIssueContractor { Code = "K3" }
+            };
+            var created2026 = f.Controller<Controllers.V2026_1.SalesIssueController>().AddNew(v2026, false, IssueInvoiceKind.Default, CancellationToken.None).Result.ExecuteAsync(CancellationToken.None).Result;
+            Assert.True(created2026.StatusCode == HttpStatusCode.Created, created2026.Content?.ReadAsStringAsync().Result);
+            Assert.Equal("K3", f.Erp.Dokumenty[Tuple.Create("BDokumentSp", 2)].Sekcje.Single(x => x.NazwaSekcji == "Dane kontrahenta innego niz platnik").Pola["KhKod"]);
         }
 
         [Fact] // D3: correction of a third-party type through the old version
@@ -137,6 +162,69 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Contains("wymaga wypełnienia danych podmiotu trzeciego", message);
             Assert.DoesNotContain("Nie odnaleziono", message);               // slip: reported through the "not found" helper
             Assert.Empty(f.Erp.Dokumenty);
+        }
+
+        [Fact] // D4
+        public void D4_DimensionsAreReadAndWritten_AndTheCreatedLinkPointsAtSalesDimensions()
+        {
+            var f = document();
+            f.Sql.Rows("WS_Sales_RetrieveDimensionsByDocumentOid", new { Code = "REG", Name = "Region", Value = "PL" })
+                .Rows("WS_Sales_RetrievePositionClassification", new { Oid = 1, Code = "REG", Name = "Region", Type = 1 })
+                .Value("WS_Sales_IsPositionExistByOid", 70).Value("WS_Sales_UpdatePositionDimensionByPositionOid", 1);
+
+            Assert.Equal("PL", content<System.Collections.Generic.List<Dimension>>(f.Controller<Dimensions>().Get(7)).Single().Value);
+
+            var created = f.Controller<Dimensions>().UpdatePosition(70, new Dimension { Code = "REG", Value = "DE" }).ExecuteAsync(CancellationToken.None).Result;
+            Assert.Equal(HttpStatusCode.Created, created.StatusCode);
+            Assert.Contains("/SalesDimensions/Position", created.Headers.Location.ToString());   // slip: linked to "OrderDimensions"
+            Assert.Contains(f.Sql.Calls, x => x.EndsWith("WS_Sales_UpdatePositionDimensionByPositionOid"));
+
+            var unknown = f.Controller<Dimensions>().UpdatePosition(70, new Dimension { Code = "XXX", Value = "DE" });
+            Assert.Equal(HttpStatusCode.BadRequest, status(unknown));
+        }
+
+        [Fact] // D4: aspects
+        public void D4_AspectSplitsAreRecalculatedToThePositionValue_AndSavedAsDivisions()
+        {
+            var f = document();
+            f.Sql.Value("WS_Sales_IsPositionExistByOid", 70)
+                .Rows("WS_Sales_RetrieveAspectByPositionOid", new { Oid = 70, Quantity = 3m, NetValue = 100.01m, NetValuePLN = 100.01m, DivisionOid = (int?)5, DivisionGuid = "g5", DivisionPercent = 100m, DivisionAmount = 100.01m })
+                .Rows("WS_Sales_RetrievePositionClassification", new { Oid = 1, Code = "MPK", Name = "MPK", Type = 1 });
+            var edit = new PrilaDex.WebAPI.Interface.Common.ViewModels.Aspects.AspectPositionEdit
+            {
+                Id = 70, SplitValueType = PrilaDex.WebAPI.Interface.Enums.enumSplitValueType.Quantity,
+                Splits = new System.Collections.Generic.List<PrilaDex.WebAPI.Interface.Common.ViewModels.Aspects.AspectSplit>
+                {
+                    new PrilaDex.WebAPI.Interface.Common.ViewModels.Aspects.AspectSplit { Id = 5, Guid = "g5", Quantity = 1, Dim0 = 11 },
+                    new PrilaDex.WebAPI.Interface.Common.ViewModels.Aspects.AspectSplit { Quantity = 2, Dim0 = 12 }
+                }
+            };
+
+            Assert.Equal(HttpStatusCode.Created, status(f.Controller<Dimensions>().UpdateAspect(edit)));
+
+            var divisions = (System.Data.DataTable)f.Sql.Parameters[f.Sql.Calls.FindIndex(x => x == "dim.SaveDocumentItemDivisions_hm_dp")].Single(x => x.ParameterName == "@TDivisions").Value;
+            Assert.Equal(new[] { 33.34m, 66.67m }, divisions.Rows.Cast<System.Data.DataRow>().Select(x => (decimal)x["DivisionAmount"]));
+            Assert.Equal("g5", divisions.Rows[0]["DivisionGuid"]);
+            Assert.False(string.IsNullOrEmpty(divisions.Rows[1]["DivisionGuid"] as string));   // new split gets its GUID
+
+            edit.Splits[1].Dim1 = 13;                                                            // only one aspect dimension is defined
+            Assert.Equal(HttpStatusCode.BadRequest, status(f.Controller<Dimensions>().UpdateAspect(edit)));
+        }
+
+        [Fact] // D6
+        public void D6_SyncTriggersFollowTheSettings_AndClassificationBufferReadsTheModuleDefinitions()
+        {
+            var f = new SalesFixture();
+            f.Container.RegisterType<ITriggersManager, PrilaDex.WebAPI.DAL.SQLCreator.Services.TriggersManager>();
+            f.Settings["SNC/Sale"] = "true";
+
+            f.Container.Resolve<IModuleTriggerManager>("Sales").EnableDisableTriggers();
+
+            Assert.True(f.Sql.Calls.Any(x => x.Contains("ENABLE TRIGGER") && x.Contains("[WS_DKLogs_AIU]") && x.Contains("DK]")), string.Join("\n", f.Sql.Calls));
+            Assert.Contains(f.Sql.Calls, x => x.Contains("DISABLE TRIGGER") && x.Contains("[WS_DPLogs_AIU]"));
+
+            f.Sql.Rows("WS_Sales_RetrieveClassification", new { Oid = 3, Code = "KLASA", Name = "Klasa", Type = 1 });
+            Assert.Equal("KLASA", f.Container.Resolve<IClassificationProvider>("Sales").GetClassifications().Single().Code);
         }
     }
 }

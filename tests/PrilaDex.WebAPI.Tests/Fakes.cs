@@ -87,8 +87,8 @@ namespace PrilaDex.WebAPI.Tests
     using PrilaDex.WebAPI.Core.Objects;
 
     /// <summary>
-    /// The program's ModuleLoader reads Modules/ beside the entry exe, which a test host lacks: this one reports the test
-    /// assembly as the loaded module (its controllers are served as module controllers).
+    /// Reports the (already loaded) test assembly as the loaded module, so its controllers are served as module
+    /// controllers; the program's ModuleLoader itself is tested in ModuleLoaderTests.
     /// </summary>
     public sealed class TestModuleLoader : IModuleLoader, IApiModule
     {

@@ -45,11 +45,12 @@ namespace PrilaDex.WebAPI.Tests
     {
         public static readonly Guid AppGuid = Guid.Parse("6f1d3a52-3b7e-4c47-9d2e-1a5c0b8e7f21");
         private readonly IDisposable _webApp;
+        private readonly string _dir;
 
         public ServerFixture()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "webapi-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            _dir = Path.Combine(Path.GetTempPath(), "webapi-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_dir);
             var port = FreePort();
             BaseAddress = $"http://127.0.0.1:{port}/";
             var root = new RootElement();
@@ -60,7 +61,7 @@ namespace PrilaDex.WebAPI.Tests
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "Server", Value = "127.0.0.1" });
             root.ModuleSettings.Add(new Setting { Module = "HMF", Key = "Database", Value = "HANDEL" });
             root.ApplicationUsers.Add(new ApplicationUser { Module = "HMF", Login = "ADMIN", ApplicationGUID = AppGuid.ToString(), InstancesNumber = 1 });
-            var configPath = Path.Combine(dir, "WebAPI.config");
+            var configPath = Path.Combine(_dir, "WebAPI.config");
             new XmlWriter().SaveDataToXml(root, configPath);
 
             Container = new UnityContainer();
@@ -142,6 +143,7 @@ namespace PrilaDex.WebAPI.Tests
         {
             Client.Dispose();
             _webApp.Dispose();
+            Directory.Delete(_dir, true);
         }
     }
 

@@ -99,7 +99,7 @@ public class Program
 
     private static void CleanUpBeforeShutdown()
     {
-        if (_container?.IsRegistered<IJobSchedulerExt>() != true) return; // start stopped before ConfigureWebApi: nothing runs
+        if (_container?.IsRegistered<IJobSchedulerExt>() != true) return; // start przerwany przed ConfigureWebApi: w tle nic nie działa
         _container?.Resolve<IJobSchedulerExt>()?.Stop();
         var schedulerAsync = _container?.Resolve<IJobSchedulerAsync>();
         if (schedulerAsync != null)

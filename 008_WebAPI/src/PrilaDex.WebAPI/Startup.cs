@@ -53,8 +53,7 @@ public class Startup
 
         config.AddApiVersioning(options =>
         {
-            ApiVersionText.TryParse(DefaultApiVersion, out var defaultVersion);
-            options.DefaultApiVersion = defaultVersion;
+            options.DefaultApiVersion = new ApiVersion(double.Parse(DefaultApiVersion, System.Globalization.CultureInfo.InvariantCulture));
             options.AssumeDefaultVersionWhenUnspecified = true;
             options.ReportApiVersions = true;
         });

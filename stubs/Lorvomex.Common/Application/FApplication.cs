@@ -5,23 +5,16 @@ namespace Lorvomex.Common.Application
 {
     public static class FApplication
     {
-        public static string ClientId { get; private set; }
-        public static string SessionId { get; private set; }
-
         public static IResult EnterInstance(string clientId, string sessionId, string instanceName)
         {
             if (!FCommonServer.IsOpen(sessionId))
                 return CResult.Error($"Sesja '{sessionId}' nie jest otwarta.");
-            ClientId = clientId;
-            SessionId = sessionId;
             FModules.CompleteModulesList();
             return CResult.Ok();
         }
 
         public static void ExitInstance()
         {
-            ClientId = null;
-            SessionId = null;
             FModules.LoadedModules.Clear();
         }
     }

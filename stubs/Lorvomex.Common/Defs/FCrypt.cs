@@ -37,29 +37,6 @@ namespace Lorvomex.Common.Defs
                 }
                 return result;
             }
-
-            public static IResult DecryptString(ref string text)
-            {
-                var result = new CResult();
-                try
-                {
-                    var all = Convert.FromBase64String(text ?? string.Empty);
-                    using (var aes = Aes.Create())
-                    {
-                        aes.Key = Key;
-                        var iv = new byte[aes.BlockSize / 8];
-                        Buffer.BlockCopy(all, 0, iv, 0, iv.Length);
-                        aes.IV = iv;
-                        using (var decryptor = aes.CreateDecryptor())
-                            text = Encoding.UTF8.GetString(decryptor.TransformFinalBlock(all, iv.Length, all.Length - iv.Length));
-                    }
-                }
-                catch (Exception ex)
-                {
-                    result.Add(ex);
-                }
-                return result;
-            }
         }
     }
 }

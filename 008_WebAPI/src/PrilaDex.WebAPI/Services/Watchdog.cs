@@ -5,7 +5,6 @@ using Microsoft.Extensions.Logging;
 using PrilaDex.WebAPI.Core.Interfaces;
 using PrilaDex.WebAPI.HMFConnection.Interfaces;
 
-
 namespace PrilaDex.WebAPI.Services
 {
     /// <summary>
@@ -50,7 +49,7 @@ namespace PrilaDex.WebAPI.Services
             try
             {
                 var instances = _hmfConnectionPool.Value.InstancesInfo().ToList();
-                _logger.LogDebug($"Nadzór HMF: aktywnych instancji {instances.Count}");
+                _logger.LogDebug($"Nadzór HMF: aktywnych instancji {instances.Count}, zajętych {instances.Count(x => x.IsBusy)}");
             }
             catch (Exception e)
             {

@@ -39,6 +39,5 @@ namespace DevExpress.Utils
     public class FormatInfo
     {
         public string FormatString { get; set; }
-        public FormatType FormatType { get; set; }
     }
 }

@@ -12,7 +12,6 @@ namespace DevExpress.XtraEditors.Repository
         public string Name { get; set; }
         public bool ReadOnly { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
-        public FormatInfo EditFormat { get; } = new FormatInfo();
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -102,7 +101,6 @@ namespace DevExpress.XtraEditors.Repository
         public string ValueMember { get; set; }
         public string DisplayMember { get; set; }
         public bool ImmediatePopup { get; set; }
-        public string NullText { get; set; }
 
         public event EventHandler DataSourceChanged;
     }

@@ -14,7 +14,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     public class GridBandOptions
     {
         public bool ShowCaption { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
     }
 
     public class GridBand

@@ -11,7 +11,6 @@ namespace DevExpress.XtraGrid.Columns
     {
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool FixedWidth { get; set; }
         public DefaultBoolean AllowSort { get; set; }
     }
 
@@ -29,7 +28,6 @@ namespace DevExpress.XtraGrid.Columns
         public RepositoryItem ColumnEdit { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public ColumnView View { get; internal set; }
 
@@ -55,8 +53,6 @@ namespace DevExpress.XtraGrid.Columns
 
         public GridColumn this[string fieldName] =>
             columns.FirstOrDefault(c => c.FieldName == fieldName) ?? columns.FirstOrDefault(c => c.Name == fieldName);
-
-        public GridColumn ColumnByFieldName(string fieldName) => columns.FirstOrDefault(c => c.FieldName == fieldName);
 
         public void Add(GridColumn column)
         {

@@ -28,13 +28,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool RowAutoHeight { get; set; }
         public bool ShowDetailButtons { get; set; } = true;
         public bool ShowGroupExpandCollapseButtons { get; set; } = true;
-        public bool ShowIndicator { get; set; } = true;
     }
 
     public class GridViewAppearances
     {
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject Empty { get; } = new AppearanceObject();
     }

@@ -24,7 +24,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
 
         public string Name { get; set; }
         public bool Visible { get; set; } = true;
-        public bool Expanded { get; set; } = true;
         public RowProperties Properties { get; } = new RowProperties();
         public VGridRows ChildRows { get; }
         public BaseRow ParentRow { get; internal set; }
@@ -41,8 +40,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
             Properties.FieldName = fieldName;
         }
     }
-
-    public class CategoryRow : BaseRow { }
 
     public class VGridRows : IEnumerable<BaseRow>
     {

@@ -20,6 +20,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Services.Mappers
 
             DocumentPosition viewModel = new DocumentPosition();
             viewModel.Id = model.Oid;
+            viewModel.No = model.No;
             viewModel.ProductId = model.ProductOid;
 
             if (!string.IsNullOrEmpty(settings.PositionDescriptionDimensionCode) && positionDimensions != null)
@@ -43,6 +44,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Services.Mappers
             viewModel.GrossValuePLN = Math.Round(model.NetValuePLN + model.VatValuePLN, 2, MidpointRounding.AwayFromZero);
             viewModel.GrossValue = Math.Round(model.GrossValue, 2, MidpointRounding.AwayFromZero);
             viewModel.VatRate = model.VatRate;
+            viewModel.VatRateValue = model.VatRateValue;
             viewModel.BaseValue = Math.Round(model.BaseValue, 2, MidpointRounding.AwayFromZero);
 
             if (model.BaseValue > 0)

@@ -62,7 +62,7 @@ namespace PrilaDex.WebAPI.Versioning
       request.Headers.Add(FallbackMarker, "true");
       var original = request.RequestUri;
       request.RequestUri = newUri;
-      request.GetRequestContext().RouteData = null; request.Properties.Remove(System.Web.Http.Hosting.HttpPropertyKeys.HttpRouteDataKey); request.Properties.Remove("MS_RoutingContext"); // route again
+      request.GetRequestContext().RouteData = null; request.Properties.Remove(System.Web.Http.Hosting.HttpPropertyKeys.HttpRouteDataKey); request.Properties.Remove("MS_RoutingContext"); // ponowne wyznaczenie trasy
 
       try
       {
