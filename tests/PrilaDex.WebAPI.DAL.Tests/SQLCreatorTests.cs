@@ -101,8 +101,8 @@ namespace PrilaDex.WebAPI.DAL.Tests
             var sql = new FakeSqlHelper();
             var manager = new TriggersManager(sql);
 
-            manager.EnableTrigger("WS_TWLogs_AIU", "HM", "TW");
-            manager.DisableTrigger("WS_PCLogs_AIU", "SSCommon", "ProductClassification");
+            manager.EnableTrigger("WS_TWLogs_AIU", "HM", "HM.TW");
+            manager.DisableTrigger("WS_PCLogs_AIU", "SSCommon", "SSCommon.ProductClassification");
 
             Assert.Equal(new[]
             {

@@ -220,7 +220,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
 
             f.Container.Resolve<IModuleTriggerManager>("Sales").EnableDisableTriggers();
 
-            Assert.True(f.Sql.Calls.Any(x => x.Contains("ENABLE TRIGGER") && x.Contains("[WS_DKLogs_AIU]") && x.Contains("DK]")), string.Join("\n", f.Sql.Calls));
+            Assert.True(f.Sql.Calls.Any(x => x.Contains("ENABLE TRIGGER") && x.Contains("[WS_DKLogs_AIU]") && x.Contains("ON [HM].[DK]")), string.Join("\n", f.Sql.Calls));
             Assert.Contains(f.Sql.Calls, x => x.Contains("DISABLE TRIGGER") && x.Contains("[WS_DPLogs_AIU]"));
 
             f.Sql.Rows("WS_Sales_RetrieveClassification", new { Oid = 3, Code = "KLASA", Name = "Klasa", Type = 1 });

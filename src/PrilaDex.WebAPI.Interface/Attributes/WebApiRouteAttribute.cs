@@ -22,8 +22,6 @@ namespace PrilaDex.WebAPI.Interface.Attributes
         /// <summary>Trasa bez wersji na katalogu kontrolera.</summary>
         public WebApiRouteAttribute()
         {
-            IsPublic = true;
-            QueryMode = true;
         }
 
         public WebApiRouteAttribute(bool hasDefault = true, bool isPublic = true, bool assignVersion = false, string customName = null,
@@ -32,11 +30,7 @@ namespace PrilaDex.WebAPI.Interface.Attributes
         {
             Template = customName ?? routeTemplate;
             IsVersioned = assignVersion || (hasDefault && Template == null);
-            IsPublic = isPublic;
-            QueryMode = queryMode;
             TolerateTrailingRouteSegments = tolerateTrailingRouteSegments;
-            OnlyDefaultDatabase = onlyDefaultDatabase;
-            UseLoginDomain = useLoginDomain;
         }
 
         public WebApiRouteAttribute(string routeParameter, bool hasDefault = true, bool isPublic = true,
@@ -44,10 +38,6 @@ namespace PrilaDex.WebAPI.Interface.Attributes
         {
             Template = routeParameter;
             IsVersioned = hasDefault;
-            IsPublic = isPublic;
-            QueryMode = !hasDefault;
-            OnlyDefaultDatabase = onlyDefaultDatabase;
-            UseLoginDomain = useLoginDomain;
         }
 
         /// <summary>Szablon trasy względem katalogu kontrolera.</summary>
@@ -56,21 +46,10 @@ namespace PrilaDex.WebAPI.Interface.Attributes
         /// <summary>Czy trasa zawiera segment wersji API.</summary>
         public bool IsVersioned { get; }
 
-        public bool IsPublic { get; }
-
-        /// <summary>Czy parametry akcji są przekazywane w zapytaniu (trasa dawnego typu).</summary>
-        public bool QueryMode { get; }
-
         public bool TolerateTrailingRouteSegments { get; }
-
-        public bool OnlyDefaultDatabase { get; }
-
-        public bool UseLoginDomain { get; }
 
         /// <summary>Nazwa trasy (odczytywana jako MS_DirectRouteName).</summary>
         public string Name { get; set; }
-
-        public int Order { get; set; }
 
         public RouteEntry CreateRoute(DirectRouteFactoryContext context)
         {
@@ -89,7 +68,6 @@ namespace PrilaDex.WebAPI.Interface.Attributes
 
             IDirectRouteBuilder builder = context.CreateBuilder(template);
             builder.Name = Name;
-            builder.Order = Order;
             // AdvancedApiController.GenerateUrl czyta nazwę trasy z DataTokens (linki stron).
             if (!string.IsNullOrEmpty(Name))
                 builder.DataTokens = new Dictionary<string, object> { { "MS_DirectRouteName", Name } };

@@ -1,3 +1,4 @@
+using System.Linq;
 using PrilaDex.WebAPI.DAL.Interfaces;
 using PrilaDex.WebAPI.DAL.SQLCreator.Interfaces;
 
@@ -28,8 +29,10 @@ namespace PrilaDex.WebAPI.DAL.SQLCreator.Services
         private static string Command(string action, string name, string scheme, string table)
         {
             var trigger = ProcedureCreator.QuoteName(scheme) + "." + ProcedureCreator.QuoteName(name);
+            // Moduły podają tabelę ze schematem ("HM.TW"), tak jak atrybuty SyncTrigger.
+            var tableName = table.Contains(".") ? table : scheme + "." + table;
             return $"IF OBJECT_ID(N'{trigger.Replace("'", "''")}', N'TR') IS NOT NULL " +
-                   $"{action} TRIGGER {trigger} ON {ProcedureCreator.QuoteName(scheme)}.{ProcedureCreator.QuoteName(table)};";
+                   $"{action} TRIGGER {trigger} ON {string.Join(".", tableName.Split('.').Select(ProcedureCreator.QuoteName))};";
         }
     }
 }
