@@ -50,6 +50,8 @@ public class Startup
         constraintResolver.ConstraintMap.Add("apiVersion", typeof(ApiVersionRouteConstraint));
         constraintResolver.ConstraintMap.Add(nameof(IssueInvoiceKind), typeof(EnumRouteConstraint<IssueInvoiceKind>));
         config.MapHttpAttributeRoutes(constraintResolver, new WebApiCustomDirectRouteProvider());
+        // Trasa, do której kontrolery modułów tworzą linki Created(...) przez Url.Link("DefaultApi", ...).
+        config.Routes.MapHttpRoute("DefaultApi", "api/{controller}/{id}", new { id = RouteParameter.Optional });
 
         config.AddApiVersioning(options =>
         {
