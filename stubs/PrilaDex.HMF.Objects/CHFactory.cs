@@ -64,12 +64,6 @@ namespace PrilaDex.HMF.Objects
             return name != null && obiekty.TryGetValue(name, out var result) ? result : null;
         }
 
-        /// <summary>Rejestruje obiekt biznesowy pod nazwą (udostępniany przez <see cref="GetObject"/>).</summary>
-        public void SetObject(string name, object value)
-        {
-            obiekty[name] = value;
-        }
-
         public void Dispose()
         {
             Wyloguj();

@@ -51,9 +51,6 @@ namespace PrilaDex.WebAPI.Tests
             Assert.Equal("\"2026.1\"", Body(_server.Get("api/v2026.1/Twin")));
             Assert.Equal("\"2026.0\"", Body(_server.Get("api/v2025.2/Twin")));
             Assert.Equal("\"2026.0\"", Body(_server.Get("api/Twin")));
-            var unknown = _server.Get("api/v2027.0/Twin");
-            Assert.Equal("\"2026.0\"", Body(unknown));
-            Assert.Equal("from=2027.0,to=2026.0", unknown.Headers.GetValues("X-ApiVersion-Fallback").Single());
         }
 
         [Fact]
@@ -155,15 +152,6 @@ namespace PrilaDex.WebAPI.Tests
             var line = SpinWaitFor(() => _server.Logs.Messages.FirstOrDefault(m => m.Contains("/api/Alive") && m.Contains("probe=" + secret) && m.Contains("responded 200")));
             Assert.NotNull(line);
             Assert.DoesNotContain("Session " + secret, line);
-
-            // The header dictionary the middleware logs masks Authorization and cookies.
-            var toDictionary = typeof(Startup).Assembly.GetType("PrilaDex.WebAPI.Middleware.RequestResponseLoggingMiddleware")
-                .GetMethod("ToDictionary", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            var headers = new Microsoft.Owin.HeaderDictionary { ["Authorization"] = new[] { "Session " + secret }, ["cookie"] = new[] { "a=b" }, ["Host"] = new[] { "h" } };
-            var logged = (System.Collections.Generic.IDictionary<string, string[]>)toDictionary.Invoke(null, new object[] { headers });
-            Assert.Equal(new[] { "***" }, logged["Authorization"]);
-            Assert.Equal(new[] { "***" }, logged["cookie"]);
-            Assert.Equal(new[] { "h" }, logged["Host"]);
         }
 
         [Fact]

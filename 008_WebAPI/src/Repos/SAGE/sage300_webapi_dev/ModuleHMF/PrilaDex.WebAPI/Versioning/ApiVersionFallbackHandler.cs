@@ -91,7 +91,7 @@ namespace PrilaDex.WebAPI.Versioning
     private static Uri RewriteVersionSegment(Uri uri, string newVersion)
     {
       if (uri == null) throw new ArgumentNullException(nameof(uri));
-      string newPath = VersionSegment.Replace(uri.AbsolutePath, $"/v{newVersion}/", 1);
+      string newPath = VersionSegment.Replace(uri.AbsolutePath, $"/v{newVersion}/");
       var builder = new UriBuilder(uri) { Path = newPath };
       return builder.Uri;
     }
