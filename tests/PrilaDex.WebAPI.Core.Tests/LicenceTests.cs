@@ -6,6 +6,11 @@ using System.Threading.Tasks;
 using System.Xml.Serialization;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.EntityFrameworkCore;
+using Lorvomex.WebApi.Infrastructure;
+using Lorvomex.WebApi.Infrastructure.DatabaseModels;
+using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
+using PrilaDex.OnlineLicencing.Interfaces.Providers;
 using PrilaDex.OnlineLicencing.Interfaces.Entities;
 using PrilaDex.WebAPI.Base.Interfaces;
 using PrilaDex.WebAPI.Core.Exceptions;
@@ -13,6 +18,7 @@ using PrilaDex.WebAPI.Core.Interfaces;
 using PrilaDex.WebAPI.Core.OnlineLicencing;
 using PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces;
 using PrilaDex.WebAPI.Core.OnlineLicencing.Models;
+using PrilaDex.WebAPI.Core.OnlineLicencing.Repositories;
 using PrilaDex.WebAPI.Core.Services;
 using PrilaDex.WebAPI.XmlConfig.Objects;
 using Unity;
@@ -33,6 +39,19 @@ namespace PrilaDex.WebAPI.Core.Tests
             public string Xml;
             public string GetLicence() => Xml;
             public Task<string> GetLicenceAsync() => Task.FromResult(Xml);
+        }
+
+        /// <summary>Repozytorium programu na tabeli [Common].[LicencingEntities] w bazie EF Core InMemory.</summary>
+        private class LicencingEntitiesInMemory : DatabaseLicenceRepository
+        {
+            public static readonly DbContextOptions Options = new DbContextOptionsBuilder().UseInMemoryDatabase("licencing-entities").Options;
+
+            public LicencingEntitiesInMemory(IConnectionStringProvider connectionStringProvider, ILicenceDecoder licenceDecoder)
+                : base(connectionStringProvider, licenceDecoder)
+            {
+            }
+
+            protected override OnlineLicenceDbContext CreateDbContext() => new OnlineLicenceDbContext(Options);
         }
 
         /// <summary>Blokady aplikacyjne SQL Server (sp_getapplock) liczone w pamięci.</summary>
@@ -81,7 +100,7 @@ namespace PrilaDex.WebAPI.Core.Tests
             }
         }
 
-        private static (IUnityContainer container, LicenceInDatabase repository) Container()
+        private static (IUnityContainer container, LicenceInDatabase repository) Container(bool storedInLicencingEntities = false)
         {
             var container = new UnityContainer();
             var settings = SettingsFileTests.WriteAndLoad("WebAPI.licence-test.config", root =>
@@ -93,12 +112,17 @@ namespace PrilaDex.WebAPI.Core.Tests
             container.RegisterInstance<ISettingsProvider>(settings);
             container.RegisterInstance<ICommonSettingsProvider>(new CommonSettingsProvider(settings));
             container.RegisterInstance<ILogger>(NullLogger.Instance);
+            container.RegisterSingleton<IPasswordEncrypter, PasswordEncrypter>();
+            container.RegisterSingleton<DAL.MultiConnection.Interfaces.IConnectionStringProvider, DAL.MultiConnection.ConnectionStringProvider>();
 
             var module = new LicencingModule();
             module.RegisterBaseTypes(container);
             module.RegisterExtendedTypes(container);
             var repository = new LicenceInDatabase();
-            module.Local.RegisterInstance<IExtendedDbLicenceRepository>(repository);
+            if (storedInLicencingEntities)
+                module.Local.RegisterType<IExtendedDbLicenceRepository, LicencingEntitiesInMemory>();
+            else
+                module.Local.RegisterInstance<IExtendedDbLicenceRepository>(repository);
             module.Local.RegisterInstance<ILockFunctionalityService>(new AppLocks());
             return (container, repository);
         }
@@ -143,6 +167,21 @@ namespace PrilaDex.WebAPI.Core.Tests
 
             repository.Xml = LicenceXml("WAH", DateTime.Today.AddYears(1), sessions: 0);
             Assert.Throws<LicenceModuleLimitException>(() => manager.RegisterSession("WAH", "Main", Guid.NewGuid()));
+        }
+
+        [Fact]
+        public void Plain_licence_xml_in_the_licencing_entities_grants_no_module_and_no_session()
+        {
+            using (var context = new OnlineLicenceDbContext(LicencingEntitiesInMemory.Options))
+            {
+                context.Licence.Add(new LicencingModel { Key = DatabaseLicenceRepository.LicenceKey, Value = LicenceXml("WAH", DateTime.Today.AddYears(1), sessions: 5) });
+                context.SaveChanges();
+            }
+            var (container, _) = Container(storedInLicencingEntities: true);
+
+            // Podpisu nie sprawdzono (dekoder odrzuca): jak przy braku licencji w bazie.
+            Assert.ThrowsAny<Exception>(() => container.Resolve<ILicenceService>().IsModuleLicenced("WAH"));
+            Assert.ThrowsAny<Exception>(() => container.Resolve<IModuleUseManager>().RegisterSession("WAH", "Main", Guid.NewGuid()));
         }
     }
 }

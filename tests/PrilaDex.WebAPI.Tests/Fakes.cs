@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using PrilaDex.OnlineLicencing.Interfaces;
+using PrilaDex.OnlineLicencing.Interfaces.Entities;
 using PrilaDex.OnlineLicencing.Interfaces.Events;
 using PrilaDex.WebAPI.Core.Interfaces;
 using PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces;
 using PrilaDex.WebAPI.Core.OnlineLicencing.Models;
+using PrilaDex.WebAPI.Interface.ViewModels;
 using Unity;
 
 namespace PrilaDex.WebAPI.Tests
@@ -53,20 +56,34 @@ namespace PrilaDex.WebAPI.Tests
         public bool UnlockResource(string resourceId, int limit) => throw new NotSupportedException();
     }
 
-    /// <summary>Puts a session manager into the running server's container for one test and restores the program's one.</summary>
-    public sealed class ServerFixtureScope : IDisposable
+    /// <summary>Puts a service (session manager, licence service) into the running server's container for one test and restores the program's one.</summary>
+    public sealed class ServerFixtureScope<T> : IDisposable
     {
         private readonly ServerFixture _server;
-        private readonly ISessionManager _original;
+        private readonly T _original;
 
-        public ServerFixtureScope(ServerFixture server, ISessionManager sessionManager)
+        public ServerFixtureScope(ServerFixture server, T service)
         {
             _server = server;
-            _original = server.Container.Resolve<ISessionManager>();
-            server.Container.RegisterInstance(sessionManager);
+            _original = server.Container.Resolve<T>();
+            server.Container.RegisterInstance(service);
         }
 
         public void Dispose() => _server.Container.RegisterInstance(_original);
+    }
+
+    /// <summary>The licence behind the licence check: one module's licence infos.</summary>
+    public sealed class GrantedLicence : ILicenceService
+    {
+        public List<LicenceInfo> GetLicenceInfos(string moduleCode) => new List<LicenceInfo> { new LicenceInfo { Module = moduleCode, Feature = "Sessions", ValueInt = 2 } };
+
+        public IEnumerable<Licence> AvailableLicences() => throw new NotSupportedException();
+        public Task<IEnumerable<Licence>> AvailableLicencesAsync(CancellationToken cancellationToken) => throw new NotSupportedException();
+        public Licence GetModuleLicence(string moduleCode) => throw new NotSupportedException();
+        public bool IsModuleLicenced(string moduleCode) => throw new NotSupportedException();
+        public string GetXml(object licenceData) => throw new NotSupportedException();
+        public bool IsModuleExpired(string moduleCode) => throw new NotSupportedException();
+        public string TargetId => throw new NotSupportedException();
     }
 
     public sealed class CountingJob : IJob

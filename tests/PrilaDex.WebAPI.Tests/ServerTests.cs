@@ -4,10 +4,15 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
+using Lorvomex.WebApi.Infrastructure;
+using Lorvomex.WebApi.Infrastructure.DbContextFactory;
+using Lorvomex.WebApi.Infrastructure.Models;
+using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json.Linq;
 using PrilaDex.WebAPI.Core.Interfaces;
 using PrilaDex.WebAPI.Interfaces;
 using PrilaDex.WebAPI.Managers;
+using PrilaDex.WebAPI.UnityExtensions;
 using PrilaDex.WebAPI.Core.OnlineLicencing.Interfaces;
 using Microsoft.Extensions.Logging;
 using Unity;
@@ -92,7 +97,7 @@ namespace PrilaDex.WebAPI.Tests
             var container = _server.Container.CreateChildContainer();
             var sessionManager = new SessionManager(container.Resolve<ICommonSettingsProvider>(), seats,
                 container.Resolve<ISessionIdleManager>(), new NoDatabaseLockService(), container.Resolve<ILogger>());
-            using (var server = new ServerFixtureScope(_server, sessionManager))
+            using (var server = new ServerFixtureScope<ISessionManager>(_server, sessionManager))
             {
                 var open = _server.Get("api/Sessions/OpenNewSession?deviceName=tablet", "Application " + ServerFixture.AppGuid);
                 Assert.Equal(HttpStatusCode.OK, open.StatusCode);
@@ -128,6 +133,27 @@ namespace PrilaDex.WebAPI.Tests
             idleManager.RefreshSessionLifetime(sessionId);
             Assert.False(killed.Wait(1000));
             Assert.True(killed.Wait(3000));
+        }
+
+        [Fact]
+        public void CompanyInformation_answers_the_company_row_read_at_start()
+        {
+            var factory = new BoostrapContextFactory(new DbContextOptionsBuilder<BootstrapDbContext>().UseInMemoryDatabase("company").Options);
+            using (var context = ((IDbContextFactory<BootstrapDbContext>)factory).CreateDbContext())
+            {
+                context.Add(new STCompanyDataModel { Name = "Hurtownia Testowa sp. z o.o.", ShortName = "Hurtownia", NIP = "5250001090" });
+                context.SaveChanges();
+            }
+            _server.Container.RegisterInstance<IDbContextFactory<BootstrapDbContext>>(factory);
+
+            _server.Container.LoadCompanyInformation();
+            using (new ServerFixtureScope<ILicenceService>(_server, new GrantedLicence()))
+            {
+                var company = JObject.Parse(Body(_server.Get("api/CompanyInformation")));
+                Assert.Equal("Hurtownia Testowa sp. z o.o.", (string)company["Name"]);
+                Assert.Equal("5250001090", (string)company["NIP"]);
+                Assert.Equal("Sessions", (string)company["LicensesInfo"].Single()["Feature"]);
+            }
         }
 
         [Fact]

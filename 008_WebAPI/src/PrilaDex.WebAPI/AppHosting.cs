@@ -8,6 +8,7 @@ using Lorvomex.WebApi.Infrastructure;
 using Microsoft.Extensions.Logging;
 using Microsoft.Owin.Hosting;
 using Services;
+using UnityExtensions;
 using System;
 using System.Collections.Generic;
 using Unity;
@@ -48,6 +49,7 @@ public class AppHosting
         }
 
         databaseUpgrade.UpgradeCommonDbSchema();
+        container.LoadCompanyInformation();
     }
 
     public void Start()

@@ -1,4 +1,8 @@
 using System;
+using System.Linq;
+using Lorvomex.WebApi.Infrastructure;
+using Lorvomex.WebApi.Infrastructure.Models;
+using Lorvomex.WebApi.Infrastructure.DbContextFactory;
 using PrilaDex.WebAPI.Base.Interfaces;
 using PrilaDex.WebAPI.Core.Interfaces;
 using PrilaDex.WebAPI.DAL;
@@ -73,6 +77,23 @@ namespace PrilaDex.WebAPI.UnityExtensions
             container.RegisterType<IDBCreator, DBCreator>();
 
             #endregion
+            return container;
+        }
+
+        /// <summary>
+        /// Dane firmy (SSCommon.STCompanyData) z bazy programu do dostawcy danych firmy; bez wiersza danych firmy nie ma.
+        /// Adres nie jest przechowywany w danych podmiotu, więc pozostaje pusty.
+        /// </summary>
+        public static IUnityContainer LoadCompanyInformation(this IUnityContainer container)
+        {
+            using var context = container.Resolve<IDbContextFactory<BootstrapDbContext>>().CreateDbContext();
+            var company = context.Set<STCompanyDataModel>().FirstOrDefault();
+            if (company != null)
+            {
+                container.Resolve<ICompanyInformationProvider>().SetInformations(company.Name, company.NIP,
+                    string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+            }
+
             return container;
         }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
-using Microsoft.Data.SqlClient;
+using System.Linq;
+using Lorvomex.WebApi.Infrastructure;
 using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
 using PrilaDex.OnlineLicencing.Interfaces;
 using PrilaDex.OnlineLicencing.Interfaces.Providers;
@@ -7,7 +8,7 @@ using PrilaDex.OnlineLicencing.Interfaces.Providers;
 namespace PrilaDex.WebAPI.Core.OnlineLicencing.Repositories
 {
     /// <summary>
-    /// Konfiguracja licencjonowania zapisana (zaszyfrowana) w bazie danych licencji.
+    /// Konfiguracja licencjonowania zapisana (zaszyfrowana) w [Common].[LicencingEntities] bazy licencji.
     /// </summary>
     public class DatabaseConfigurationReader : IDatabaseConfigurationReader
     {
@@ -27,17 +28,11 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Repositories
 
         protected virtual Dictionary<string, object> GetConfigurationDictionary()
         {
-            var configuration = new Dictionary<string, object>();
-            using var connection = new SqlConnection(_connectionStringProvider.ConnectionString);
-            using var command = new SqlCommand(LicencingTable.SelectAll, connection);
-            connection.Open();
-            using var reader = command.ExecuteReader();
-            while (reader.Read())
-            {
-                var value = reader.IsDBNull(1) ? null : reader.GetString(1);
-                configuration[reader.GetString(0)] = value == null ? null : _cryptographyService.Decrypt(value);
-            }
-            return configuration;
+            using var context = new OnlineLicenceDbContext(_connectionStringProvider.ConnectionString);
+            return context.Licence
+                .Where(m => m.Key != DatabaseLicenceRepository.LicenceKey && m.Key != DatabaseLicenceRepository.TargetInfoKey)
+                .ToList()
+                .ToDictionary(m => m.Key, m => m.Value == null ? null : (object)_cryptographyService.Decrypt(m.Value));
         }
     }
 }

@@ -1,11 +1,13 @@
 using Lorvomex.WebApi.Domain.Repositories;
+using Lorvomex.WebApi.Infrastructure;
+using Lorvomex.WebApi.Infrastructure.DatabaseModels;
 using PrilaDex.OnlineLicencing.Interfaces.Providers;
 using PrilaDex.WebAPI.OnlineLicencing;
 
 namespace PrilaDex.WebAPI.Core.OnlineLicencing.Repositories
 {
     /// <summary>
-    /// Dane celu licencji (TargetInfo) zapisane jako XML w bazie danych licencji.
+    /// Dane celu licencji (TargetInfo) zapisane jako XML w [Common].[LicencingEntities] bazy licencji.
     /// </summary>
     public class LicenceTargetInfoRepository<T> : ILicenceRepository<T> where T : class
     {
@@ -20,11 +22,24 @@ namespace PrilaDex.WebAPI.Core.OnlineLicencing.Repositories
 
         public T GetLicence()
         {
-            var xml = LicencingTable.ReadValue(_connectionStringProvider.ConnectionString, LicencingTable.TargetInfoKey);
+            using var context = new OnlineLicenceDbContext(_connectionStringProvider.ConnectionString);
+            var xml = context.Licence.Find(DatabaseLicenceRepository.TargetInfoKey)?.Value;
             return string.IsNullOrEmpty(xml) ? null : _xmlDeserializer.Deserialize<T>(xml);
         }
 
-        public void SaveLicence(string licenceXml) =>
-            LicencingTable.WriteValue(_connectionStringProvider.ConnectionString, LicencingTable.TargetInfoKey, licenceXml);
+        public void SaveLicence(string licenceXml)
+        {
+            using var context = new OnlineLicenceDbContext(_connectionStringProvider.ConnectionString);
+            var stored = context.Licence.Find(DatabaseLicenceRepository.TargetInfoKey);
+            if (stored == null)
+            {
+                context.Licence.Add(new LicencingModel { Key = DatabaseLicenceRepository.TargetInfoKey, Value = licenceXml });
+            }
+            else
+            {
+                stored.Value = licenceXml;
+            }
+            context.SaveChanges();
+        }
     }
 }

@@ -185,6 +185,7 @@ namespace Lorvomex.WebApi.Infrastructure
             var loggerFactory = LoggerFactory.Create(builder =>
             {
                 builder.AddSerilog();
+                builder.SetMinimumLevel(Microsoft.Extensions.Logging.LogLevel.Trace); // poziomy ustala konfiguracja Serilog
             });
             return loggerFactory;
         }
@@ -229,6 +230,7 @@ namespace Lorvomex.WebApi.Infrastructure
             return LoggerFactory.Create(builder =>
             {
                 builder.AddNLog();
+                builder.SetMinimumLevel(Microsoft.Extensions.Logging.LogLevel.Trace); // poziomy ustalają reguły NLog.config
             });
         }
     }

@@ -9,6 +9,10 @@ namespace Lorvomex.WebApi.Infrastructure
         {
         }
 
+        public OnlineLicenceDbContext(DbContextOptions options) : base(options)
+        {
+        }
+
         public DbSet<LicencingModel> Licence { get; set; }
 
         protected override void OnModelCreating(ModelBuilder builder)
