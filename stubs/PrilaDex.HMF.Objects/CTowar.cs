@@ -78,6 +78,8 @@ namespace PrilaDex.HMF.Objects
         public CStawkaVAT stVAT { get; set; }
         public int katalog { get; private set; }
         public CZestawyKompTw kompletTw { get; private set; }
+        /// <summary>Wartości wymiarów (klasyfikacji) karty: id definicji wymiaru -> wartość.</summary>
+        public Dictionary<int, string> wymiary { get; private set; } = new Dictionary<int, string>();
 
         public int Load(int oid)
         {
@@ -191,6 +193,7 @@ namespace PrilaDex.HMF.Objects
             doTowaru.cenaBaz = z.cenaBaz.Kopia(); doTowaru.cenaZak = z.cenaZak.Kopia(); doTowaru.cenaZakW = z.cenaZakW.Kopia();
             doTowaru.kalkInne = z.kalkInne.Kopia(); doTowaru.kalkAkc = z.kalkAkc.Kopia(); doTowaru.kalkClo = z.kalkClo.Kopia();
             doTowaru.kompletTw = z.kompletTw.Kopia();
+            doTowaru.wymiary = new Dictionary<int, string>(z.wymiary);
             doTowaru.ceny.Clear();
             foreach (var cena in ceny) doTowaru.ceny[cena.Key] = cena.Value;
         }

@@ -26,7 +26,8 @@ namespace PrilaDex.HMF.Objects
                     && pasuje(t.kodPaskowy, p.kodPaskowy, p.kodPaskowyDo, p.czyKodPaskowyNa) && pasuje(t.PCN, p.PCN, p.PCNDo, p.czyPCNNa)
                     && pasuje(t.nazwaFiskal, p.nazwaFiskal, p.nazwaFiskalDo, p.czyNazwaFiskalNa)
                     && (p.znacznik == null || (p.czyZnacznikNa ? t.znacznik >= p.znacznik.wartosc && (p.znacznikDo == null || t.znacznik <= p.znacznikDo.wartosc) : t.znacznik == p.znacznik.wartosc))
-                    && (p.aktywny == null || t.aktywny == p.aktywny))
+                    && (p.aktywny == null || t.aktywny == p.aktywny)
+                    && p.wartosciWymiarow.Where(w => w.czySzukac).All(w => pasuje(t.wymiary.TryGetValue(w.idDefinicji, out var v) ? v : null, w.wartosc, null, false)))
                 .Select(t => new CTwSmall { id = t.id, kod = t.kod })
                 .ToList();
             return 0;

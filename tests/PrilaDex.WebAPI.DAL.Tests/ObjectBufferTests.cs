@@ -22,7 +22,7 @@ namespace PrilaDex.WebAPI.DAL.Tests
             Calls++;
             return new List<BufferedClassification>
             {
-                new BufferedClassification { Oid = 1, Code = "KOLOR", Name = "Kolor", Values = new List<string> { "czerwony", "zielony" } },
+                new BufferedClassification { Oid = 1, Code = "KOLOR", Name = "Kolor", Values = { ["czerwony"] = "Czerwony", ["zielony"] = "Zielony" } },
                 new BufferedClassification { Oid = 2, Code = "WAGA", Name = "Waga" },
             };
         }

@@ -60,6 +60,21 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Equal(HttpStatusCode.NotFound, status(new SalesFixture().Controller<OldSales>().Get(8)));
         }
 
+        [Fact] // D1: filter by a dictionary dimension
+        public void D1_FilterByDimension_DictionaryElementCodeFiltersByItsValue_UnknownCodeIsNotFound()
+        {
+            var f = new SalesFixture();
+            f.Sql.Rows("WS_Sales_RetrieveClassification", new { Oid = 3, Code = "REGION", Name = "Region", Type = 1 })
+                .Rows("'HMF_SalesInvoiceClassification'", new { Code = "REGION", Value = "Mazowieckie", DictionaryValue = "MAZ" })
+                .Rows("WS_Sales_RetrieveAllByDimension", new { Oid = 7, DocumentNumber = "FS 7/2026" });
+
+            var found = content<System.Collections.Generic.List<SaleDocumentListElement>>(f.Controller<OldSales>().GetListByDimension("region", "-", "maz"));
+
+            Assert.Equal("FS 7/2026", found.Single().DocumentNumber);
+            Assert.Equal("Mazowieckie", f.Sql.Parameters[f.Sql.Calls.FindIndex(x => x.EndsWith("_RetrieveAllByDimension"))].Single(x => x.ParameterName == "@DimensionValue").Value);
+            Assert.Equal(HttpStatusCode.NotFound, status(f.Controller<OldSales>().GetListByDimension("REGION", "-", "XYZ")));
+        }
+
         [Fact] // D2
         public void D2_V2026_1_ReadsThroughTheRepository_AndPdfNeedsAConfiguredRepXDefinition()
         {

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using PrilaDex.WebAPI.DAL;
 
 namespace PrilaDex.WebAPI.Module.Common.Models
@@ -11,5 +13,7 @@ namespace PrilaDex.WebAPI.Module.Common.Models
         public string Code { get; set; }
         public string Name { get; set; }
         public int Type { get; set; }
+        /// <summary>Elementy słownika wymiaru słownikowego (kod elementu -> wartość).</summary>
+        public Dictionary<string, string> Elements { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     }
 }

@@ -19,8 +19,7 @@ namespace PrilaDex.WebAPI.Module.Common.Services
                 return;
             if (classification.Values == null || classification.Values.Count == 0)
                 throw new DimensionTypeMismatchException(code);
-            var element = classification.Values.FirstOrDefault(x => string.Equals(x, dictionaryValue, StringComparison.OrdinalIgnoreCase));
-            if (element == null)
+            if (!classification.Values.TryGetValue(dictionaryValue, out var element))
                 throw new DictionaryElementNotFoundException(code, dictionaryValue);
             value = element;
         }

@@ -71,7 +71,7 @@ namespace PrilaDex.WebAPI.Module.Common.Services
 
         private static void validateValue(ModelStateDictionary modelState, string key, BufferedClassification classification, string value)
         {
-            if (!string.IsNullOrEmpty(value) && classification.Values?.Count > 0 && !classification.Values.Contains(value, StringComparer.OrdinalIgnoreCase))
+            if (!string.IsNullOrEmpty(value) && classification.Values?.Count > 0 && !classification.Values.ContainsKey(value))
                 modelState.AddModelError(key, string.Format(notFoundValueError, value, classification.Code));
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace PrilaDex.WebAPI.ObjectBuffer.Objects
@@ -15,7 +16,7 @@ namespace PrilaDex.WebAPI.ObjectBuffer.Objects
 
         public int Type { get; set; }
 
-        /// <summary>Dopuszczalne wartości (dla klasyfikacji słownikowych; puste dla pozostałych).</summary>
-        public List<string> Values { get; set; } = new List<string>();
+        /// <summary>Elementy słownika: kod elementu -> wartość (dla klasyfikacji słownikowych; puste dla pozostałych).</summary>
+        public Dictionary<string, string> Values { get; set; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     }
 }

@@ -13,7 +13,7 @@ namespace PrilaDex.WebAPI.Module.Common.Services.Mappers
     {
         public List<BufferedClassification> MapClassification(List<DimensionClassificationModel> models)
         {
-            return models?.Select(x => new BufferedClassification { Oid = x.Oid, Code = x.Code, Name = x.Name, Type = x.Type }).ToList();
+            return models?.Select(x => new BufferedClassification { Oid = x.Oid, Code = x.Code, Name = x.Name, Type = x.Type, Values = x.Elements }).ToList();
         }
     }
 }

@@ -8,6 +8,7 @@ using PrilaDex.WebAPI.DAL;
 using PrilaDex.WebAPI.DAL.Adapters;
 using PrilaDex.WebAPI.DAL.Interfaces;
 using PrilaDex.WebAPI.Interface.Enums;
+using PrilaDex.WebAPI.Module.Common.DataAdapters;
 using PrilaDex.WebAPI.Module.Common.Models;
 using PrilaDex.WebAPI.Module.Sales.Models;
 using Unity;
@@ -380,8 +381,8 @@ namespace PrilaDex.WebAPI.Module.Sales.DataAdapters
             var parameters = new List<SqlParameter>();
             var storedProcedureName = ClassDefinition.Schema + ".essp_" + ClassDefinition.TableName + "_RetrieveClassification";
 
-            return base.GetList<DimensionClassificationModel>(storedProcedureName,
-                parameters);
+            return UnityContainer.Resolve<DictionaryElementDataAdapter>().LoadElements(base.GetList<DimensionClassificationModel>(storedProcedureName,
+                parameters), "HMF_SalesInvoiceClassification");
         }
 
         /// <summary>
@@ -392,8 +393,8 @@ namespace PrilaDex.WebAPI.Module.Sales.DataAdapters
             var parameters = new List<SqlParameter>();
             var storedProcedureName = ClassDefinition.Schema + ".essp_" + ClassDefinition.TableName + "_RetrievePositionClassification";
 
-            return base.GetList<DimensionClassificationModel>(storedProcedureName,
-                parameters);
+            return UnityContainer.Resolve<DictionaryElementDataAdapter>().LoadElements(base.GetList<DimensionClassificationModel>(storedProcedureName,
+                parameters), "HMF_SalesInvoicePositionClassification");
         }
 
         /// <summary>

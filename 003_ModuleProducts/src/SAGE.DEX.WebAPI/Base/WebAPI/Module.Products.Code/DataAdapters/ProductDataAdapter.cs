@@ -9,6 +9,7 @@ using PrilaDex.WebAPI.DAL.Adapters;
 using PrilaDex.WebAPI.DAL.Interfaces;
 using PrilaDex.WebAPI.Interface.Enums;
 using PrilaDex.WebAPI.Interface.Products.ViewModels;
+using PrilaDex.WebAPI.Module.Common.DataAdapters;
 using PrilaDex.WebAPI.Module.Common.Models;
 using PrilaDex.WebAPI.Module.Products.Models;
 using Unity;
@@ -252,7 +253,7 @@ namespace PrilaDex.WebAPI.Module.Products.DataAdapters
             List<SqlParameter> parameters = new List<SqlParameter>();
 
             string procedureName = ClassDefinition.Schema + ".essp_" + ClassDefinition.TableName + "_RetrieveClassification";
-            return GetList<DimensionClassificationModel>(procedureName, parameters);
+            return UnityContainer.Resolve<DictionaryElementDataAdapter>().LoadElements(GetList<DimensionClassificationModel>(procedureName, parameters), "ProductClassification");
         }
 
         public List<int> GetProductsOidByBarcode(string barcode)
