@@ -137,6 +137,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
 
         public void CloseAll() { }
         public IEnumerable<HmfInstanceInfo> InstancesInfo() => new HmfInstanceInfo[0];
+        public IEnumerable<HmfInstanceInfo> ReplaceFaulty(TimeSpan maxRealizationTime, TimeSpan maxPingTime, TimeSpan retryAfter, bool btrvIsFaulty) => new HmfInstanceInfo[0];
     }
 
     /// <summary>Database seam: a connection that is never opened (transactions are not used by the reads tested).</summary>

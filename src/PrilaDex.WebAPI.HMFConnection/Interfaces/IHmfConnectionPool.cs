@@ -22,5 +22,13 @@ namespace PrilaDex.WebAPI.HMFConnection.Interfaces
         void CloseAll();
 
         IEnumerable<HmfInstanceInfo> InstancesInfo();
+
+        /// <summary>
+        /// Zamyka niesprawne instancje: wykonujące akcję dłużej niż maxRealizationTime, wolne nieodpowiadające na ping
+        /// w czasie maxPingTime, a przy btrvIsFaulty także te, na których akcja zakończyła się błędem BTRV; w ich miejsce
+        /// uruchamia nowe instancje tych samych użytkowników (nieudane uruchomienie ponawia po retryAfter).
+        /// </summary>
+        /// <returns>Zamknięte instancje.</returns>
+        IEnumerable<HmfInstanceInfo> ReplaceFaulty(TimeSpan maxRealizationTime, TimeSpan maxPingTime, TimeSpan retryAfter, bool btrvIsFaulty);
     }
 }

@@ -5,6 +5,7 @@ using System.Threading;
 using PrilaDex.HMF.Objects;
 using PrilaDex.WebAPI.Base.Interfaces;
 using PrilaDex.WebAPI.Base.Objects;
+using PrilaDex.WebAPI.Core.Exceptions;
 using PrilaDex.WebAPI.HMFConnection.Interfaces;
 using Unity;
 
@@ -41,7 +42,7 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
             {
                 if (!users.TryGetValue(user.Login, out userInstances))
                 {
-                    users[user.Login] = userInstances = new UserInstances(Math.Max(1, user.InstancesNumber));
+                    users[user.Login] = userInstances = new UserInstances(user);
                 }
             }
 
@@ -49,6 +50,11 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
             try
             {
                 action(instance.Factory, instance.Container);
+            }
+            catch (ModelStateIsInvalidException e) when (e.IsBtrv1())
+            {
+                instance.BtrvError = true;
+                throw;
             }
             finally
             {
@@ -76,6 +82,43 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
             {
                 return users.Values.SelectMany(u => u.Instances()).Select(i => i.Info()).OrderBy(i => i.Seed).ToList();
             }
+        }
+
+        public IEnumerable<HmfInstanceInfo> ReplaceFaulty(TimeSpan maxRealizationTime, TimeSpan maxPingTime, TimeSpan retryAfter, bool btrvIsFaulty)
+        {
+            List<UserInstances> all;
+            lock (users)
+            {
+                all = users.Values.ToList();
+            }
+
+            var replaced = new List<HmfInstanceInfo>();
+            foreach (var userInstances in all)
+            {
+                foreach (var instance in userInstances.Instances())
+                {
+                    var started = instance.ActionStarted;
+                    var info = instance.Info();
+                    var faulty = started.HasValue
+                        ? DateTime.Now - started.Value > maxRealizationTime
+                        : btrvIsFaulty && instance.BtrvError || !instance.Ping(maxPingTime);
+                    if (faulty && userInstances.Remove(instance, started))
+                    {
+                        instance.Dispose();
+                        replaced.Add(info);
+                    }
+                }
+
+                try
+                {
+                    userInstances.StartMissing(retryAfter, () => CreateInstance(userInstances.User));
+                }
+                catch (Exception e)
+                {
+                    logService?.Error($"Nie udało się uruchomić instancji programu Handel dla użytkownika {userInstances.User.Login}, ponowna próba za {retryAfter.TotalSeconds} s.", e);
+                }
+            }
+            return replaced;
         }
 
         public void Dispose()
@@ -124,18 +167,25 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
         }
 
         /// <summary>
-        /// Instancje jednego użytkownika: wolne, zajęte i semafor ograniczający ich liczbę.
+        /// Instancje jednego użytkownika: wolne, zajęte i semafor ograniczający ich liczbę; liczba instancji
+        /// zamkniętych przez nadzór, których następczyń jeszcze nie uruchomiono.
         /// </summary>
         private class UserInstances
         {
             private readonly SemaphoreSlim semaphore;
             private readonly Stack<HmfInstance> free = new Stack<HmfInstance>();
             private readonly List<HmfInstance> all = new List<HmfInstance>();
+            private int missing;
+            private DateTime retryAt;
 
-            public UserInstances(int instancesNumber)
+            public UserInstances(UserInformation user)
             {
+                User = user;
+                var instancesNumber = Math.Max(1, user.InstancesNumber);
                 semaphore = new SemaphoreSlim(instancesNumber, instancesNumber);
             }
+
+            public UserInformation User { get; }
 
             public HmfInstance Acquire(CancellationToken cancellationToken, Func<HmfInstance> create)
             {
@@ -146,6 +196,10 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
                     lock (all)
                     {
                         instance = free.Count > 0 ? free.Pop() : null;
+                        if (instance != null)
+                        {
+                            instance.ActionStarted = DateTime.Now;
+                        }
                     }
                     if (instance == null)
                     {
@@ -153,9 +207,10 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
                         lock (all)
                         {
                             all.Add(instance);
+                            instance.ActionStarted = DateTime.Now;
+                            missing = Math.Max(0, missing - 1);
                         }
                     }
-                    instance.IsBusy = true;
                     return instance;
                 }
                 catch
@@ -167,15 +222,87 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
 
             public void Release(HmfInstance instance)
             {
-                instance.IsBusy = false;
                 lock (all)
                 {
+                    if (instance.ActionStarted == null)
+                    {
+                        // Instancję zamknął nadzór i już oddał jej miejsce w semaforze.
+                        return;
+                    }
+                    instance.ActionStarted = null;
                     if (all.Contains(instance))
                     {
                         free.Push(instance);
                     }
                 }
                 semaphore.Release();
+            }
+
+            /// <summary>
+            /// Usuwa instancję z puli, jeśli wciąż jest w stanie, w którym ją oceniono (akcja z początkiem started
+            /// albo wolna). Miejsce w semaforze zajęte przez akcję, która się nie kończy, wraca do użytkownika.
+            /// </summary>
+            public bool Remove(HmfInstance instance, DateTime? started)
+            {
+                lock (all)
+                {
+                    if (instance.ActionStarted != started || !all.Remove(instance))
+                    {
+                        return false;
+                    }
+                    if (started.HasValue)
+                    {
+                        instance.ActionStarted = null;
+                        semaphore.Release();
+                    }
+                    else
+                    {
+                        var others = free.Where(x => x != instance).Reverse().ToList();
+                        free.Clear();
+                        others.ForEach(free.Push);
+                    }
+                    missing++;
+                    return true;
+                }
+            }
+
+            /// <summary>
+            /// Uruchamia następczynie instancji zamkniętych przez nadzór; po nieudanej próbie kolejna po retryAfter.
+            /// </summary>
+            public void StartMissing(TimeSpan retryAfter, Func<HmfInstance> create)
+            {
+                while (true)
+                {
+                    lock (all)
+                    {
+                        if (missing == 0 || DateTime.Now < retryAt)
+                        {
+                            return;
+                        }
+                        missing--;
+                    }
+
+                    HmfInstance instance;
+                    try
+                    {
+                        instance = create();
+                    }
+                    catch
+                    {
+                        lock (all)
+                        {
+                            missing++;
+                            retryAt = DateTime.Now + retryAfter;
+                        }
+                        throw;
+                    }
+
+                    lock (all)
+                    {
+                        all.Add(instance);
+                        free.Push(instance);
+                    }
+                }
             }
 
             public List<HmfInstance> Instances()

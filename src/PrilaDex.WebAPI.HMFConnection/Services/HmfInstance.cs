@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using PrilaDex.HMF.Objects;
 using Unity;
 
@@ -25,7 +26,27 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
 
         public string User { get; }
 
-        public bool IsBusy { get; set; }
+        /// <summary>Początek bieżącej akcji; null gdy instancja jest wolna.</summary>
+        public DateTime? ActionStarted { get; set; }
+
+        public bool IsBusy => ActionStarted.HasValue;
+
+        /// <summary>Czy akcja na instancji zakończyła się błędem BTRV.</summary>
+        public bool BtrvError { get; set; }
+
+        /// <summary>Czy instancja w czasie timeout odpowiada, że sesja jest zalogowana.</summary>
+        public bool Ping(TimeSpan timeout)
+        {
+            var ping = Task.Run(() => Factory.zalogowany);
+            try
+            {
+                return ping.Wait(timeout) && ping.Result;
+            }
+            catch (AggregateException)
+            {
+                return false;
+            }
+        }
 
         public HmfInstanceInfo Info()
         {

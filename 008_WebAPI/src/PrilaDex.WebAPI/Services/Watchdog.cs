@@ -8,7 +8,8 @@ using PrilaDex.WebAPI.HMFConnection.Interfaces;
 namespace PrilaDex.WebAPI.Services
 {
     /// <summary>
-    /// Co HMF_WatchdogIntervalSeconds odpytuje pulę instancji HMF i loguje ich stan (lub błąd puli).
+    /// Co HMF_WatchdogIntervalSeconds zamyka i zastępuje niesprawne instancje HMF w puli (czas realizacji akcji, ping,
+    /// przy HMF_BtrvIsFaulty błąd BTRV) i loguje ich stan (lub błąd puli).
     /// </summary>
     public class Watchdog : IWatchdog, IDisposable
     {
@@ -48,6 +49,16 @@ namespace PrilaDex.WebAPI.Services
         {
             try
             {
+                var replaced = _hmfConnectionPool.Value.ReplaceFaulty(
+                    TimeSpan.FromSeconds(_commonSettingsProvider.HMF_WatchdogMaxRealizationTimeSeconds),
+                    TimeSpan.FromSeconds(_commonSettingsProvider.HMF_WatchdogMaxPingTimeSeconds),
+                    TimeSpan.FromSeconds(_commonSettingsProvider.HMF_WatchdogRetryAfterInSeconds),
+                    _commonSettingsProvider.HMF_BtrvIsFaulty);
+                foreach (var instance in replaced)
+                {
+                    _logger.LogWarning($"Nadzór HMF: zamknięto niesprawną instancję {instance.Seed} użytkownika {instance.User}");
+                }
+
                 var instances = _hmfConnectionPool.Value.InstancesInfo().ToList();
                 _logger.LogDebug($"Nadzór HMF: aktywnych instancji {instances.Count}, zajętych {instances.Count(x => x.IsBusy)}");
             }
