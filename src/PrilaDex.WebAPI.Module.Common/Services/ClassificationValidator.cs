@@ -71,7 +71,7 @@ namespace PrilaDex.WebAPI.Module.Common.Services
 
         private static void validateValue(ModelStateDictionary modelState, string key, BufferedClassification classification, string value)
         {
-            if (!string.IsNullOrEmpty(value) && classification.Values?.Count > 0 && !classification.Values.ContainsKey(value))
+            if (!string.IsNullOrEmpty(value) && classification.Values?.Count > 0 && !classification.Values.ContainsKey(value) && !classification.Values.ContainsValue(value))
                 modelState.AddModelError(key, string.Format(notFoundValueError, value, classification.Code));
         }
     }
