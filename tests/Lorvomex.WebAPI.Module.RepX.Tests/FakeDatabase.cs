@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using PrilaDex.WebAPI.DAL.Interfaces;
 
@@ -63,6 +64,24 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
 
         /// <summary>A connection for EF Core's SQL Server provider whose commands answer from the same rows.</summary>
         public DbConnection CreateConnection() => new Connection(this);
+
+        /// <summary>Stands as the runtime's SQL Server provider (System.Data.SqlClient), through which report SqlDataSources open their connections:
+        /// connections of the fake database. Mono lets no configuration replace a framework provider, so its row in the provider table is pointed here.</summary>
+        public sealed class Provider : DbProviderFactory
+        {
+            public static readonly Provider Instance = new Provider();
+            private static FakeDatabase current;
+            public override DbConnection CreateConnection() => current.CreateConnection();
+
+            public static void Register(FakeDatabase db)
+            {
+                current = db;
+                DbProviderFactories.GetFactoryClasses();
+                var table = (DataTable)typeof(DbProviderFactories).GetField("_providerTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                table.Columns["AssemblyQualifiedName"].ReadOnly = false;
+                table.Rows.Find("System.Data.SqlClient")["AssemblyQualifiedName"] = typeof(Provider).AssemblyQualifiedName;
+            }
+        }
 
         private class Connection : DbConnection
         {

@@ -16,6 +16,7 @@ using PrilaDex.WebAPI.Base.Objects;
 using PrilaDex.WebAPI.Core.Interfaces;
 using PrilaDex.WebAPI.Core.Services;
 using PrilaDex.WebAPI.DAL.Interfaces;
+using PrilaDex.WebAPI.DAL.MultiConnection.Interfaces;
 using PrilaDex.WebAPI.HMFConnection.Interfaces;
 using PrilaDex.WebAPI.HMFConnection.Services;
 using PrilaDex.WebAPI.XmlConfig;
@@ -42,6 +43,8 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         {
             var c = Container;
             c.RegisterInstance<ISQLHelper>(Db);
+            FakeDatabase.Provider.Register(Db);
+            c.RegisterInstance<IConnectionStringProvider>(new ConnectionStrings());
             c.RegisterInstance<ILogger>(NullLogger.Instance);
             c.RegisterType<ILogService, LogServiceIloggerAdapter>();
             c.RegisterType<IMessageBus, LogServiceIloggerAdapter>();
@@ -71,6 +74,12 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         public static object Row(params (string, object)[] values) => values.ToDictionary(v => v.Item1, v => v.Item2);
+
+        /// <summary>The module database's connection string, as the host builds it from WebAPI.config.</summary>
+        private class ConnectionStrings : IConnectionStringProvider
+        {
+            public string GetConnectionString(string moduleCode) => "Data Source=erp;Initial Catalog=" + moduleCode;
+        }
 
         /// <summary>The user of the host's session (the host's CurrentUserService reads it from the session and the ERP).</summary>
         private class SessionUser : ICurrentUserService

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraReports.DataSourceManager (DevExpress, not served): finds and replaces the data sources of a report and its subreports.
+// Stand-in for DevExpress.XtraReports.DataSourceManager (DevExpress, not served): finds and replaces the data sources of a report (with its detail reports) and its subreports.
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.DataAccess.Sql;
@@ -36,6 +36,11 @@ namespace DevExpress.XtraReports
         private static IEnumerable<XtraReport> GetReports(XtraReport report, bool includeSubReports)
         {
             yield return report;
+            // detail reports are part of the report: their data source is replaced with the report's
+            foreach (DetailReportBand detailReport in report.Bands.OfType<DetailReportBand>())
+            {
+                foreach (XtraReport inner in GetReports(detailReport, false)) yield return inner;
+            }
             if (!includeSubReports) yield break;
             foreach (XRSubreport subreport in Descendants(report).OfType<XRSubreport>())
             {

@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using DevExpress.DataAccess.ObjectBinding;
+using DevExpress.DataAccess.Sql;
 using DevExpress.Drawing;
 using DevExpress.XtraReports.UI;
 
@@ -32,6 +33,11 @@ namespace DevExpress.XtraReports.Native
                 if (!report.OnBeforePrint())
                 {
                     return;
+                }
+                // the queries run now, with the parameter values set before printing; a detail report reads its master's data
+                if (report.DataSource is SqlDataSource sqlDataSource && !(report is DetailReportBand))
+                {
+                    sqlDataSource.Fill();
                 }
                 IList rows = GetRows(report);
                 PrintBands<TopMarginBand>(report, rows, 0, offsetX);
@@ -59,10 +65,19 @@ namespace DevExpress.XtraReports.Native
             }
         }
 
-        /// <summary>Rows of the report's data: a collection gives its items, an object one row, no data source one empty row, a bare type (design-time schema) none.</summary>
+        /// <summary>Rows of the report's data: a collection gives its items, an object one row, no data source one empty row, a bare type (design-time schema) none;
+        /// a detail report on its master's data with a member below the master's ("Master.Relation") reads it from the master's current row.</summary>
         private static IList GetRows(XtraReport report)
         {
-            object source = report.DataSource ?? (report as DetailReportBand)?.MasterReport?.DataSource;
+            XtraReport master = (report as DetailReportBand)?.MasterReport;
+            object source = report.DataSource ?? master?.DataSource;
+            string member = report.DataMember;
+            if (master != null && ReferenceEquals(source, master.DataSource ?? source) && !string.IsNullOrEmpty(master.DataMember)
+                && member != null && member.StartsWith(master.DataMember + ".", StringComparison.Ordinal))
+            {
+                source = master.GetCurrentRow();
+                member = member.Substring(master.DataMember.Length + 1);
+            }
             if (source is ObjectDataSource objectDataSource)
             {
                 source = objectDataSource.DataSource;
@@ -75,9 +90,9 @@ namespace DevExpress.XtraReports.Native
             {
                 return new object[] { null };
             }
-            if (!string.IsNullOrEmpty(report.DataMember))
+            if (!string.IsNullOrEmpty(member))
             {
-                source = ExpressionEvaluator.GetValue(source, report.DataMember);
+                source = ExpressionEvaluator.GetValue(source, member);
             }
             if (source is IListSource listSource)
             {

@@ -1,10 +1,10 @@
-// Stand-in for DevExpress.DataAccess.Sql.SqlDataSource (DevExpress, not served): reads/writes its XML, runs its custom SQL queries on SQL Server (SqlClient) and exposes each query's rows by the query's name.
+// Stand-in for DevExpress.DataAccess.Sql.SqlDataSource (DevExpress, not served): reads/writes its XML, runs its custom SQL queries on SQL Server (through the ADO.NET provider registered as System.Data.SqlClient) and exposes each query's rows by the query's name, with the relations between queries.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Data.SqlClient;
+using System.Data.Common;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
@@ -17,6 +17,7 @@ namespace DevExpress.DataAccess.Sql
     public partial class SqlDataSource : Component, ICustomTypeDescriptor
     {
         private const string ExpressionParameterType = "DevExpress.DataAccess.Expression";
+        private const string SqlServerProvider = "System.Data.SqlClient";
         private XElement otherElements = new XElement("Other");
         private DataSet result;
 
@@ -90,33 +91,66 @@ namespace DevExpress.DataAccess.Sql
             result = null;
         }
 
-        /// <summary>Runs the queries again (DevExpress rebuilds the schema by executing them).</summary>
+        /// <summary>Reads each query's columns without its rows and sets the relations (DevExpress rebuilds the schema the same way); the rows come with Fill.</summary>
         public void RebuildResultSchema()
         {
-            Fill();
+            result = Load(CommandBehavior.SchemaOnly);
         }
 
+        /// <summary>Runs the queries with the current values of their parameters.</summary>
         public void Fill()
         {
+            result = Load(CommandBehavior.Default);
+        }
+
+        private DataSet Load(CommandBehavior behavior)
+        {
             var dataSet = new DataSet(Name ?? "SqlDataSource");
-            using (var connection = new SqlConnection(ConnectionParameters?.GetConnectionString()))
+            using (DbConnection connection = DbProviderFactories.GetFactory(SqlServerProvider).CreateConnection())
             {
+                connection.ConnectionString = ConnectionParameters?.GetConnectionString();
                 connection.Open();
                 foreach (CustomSqlQuery query in Queries)
                 {
-                    using (SqlCommand command = CreateCommand(connection, query))
-                    using (var adapter = new SqlDataAdapter(command))
+                    using (DbCommand command = CreateCommand(connection, query))
+                    using (DbDataReader reader = command.ExecuteReader(behavior))
                     {
-                        adapter.Fill(dataSet, query.Name);
+                        DataTable table = dataSet.Tables.Add(query.Name);
+                        if (behavior == CommandBehavior.SchemaOnly)
+                        {
+                            for (int i = 0; i < reader.FieldCount; i++)
+                            {
+                                table.Columns.Add(reader.GetName(i), reader.GetFieldType(i));
+                            }
+                        }
+                        else
+                        {
+                            table.Load(reader);
+                        }
                     }
                 }
             }
-            result = dataSet;
+            // <Relation Master="Header" Detail="Positions"><KeyColumn Master="Id" Detail="HeaderId" /></Relation>, named "HeaderPositions" unless it has its own Name
+            foreach (XElement relation in otherElements.Elements("Relation"))
+            {
+                DataTable master = dataSet.Tables[(string)relation.Attribute("Master")], detail = dataSet.Tables[(string)relation.Attribute("Detail")];
+                List<XElement> keys = relation.Elements("KeyColumn").ToList();
+                dataSet.Relations.Add((string)relation.Attribute("Name") ?? master.TableName + detail.TableName,
+                    keys.Select(k => master.Columns[(string)k.Attribute("Master")]).ToArray(), keys.Select(k => detail.Columns[(string)k.Attribute("Detail")]).ToArray(), false);
+            }
+            return dataSet;
         }
 
-        private SqlCommand CreateCommand(SqlConnection connection, CustomSqlQuery query)
+        private DbCommand CreateCommand(DbConnection connection, CustomSqlQuery query)
         {
-            var command = connection.CreateCommand();
+            DbCommand command = connection.CreateCommand();
+            void AddParameter(string name, object value)
+            {
+                DbParameter dbParameter = command.CreateParameter();
+                dbParameter.ParameterName = name;
+                dbParameter.Value = value ?? DBNull.Value;
+                command.Parameters.Add(dbParameter);
+            }
             string sql = query.Sql;
             foreach (QueryParameter parameter in query.Parameters)
             {
@@ -128,13 +162,13 @@ namespace DevExpress.DataAccess.Sql
                     {
                         string name = "@" + parameter.Name + "_" + names.Count;
                         names.Add(name);
-                        command.Parameters.AddWithValue(name, item ?? DBNull.Value);
+                        AddParameter(name, item);
                     }
                     sql = sql.Replace("@" + parameter.Name, names.Count > 0 ? string.Join(", ", names) : "NULL");
                 }
                 else
                 {
-                    command.Parameters.AddWithValue("@" + parameter.Name, value ?? DBNull.Value);
+                    AddParameter("@" + parameter.Name, value);
                 }
             }
             command.CommandText = sql;
