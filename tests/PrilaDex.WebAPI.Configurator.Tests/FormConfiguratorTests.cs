@@ -171,6 +171,33 @@ namespace PrilaDex.WebAPI.Configurator.Tests
         }
 
         [Fact]
+        public void DefaultExchangeRates_AfterAFailedRead_ASaveDeletesNoStoredRate()
+        {
+            File.Delete(ConfigPath);
+            var options = InMemoryOptions();
+            using (var db = new CurrencyExchangeServiceDbContext(options))
+            {
+                db.IniFile.Add(new Settings { File = "WEBAPI.HM", Section = "DefaultExchangeRates", Key = "EUR", Value = "nieczytelny" });
+                db.SaveChanges();
+            }
+            var container = Container(options);
+            using (var form = Open(container))
+            {
+                Assert.Empty(Field<List<DefaultExchangeRate>>(form, "_defaultExchangeRates"));
+
+                // the stored rate becomes readable before the save
+                var context = container.Resolve<CurrencyExchangeServiceDbContext>();
+                context.IniFile.Single().Value = "4.5";
+                context.SaveChanges();
+                Wait((Task)Call(form, "SaveDefaultCurrencyRatesAsync"));
+            }
+            using (var db = new CurrencyExchangeServiceDbContext(options))
+            {
+                Assert.Equal(new[] { "EUR=4.5" }, db.IniFile.Select(i => i.Key + "=" + i.Value).ToArray());
+            }
+        }
+
+        [Fact]
         public void ServiceState_NotInstalledService_WhereMonoStops()
         {
             var installer = new WindowsServiceInstaller();

@@ -151,6 +151,11 @@ namespace PrilaDex.WebAPI.Configurator.UI
 
         private async Task SaveDefaultCurrencyRatesAsync()
         {
+            if (_defaultExchangeRatesService is null)
+            {
+                return;
+            }
+
             gridViewDefaultCurrencyRates.RefreshData();
             var cancellationToken = new CancellationToken();
 

@@ -212,7 +212,7 @@ namespace PrilaDex.WebAPI.Configurator.UI
                 return false;
             }
 
-            SaveDefaultCurrencyRatesAsync();
+            _saveDefaultCurrencyRatesTask = SaveDefaultCurrencyRatesAsync();
 
             RootElement newRootElement = new RootElement()
             {
