@@ -129,6 +129,10 @@ namespace PrilaDex.WebAPI.Core.Tests
 
                 Assert.Equal(new[] { "USD" }, (await service.GetDefaultExchangeRatesAsync(CancellationToken.None)).Select(s => s.Key));
                 Assert.Single(context.IniFile.Where(i => i.File == "INNY.HM"));
+
+                // kurs już usunięty nie wstrzymuje usunięcia pozostałych
+                Assert.True(await service.RemoveDefaultExchangeRatesAsync(new[] { Ini("WEBAPI.HM", "DefaultExchangeRates", "EUR", "4"), Ini("WEBAPI.HM", "DefaultExchangeRates", "USD", "3") }, CancellationToken.None));
+                Assert.Empty(await service.GetDefaultExchangeRatesAsync(CancellationToken.None));
             }
         }
 

@@ -92,7 +92,7 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
                 var ini = settings.Select(s =>
                     {
                         return _context.IniFile.FirstOrDefault(i => i.File == s.File && i.Section == s.Section && i.Key == s.Key);        
-                    });
+                    }).Where(i => i != null).ToList();
 
                 if (ini.Any())
                 {
