@@ -3,7 +3,6 @@ namespace Lorvomex.Common.DAL
 {
     public class DALPluginParameterHolder
     {
-        public string PluginClassName { get; set; }
         public object Value { get; set; }
         public ParameterAttribute ParameterAttribute { get; set; }
     }

@@ -13,9 +13,9 @@ namespace Lorvomex.Common.DAL
 
             parameters = new DALPluginParameterHolderList
             {
-                new DALPluginParameterHolder { PluginClassName = "SQLServer", Value = databaseInfo.ServerName, ParameterAttribute = new ParameterAttribute("SQLServer") },
-                new DALPluginParameterHolder { PluginClassName = "Database", Value = databaseInfo.DatabaseName, ParameterAttribute = new ParameterAttribute("Database") },
-                new DALPluginParameterHolder { PluginClassName = "Integrated", Value = true, ParameterAttribute = new ParameterAttribute("Integrated") },
+                new DALPluginParameterHolder { Value = databaseInfo.ServerName, ParameterAttribute = new ParameterAttribute("SQLServer") },
+                new DALPluginParameterHolder { Value = databaseInfo.DatabaseName, ParameterAttribute = new ParameterAttribute("Database") },
+                new DALPluginParameterHolder { Value = true, ParameterAttribute = new ParameterAttribute("Integrated") },
             };
             return CResult.Ok();
         }

@@ -42,7 +42,7 @@ namespace PrilaDex.WebAPI.Core.Lorvomex.Common
             {
                 provider.DataSource = GetStringValueFromDatabaseParameters(databaseParameters, "SQLServer");
                 provider.InitialCatalog = GetStringValueFromDatabaseParameters(databaseParameters, "Database");
-                var integrated = databaseParameters.FirstOrDefault(x => x.PluginClassName == "Integrated")?.Value;
+                var integrated = databaseParameters.FirstOrDefault(x => x.ParameterAttribute.Name == "Integrated")?.Value;
                 if (integrated is bool isIntegrated && isIntegrated)
                 {
                     provider.IntegratedSecurity = isIntegrated;
