@@ -28,6 +28,8 @@ namespace PrilaDex.WebAPI.Core.Base
                                 parameterName, value, SqlDateTime.MinValue.Value.Date, SqlDateTime.MaxValue.Value.Date);
         }
 
+        private ModelStateDictionary remappedModelState;
+
         public new System.Web.Http.ModelBinding.ModelStateDictionary ModelState
         {
             get
@@ -35,7 +37,7 @@ namespace PrilaDex.WebAPI.Core.Base
                 {
                     if (base.ModelState != null)
                     {
-                        return remapModelState(base.ModelState);
+                        return remappedModelState ?? (remappedModelState = remapModelState(base.ModelState));
                     }
                     else
                     {
