@@ -80,6 +80,7 @@ namespace PrilaDex.WebAPI.Core.Tests
                     new HmCn { Id = 11, Typ = 13, Idpm = 2, Cena = 3.6, Aktywna = 1, DataStart = today.AddDays(-3) });
                 context.IniFile.AddRange(
                     Ini("WEBAPI.HM", "DefaultExchangeRates", "EUR", "4"),
+                    Ini("WEBAPI.HM", "DefaultExchangeRates", "ABC", "5"),   // waluta bez definicji w programie: pomijana
                     Ini("WEBAPI.HM", "DefaultExchangeRates", "XYZ", "2"));
                 context.SaveChanges();
 

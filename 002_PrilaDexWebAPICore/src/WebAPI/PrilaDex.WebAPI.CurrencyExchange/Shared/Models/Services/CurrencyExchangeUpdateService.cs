@@ -200,7 +200,7 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
                 var currencyRateDef = _context.Tw.SingleOrDefault(c => c.Typ == 109 && c.Kod == customExchangeRate.Key);
                     
                 if (currencyRateDef == null)
-                    return false;
+                    continue;
 
                 // Kurs walut z bazy zaznaczony jako Aktywny (jeżeli kurs z tego dnia istnieje w bazie jeszcze z serwisu NBP)
                 var currencyRateDb = _context.Cn
