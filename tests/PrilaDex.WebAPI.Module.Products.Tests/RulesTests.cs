@@ -52,10 +52,10 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         }
 
         [Fact]
-        public void CalculatePrices_HandelAppliesPriceListDiscounts_AlgorithmicDoesNot_SetsSumTheirElements()
+        public void CalculatePrices_HandelAndAlgorithmicApplyPriceListDiscounts_SetsSumTheirElements()
         {
             Assert.Equal(new[] { 85m, 177m }, Calculate(enumPriceCalculationMethod.Handel).Select(x => x.Price).ToArray());
-            Assert.Equal(new[] { 95m, 197m }, Calculate(enumPriceCalculationMethod.Algorithmic).Select(x => x.Price).ToArray());
+            Assert.Equal(new[] { 85m, 177m }, Calculate(enumPriceCalculationMethod.Algorithmic).Select(x => x.Price).ToArray());
         }
 
         [Fact]

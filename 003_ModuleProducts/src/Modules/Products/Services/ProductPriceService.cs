@@ -842,7 +842,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                 }
             }
 
-            if (!multiplePriceLists && connection != enumPriceListConnectionType.AND)
+            if (!multiplePriceLists && connection == enumPriceListConnectionType.AND)
             {
                 //Sprawdzenie rabatów
                 var discounts = mappedPriceFactors.Where(x => x.PriceListId.HasValue && x.Type == enumPriceFactorType.Discount);
