@@ -93,6 +93,19 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
             Assert.Equal(HttpStatusCode.BadRequest, update.StatusCode);
             Assert.Contains("Catalog", update.Content.ReadAsStringAsync().Result);
 
+            // Switching a reverse-charge product to VAT 50% clears the reverse charge, and back.
+            f.Db.Set(P + "RetrieveCatalogs", new { Oid = 1, ParentOid = (int?)null, Name = "Towary" });
+            (bool, bool) Flags(Product product)
+            {
+                Assert.Equal(HttpStatusCode.Created, Run(f.Controller<ProductsController>().Update(product)).StatusCode);
+                (bool, bool) flags = default;
+                f.Erp((factory, c) => flags = (factory.Towary[id].vat50, factory.Towary[id].odwrotneObciazenie));
+                return flags;
+            }
+            Assert.Equal((false, true), Flags(new Product { Id = id, Code = "NOWY", Name = "Nowy", Type = enumProductType.GoodsAndMaterials, ReverseCharge = true }));
+            Assert.Equal((true, false), Flags(new Product { Id = id, Code = "NOWY", Name = "Nowy", Type = enumProductType.GoodsAndMaterials, VAT50Minus = true }));
+            Assert.Equal((false, true), Flags(new Product { Id = id, Code = "NOWY", Name = "Nowy", Type = enumProductType.GoodsAndMaterials, ReverseCharge = true }));
+
             var barcodes = controller.UpdateBarcodes(id, new List<ProductBarcode> { new ProductBarcode { UnitOfMeasurementGuid = unit, Barcode = "590123", SendToKSeF = true } });
 
             var response = Run(barcodes);

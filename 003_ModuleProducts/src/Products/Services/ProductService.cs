@@ -396,6 +396,9 @@ namespace PrilaDex.WebAPI.Module.Products.Services
         private int save(Product product, bool isNew)
         {
             int nErr = -1, id = -1;
+            if (productDataAdapter.Value.CheckProductBarcodesAvailabilty() &&
+                product.Barcodes != null && product.Barcodes.Count > 0)
+                validateBarcodes(product.Barcodes);
             hmfConnectionPool.PerformAction((factory, container) =>
             {
                 chf = container.Resolve<CHFactory>();
@@ -467,8 +470,8 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                     if (product.Type != enumProductType.BundleWithFixedStructure)
                     {
                         tw.mpp = product.SplitPayment;
-                        if (product.VAT50Minus && product.Type != enumProductType.BundleWithVariableStructure) tw.vat50 = true;
-                        else if (product.ReverseCharge) tw.odwrotneObciazenie = true;
+                        if (product.VAT50Minus && product.Type != enumProductType.BundleWithVariableStructure) { tw.odwrotneObciazenie = false; tw.vat50 = true; }
+                        else if (product.ReverseCharge) { tw.vat50 = false; tw.odwrotneObciazenie = true; }
                         else
                         {
                             tw.vat50 = false;
@@ -716,7 +719,6 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                 productDataAdapter.Value.CheckProductBarcodesAvailabilty() &&
                 product.Barcodes != null && product.Barcodes.Count > 0)
             {
-                validateBarcodes(product.Barcodes);
                 updateBarcodes(id, product.Barcodes);
             }
             return id;
