@@ -150,8 +150,18 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers.V2026_1
                 _logger.LogError($"{base.Request.RequestUri}, {NewLine}, {ToString(ex.ModelState)}");
                 return BadRequest(ex.Message, ex.ModelState);
             }
+            catch (PreviousSaleDocumentNotFoundException ex)
+            {
+                _logger.LogError($"{base.Request.RequestUri}, {NewLine}, {ex.Message}");
+                return Content(HttpStatusCode.NotFound, ex.Message);
+            }
+            catch (PreviousSaleDocumentInBufferException ex)
+            {
+                _logger.LogError($"{base.Request.RequestUri}, {NewLine}, {ex.Message}");
+                return Content(HttpStatusCode.Conflict, ex.Message);
+            }
             catch (Exception ex) when (ex is NotSupportedPreviousDocumentCharacterException || ex is SaleDocumentPositionCorrectionNotAllowedException ||
-                           ex is PreviousSaleDocumentInBufferException || ex is PreviousSaleDocumentNotFoundException || ex is FormatException)
+                           ex is FormatException)
             {
                 _logger.LogError($"{base.Request.RequestUri}, {NewLine}, {ex.Message}");
                 return BadRequest<string>(ex.Message);
