@@ -179,6 +179,24 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Empty(f.Erp.Dokumenty);
         }
 
+        [Fact] // D3: 2026.1 correction: the documented answers for the corrected document; positions may be left out
+        public void D3_V2026_1_Correction_MissingDocumentIs404_BufferedIs409_AndPositionsMayBeLeftOut()
+        {
+            var f = document();
+            var body = new PrilaDex.WebAPI.Interface.Sales.ViewModels.CorrectionIssue.V2026_1.SaleCorrectionIssue { MasterDocumentId = 7, TypeCode = "FKS" };
+            System.Net.Http.HttpResponseMessage post() => f.Controller<Controllers.V2026_1.SalesIssueController>().AddNew(body, false, IssueInvoiceKind.Default, CancellationToken.None).Result.ExecuteAsync(CancellationToken.None).Result;
+
+            Assert.Equal(HttpStatusCode.NotFound, post().StatusCode);
+            f.Sql.Rows("WS_SaleCorrections_RetrievePreviousByOid", new { Oid = 7, DocumentNumber = "FS 7/2026", Buffer = (short)1, Character = 40 });
+            Assert.Equal(HttpStatusCode.Conflict, post().StatusCode);
+
+            f.Sql.Rows("WS_SaleCorrections_RetrievePreviousByOid", new { Oid = 7, DocumentNumber = "FS 7/2026", Buffer = (short)0, Character = 40 })
+                .Rows("WS_SaleDocumentTypes_RetrieveByCode", new { Oid = 2, Code = "FKS", Character = 41, IsThirdPartyContractorEnabled = true });
+            var response = post();
+            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+            Assert.Contains("wymaga wypełnienia danych podmiotu trzeciego", response.Content.ReadAsStringAsync().Result);
+        }
+
         [Fact] // D4
         public void D4_DimensionsAreReadAndWritten_AndTheCreatedLinkPointsAtSalesDimensions()
         {

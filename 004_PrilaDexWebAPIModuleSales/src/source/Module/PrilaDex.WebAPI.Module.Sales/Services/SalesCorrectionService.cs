@@ -179,8 +179,9 @@ namespace PrilaDex.WebAPI.Module.Sales.Services
             if (correctionDocument.CurrencyRate > 0 && correctionDocument.Positions != null && correctionDocument.Positions.Count > 0)
                 throw new SaleDocumentPositionCorrectionNotAllowedException();
 
-            foreach (var position in _positionValidator.Validate(correctionDocument.Positions.Select(x => x.No == null ? x.Code : null)))
-                NotFound(FullKey($"{nameof(CorrectionIssueV20262.Positions)}[{position.Index}]", "Code"), position.Code);
+            if (correctionDocument.Positions != null)
+                foreach (var position in _positionValidator.Validate(correctionDocument.Positions.Select(x => x.No == null ? x.Code : null)))
+                    NotFound(FullKey($"{nameof(CorrectionIssueV20262.Positions)}[{position.Index}]", "Code"), position.Code);
 
             if (!ModelState.IsValid)
                 throw new ModelStateIsInvalidException(ModelState);
