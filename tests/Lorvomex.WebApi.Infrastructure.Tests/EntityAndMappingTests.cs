@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Lorvomex.WebApi.Domain.Interfaces;
+using Lorvomex.WebApi.Domain.Repositories;
 using Lorvomex.WebApi.Infrastructure.DatabaseModels;
 using Lorvomex.WebApi.Infrastructure.DbContextFactory;
 using Lorvomex.WebApi.Infrastructure.Services;
@@ -67,6 +68,22 @@ namespace Lorvomex.WebApi.Infrastructure.Tests
             // kontekst wraca do puli i da się go pobrać ponownie
             using (var context = factory.CreateDbContext())
                 Assert.Equal(3, context.Set<WarehouseDocumentModel>().Count());
+        }
+
+        [Fact]
+        public void CardIndexGukParameter_ReadSyncThenAsync_FromOneCacheEntry()
+        {
+            var options = new DbContextOptionsBuilder<WebApiDbContext>().UseInMemoryDatabase("guk-" + System.Guid.NewGuid()).Options;
+            var container = new UnityContainer();
+            container.AddMemoryCache();
+            container.RegisterSingleton<PooledDbContextFactory>(new InjectionConstructor(options, 128));
+            container.RegisterType<IDbContextFactory<WebApiDbContext>, PooledDbContextFactory>();
+            container.RegisterRepositories();
+            var repository = container.Resolve<ICardIndexRepository>();
+
+            // bez parametru pracy GUK jest używany; odczyt synchroniczny i asynchroniczny dzielą wpis pamięci podręcznej
+            Assert.True(repository.UseGUKInCardIndex());
+            Assert.True(repository.UseGUKInCardIndexAsync().Result);
         }
     }
 }

@@ -80,16 +80,20 @@ public class CardIndexRepository : ICardIndexRepository
         });
     }
 
-    public Task<bool> UseGUKInCardIndexAsync(CancellationToken cancellationToken = default)
+    public async Task<bool> UseGUKInCardIndexAsync(CancellationToken cancellationToken = default)
     {
-        return _memoryCache.GetOrCreate(CacheGukKey, async cacheEntry =>
+        if (_memoryCache.TryGetValue(CacheGukKey, out bool cachedValue))
         {
-            cacheEntry.SlidingExpiration = TimeSpan.FromSeconds(5);
-            var setting =
-                await _workParametersRepository.GetByIdAsync(UseGukInCardindexWorkParameter, cancellationToken);
+            return cachedValue;
+        }
 
-            return (setting?.NumericValue ?? 1) == 1;
-        });
+        var setting =
+            await _workParametersRepository.GetByIdAsync(UseGukInCardindexWorkParameter, cancellationToken);
+
+        var value = (setting?.NumericValue ?? 1) == 1;
+        _memoryCache.Set(CacheGukKey, value,
+            new MemoryCacheEntryOptions { SlidingExpiration = TimeSpan.FromSeconds(5) });
+        return value;
     }
 
     private object[] PrepareParameters(CardIndexMetadataModel cardIndexMetadataModel)
