@@ -114,7 +114,8 @@ public class CardIndexService : ICardIndexService
             (cacheEntry) =>
             {
                 cacheEntry.SlidingExpiration = TimeSpan.FromMinutes(15);
-                return LoadXDoc(cardIndexMetadataModel)?.Root?.Element(GetTableTagName())?.Value;
+                var xml = LoadXDoc(cardIndexMetadataModel);
+                return xml?.Root?.Element(GetTableTagName())?.Value ?? xml?.Root?.Element(TableNameTag)?.Value;
             });
     }
 
