@@ -62,7 +62,7 @@ namespace Lorvomex.WebApi.Infrastructure.Models
         public bool Equals(DynamicFilterCriteriaModel other)
         {
             return other != null && GlobalOperator == other.GlobalOperator &&
-                   EqualityComparer<List<ColumnFilterCriteriaModel>>.Default.Equals(Filters, other.Filters) &&
+                   (ReferenceEquals(Filters, other.Filters) || (Filters != null && other.Filters != null && Filters.SequenceEqual(other.Filters))) &&
                    PageNumber == other.PageNumber && PageSize == other.PageSize && 
                    EqualityComparer<string[]>.Default.Equals(OrderBy, other.OrderBy);
         }
