@@ -9,7 +9,6 @@ namespace Lorvomex.WebApi.Infrastructure.ValidationAttributes
 {
     public class ValidateEachItemAttribute : ValidationAttribute
     {
-        protected readonly List<ValidationResult> _validationResults = new List<ValidationResult>();
         public ValidateEachItemAttribute()
         { }
 
@@ -22,7 +21,7 @@ namespace Lorvomex.WebApi.Infrastructure.ValidationAttributes
             if (enumerableValue == null)
                 throw new InvalidCastException("Atrybut walidacji ValidateEachItemAttribute może być zastosowany tylko do właściwości implementujących interfejs IEnumerable.");
 
-            _validationResults.Clear();
+            var validationResults = new List<ValidationResult>();
 
             // Sprawdzamy każdy element kolekcji
             var isSuccess = true;
@@ -30,7 +29,7 @@ namespace Lorvomex.WebApi.Infrastructure.ValidationAttributes
             {
                 var context = new ValidationContext(item.val)
                 { MemberName = $"item[{item.i}]" };
-                isSuccess &= Validator.TryValidateObject(item.val, context, _validationResults, validateAllProperties: true);
+                isSuccess &= Validator.TryValidateObject(item.val, context, validationResults, validateAllProperties: true);
             }
 
             if (isSuccess)
@@ -38,7 +37,7 @@ namespace Lorvomex.WebApi.Infrastructure.ValidationAttributes
 
 
             return new ValidationResult("Kolekcja zawiera błędne dane:" + Environment.NewLine +
-                string.Join($",{Environment.NewLine}", _validationResults.Select(r => r.ErrorMessage)),
+                string.Join($",{Environment.NewLine}", validationResults.Select(r => r.ErrorMessage)),
                 new[] { validationContext.MemberName });
         }
     }
