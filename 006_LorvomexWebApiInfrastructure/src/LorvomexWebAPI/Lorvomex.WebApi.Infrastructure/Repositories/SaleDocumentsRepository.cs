@@ -51,6 +51,7 @@ namespace Lorvomex.WebApi.Infrastructure.Repositories
         var sqlParam = new SqlParameter("@oid", id);
         var model = dbContext.Set<SaleDocumentModel>()
           .FromSqlRaw("EXEC dbo.essp_WS_Sales_Retrieve @oid", sqlParam)
+          .AsEnumerable()
           .SingleOrDefault();
         return _mapper.Map<ViewModels.SaleDocumentListElement>(model);
       }
@@ -62,9 +63,10 @@ namespace Lorvomex.WebApi.Infrastructure.Repositories
       using (var context = _contextFactory.CreateDbContext())
       {
         var sqlParam = new SqlParameter("@oid", id);
-        var model = await context.Set<SaleDocumentModel>()
+        var model = (await context.Set<SaleDocumentModel>()
           .FromSqlRaw("EXEC dbo.essp_WS_Sales_Retrieve @oid", sqlParam)
-          .SingleOrDefaultAsync(cancellationToken);
+          .ToListAsync(cancellationToken))
+          .SingleOrDefault();
         return _mapper.Map<ViewModels.SaleDocumentListElement>(model);
       }
     }
