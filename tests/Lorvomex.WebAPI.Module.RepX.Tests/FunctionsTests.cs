@@ -18,6 +18,10 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
                 FakeDatabase.ToDictionary(RepXFixture.Row(("Id", 2), ("Shortcut", "DE"), ("Title", "Niemcy"), ("IsActive", true)))
             };
             db.Set("hm.PaymentForm", RepXFixture.Row(("Id", 3), ("Name", "przelew 14 dni"), ("Active", 1), ("Days", 14)));
+            db.Set("hm.SaleVatRegisterView", RepXFixture.Row(("Id", 1), ("Code", "SPK"), ("Name", "Sprzedaż krajowa"), ("Flag", (short)128), ("Type", 181)),
+                RepXFixture.Row(("Id", 2), ("Code", "SNP"), ("Name", "Sprzedaż NP"), ("Flag", (short)128), ("Type", 0)));
+            db.Set("hm.VatRate", RepXFixture.Row(("Id", 23), ("Name", "23%"), ("Flag", (short)128), ("Value", 23d)),
+                RepXFixture.Row(("Id", 50), ("Name", "np"), ("Flag", (short)(128 | 512)), ("Value", 0d)));
             db.Rows["essp_WS_RepX_RetrieveTranslations"] = p => new[] { ("Faktura", "Invoice"), ("kopia", "copy"), ("Polska", "Poland") }
                 .Where(t => t.Item1 == (string)p["OriginalValue"] && (string)p["Localization"] == "EN")
                 .Select(t => FakeDatabase.ToDictionary(RepXFixture.Row(("Id", 1), ("OriginalValue", t.Item1), ("Localization", "EN"), ("TranslatedValue", t.Item2))));
@@ -54,6 +58,9 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
             Assert.Equal("PL", Call("GetDictionaryValue", "1", "Kraje"));
             Assert.Equal("Nie znaleziono elementu o identyfikatorze 9", Call("GetDictionaryValue", 9, "Kraje"));
             Assert.Equal("przelew 14 dni", Call("GetTradeDictionaryValue", 3, "PaymentForms", "Title"));
+            // VAT registers with their rates: NP rates belong to the NP register, the others to the other registers
+            Assert.Equal("SPK", Call("GetTradeDictionaryValue", 23, "VatRegistersWithRates", "Shortcut", "DictionaryId"));
+            Assert.Equal("SNP", Call("GetTradeDictionaryValue", 50, "VatRegistersWithRates", "Shortcut", "DictionaryId"));
             Assert.Equal("Invoice VAT: copy", Call("TranslateText", "Faktura VAT: kopia", "EN", true));
             Assert.Equal("Faktura VAT: kopia", Call("TranslateText", "Faktura VAT: kopia", "EN"));
         }

@@ -657,7 +657,7 @@ FROM (
 
             foreach (TradeDictionaryElement register in registers)
             {
-                var filteredRates = rates.Where(x => (x.DictionaryId != 0 && register.DictionaryId != 0) || x.DictionaryId == register.DictionaryId);
+                var filteredRates = rates.Where(x => (!x.IsNp && register.DictionaryId != 0) || (x.IsNp && register.DictionaryId == 0));
 
                 foreach (TradeDictionaryElement rate in filteredRates)
                 {
@@ -670,7 +670,7 @@ FROM (
                                        IsActive = register.IsActive,
                                        RegistryType = register.RegistryType,
                                        DictionaryId = rate.Id,
-                                       IsNp = (rate.DictionaryId == 0)
+                                       IsNp = rate.IsNp
                                    });
                 }
             }
