@@ -93,7 +93,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Utils {
             } else if (value is string valStr) {
                 return ToType(valStr, type);
             } else {
-                return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+                return Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.InvariantCulture);
             }
         }
 
@@ -117,6 +117,8 @@ namespace Lorvomex.WebAPI.Module.RepX.Utils {
                             return false;
                         }
                         signExisting = true;
+                    } else {
+                        return false;
                     }
                 }
             }
@@ -140,11 +142,11 @@ namespace Lorvomex.WebAPI.Module.RepX.Utils {
         }
 
         public static bool ValueEquals(XElement x, XElement y) {
-            return (CheckIsNullValue(x) && CheckIsNullValue(y)) || ValueEquals(x.Value, y.Value);
+            return (CheckIsNullValue(x) && CheckIsNullValue(y)) || ValueEquals(x?.Value, y?.Value);
         }
 
         private static bool CheckIsNullValue(XElement xElement) {
-            return IsNull(xElement) && (IsDecimal(xElement.Value?.Trim()) && XmlConvert.ToDecimal(xElement.Value.Trim()) == decimal.Zero || string.IsNullOrEmpty(xElement.Value));
+            return xElement == null || IsNull(xElement) && (IsDecimal(xElement.Value?.Trim()) && XmlConvert.ToDecimal(xElement.Value.Trim()) == decimal.Zero || string.IsNullOrEmpty(xElement.Value));
         }
         #endregion Porównaniue XElement
 
