@@ -118,7 +118,7 @@ namespace PrilaDex.WebAPI.UnityExtensions
             container.RegisterType<IProcedureCreator, ProcedureCreator>("HMF");
             container.RegisterType<IOnStartService, OnHMFStartService>();
 
-            container.RegisterFactory(typeof(BaseReadOnlyDataAdapter<>), "HMF", con => con.Resolve(typeof(BaseReadOnlyDataAdapter<>)));
+            container.RegisterFactory(typeof(BaseReadOnlyDataAdapter<>), "HMF", (con, type, name) => con.Resolve(type));
 
             container.RegisterFactory<BlockedObjectTypesDataAdapter>("HMF", con => con.Resolve<BlockedObjectTypesDataAdapter>());
             container.RegisterFactory<BlockedObjectDataAdapter>("HMF", con => con.Resolve<BlockedObjectDataAdapter>());
@@ -146,7 +146,7 @@ namespace PrilaDex.WebAPI.UnityExtensions
             container.RegisterType<IProcedureCreator, ProcedureCreator>("FKF");
             container.RegisterType<IOnStartService, OnFKFStartService>();
 
-            container.RegisterFactory(typeof(BaseReadOnlyDataAdapter<>), "FKF", con => con.Resolve(typeof(BaseReadOnlyDataAdapter<>)));
+            container.RegisterFactory(typeof(BaseReadOnlyDataAdapter<>), "FKF", (con, type, name) => con.Resolve(type));
 
             container.RegisterFactory<BlockedObjectTypesDataAdapter>("FKF", con => con.Resolve<BlockedObjectTypesDataAdapter>());
             container.RegisterFactory<BlockedObjectDataAdapter>("FKF", con => con.Resolve<BlockedObjectDataAdapter>());
