@@ -59,6 +59,10 @@ namespace PrilaDex.WebAPI.Tests.Twins
         [WebApiRoute()]
         [WebApiRoute(assignVersion: true)]
         public IHttpActionResult Get() => Ok("2026.0");
+
+        [HttpGet]
+        [WebApiRoute("{id:int}")]
+        public IHttpActionResult Get(int id) => NotFound();
     }
 }
 

@@ -48,6 +48,7 @@ namespace PrilaDex.WebAPI.Tests
 
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Equal("from=2026.1,to=2026.0", response.Headers.GetValues("X-ApiVersion-Fallback").Single());
+            Assert.Equal(HttpStatusCode.NotFound, _server.Get("api/v2026.0/Twin/5").StatusCode); // a 404 without a body passes through
         }
 
         [Fact]

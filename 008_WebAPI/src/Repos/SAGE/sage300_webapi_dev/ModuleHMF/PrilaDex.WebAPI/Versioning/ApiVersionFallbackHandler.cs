@@ -44,6 +44,7 @@ namespace PrilaDex.WebAPI.Versioning
 
       bool isVersionError = response.StatusCode == HttpStatusCode.NotFound
                             || response.StatusCode == HttpStatusCode.BadRequest;
+      isVersionError = isVersionError && response.Content != null;
 
       if (isVersionError)
       {
