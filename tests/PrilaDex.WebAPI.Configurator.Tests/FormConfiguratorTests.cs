@@ -123,6 +123,9 @@ namespace PrilaDex.WebAPI.Configurator.Tests
                 var users = Field<List<MultiUserModel>>(form, "_hUsers");
                 users[1].UserLogin = "Magazyn";
                 users[1].Token = users[0].Token.ToLowerInvariant();
+                Call(form, "simpleButtonAddHmfUser_Click", form, EventArgs.Empty);
+                users[2].UserLogin = "Bez tokenu";
+                users[2].Token = null;
 
                 Assert.False((bool)Call(form, "saveConfiguration"));
                 Assert.False(File.Exists(ConfigPath));
@@ -133,6 +136,7 @@ namespace PrilaDex.WebAPI.Configurator.Tests
                 Assert.Contains("[Handel] Użytkownik nr 1 - pole 'Login' jest wymagane.", texts);
                 Assert.DoesNotContain("[Handel] Użytkownik nr 2 - pole 'Login' jest wymagane.", texts);
                 Assert.Contains(texts, m => m.Contains("musi być unikalna"));
+                Assert.Contains("[Handel] Użytkownik nr 3 - wartość pola 'Token autoryzacji WebAPI' nie jest poprawnym numerem GUID.", texts);
             }
         }
 

@@ -72,7 +72,7 @@ namespace PrilaDex.WebAPI.Configurator.UI
                 }
                 else
                 {
-                    if (_hUsers.GroupBy(x => x.Token.ToUpperInvariant()).Any(x => x.Count() > 1))
+                    if (_hUsers.GroupBy(x => x.Token?.ToUpperInvariant()).Any(x => x.Count() > 1))
                     {
                         valid = false;
                         _messageHelper.AddMessage("[Handel] Wartość pola 'Token autoryzacji WebAPI' musi być unikalna dla każdego ze wskazanych użytkowników Symfonii.");
@@ -130,7 +130,7 @@ namespace PrilaDex.WebAPI.Configurator.UI
                 }
                 else
                 {
-                    if (_fUsers.GroupBy(x => x.Token.ToUpperInvariant()).Any(x => x.Count() > 1))
+                    if (_fUsers.GroupBy(x => x.Token?.ToUpperInvariant()).Any(x => x.Count() > 1))
                     {
                         valid = false;
                         _messageHelper.AddMessage("[FK] Wartość pola 'Token autoryzacji WebAPI' musi być unikalna dla każdego ze wskazanych użytkowników Symfonii.");
