@@ -30,7 +30,9 @@ namespace PrilaDex.WebAPI.DAL
 
         public void ExecuteSP(string procedureName, List<SqlParameter> parameters)
         {
-            sqlHelperEntityFramework.ExecuteSP(procedureName, SQLHelper.CommandTimeout, Convert(parameters));
+            var converted = Convert(parameters);
+            sqlHelperEntityFramework.ExecuteSP(procedureName, SQLHelper.CommandTimeout, converted);
+            CopyOutputValues(parameters, converted);
         }
 
         public int ExecuteSPInt(string procedureName)
@@ -40,12 +42,18 @@ namespace PrilaDex.WebAPI.DAL
 
         public int ExecuteSPInt(string procedureName, List<SqlParameter> parameters)
         {
-            return sqlHelperEntityFramework.ExecuteSPInt(procedureName, SQLHelper.CommandTimeout, Convert(parameters));
+            var converted = Convert(parameters);
+            var result = sqlHelperEntityFramework.ExecuteSPInt(procedureName, SQLHelper.CommandTimeout, converted);
+            CopyOutputValues(parameters, converted);
+            return result;
         }
 
         public string ExecuteSPString(string procedureName, List<SqlParameter> parameters)
         {
-            return sqlHelperEntityFramework.ExecuteSPString(procedureName, SQLHelper.CommandTimeout, Convert(parameters));
+            var converted = Convert(parameters);
+            var result = sqlHelperEntityFramework.ExecuteSPString(procedureName, SQLHelper.CommandTimeout, converted);
+            CopyOutputValues(parameters, converted);
+            return result;
         }
 
         public DataSet GetDataSet(string procedureName, string tableName)
@@ -55,7 +63,10 @@ namespace PrilaDex.WebAPI.DAL
 
         public DataSet GetDataSet(string procedureName, List<SqlParameter> parameters, string tableName)
         {
-            return sqlHelperEntityFramework.GetDataSet(procedureName, SQLHelper.CommandTimeout, tableName, Convert(parameters));
+            var converted = Convert(parameters);
+            var result = sqlHelperEntityFramework.GetDataSet(procedureName, SQLHelper.CommandTimeout, tableName, converted);
+            CopyOutputValues(parameters, converted);
+            return result;
         }
 
         public DataSet GetDataSetCommand(string sqlText, string tableName)
@@ -88,6 +99,22 @@ namespace PrilaDex.WebAPI.DAL
                 };
                 return (DbParameter)result;
             }).ToArray();
+        }
+
+        private static void CopyOutputValues(List<SqlParameter> parameters, DbParameter[] converted)
+        {
+            if (parameters == null)
+            {
+                return;
+            }
+
+            for (int i = 0; i < parameters.Count; i++)
+            {
+                if (parameters[i].Direction != ParameterDirection.Input)
+                {
+                    parameters[i].Value = converted[i].Value;
+                }
+            }
         }
     }
 }
