@@ -101,7 +101,7 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
                     var info = instance.Info();
                     var faulty = started.HasValue
                         ? DateTime.Now - started.Value > maxRealizationTime
-                        : btrvIsFaulty && instance.BtrvError || !instance.Ping(maxPingTime);
+                        : btrvIsFaulty && instance.BtrvError || !PingReserved(userInstances, instance, maxPingTime);
                     if (faulty && userInstances.Remove(instance, started))
                     {
                         instance.Dispose();
@@ -124,6 +124,22 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
         public void Dispose()
         {
             CloseAll();
+        }
+
+        private static bool PingReserved(UserInstances userInstances, HmfInstance instance, TimeSpan maxPingTime)
+        {
+            if (!userInstances.TryReserve(instance))
+            {
+                return true;
+            }
+            try
+            {
+                return instance.Ping(maxPingTime);
+            }
+            finally
+            {
+                userInstances.Unreserve(instance);
+            }
         }
 
         /// <summary>
@@ -218,6 +234,38 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
                     semaphore.Release();
                     throw;
                 }
+            }
+
+            public bool TryReserve(HmfInstance instance)
+            {
+                if (!semaphore.Wait(0))
+                {
+                    return false;
+                }
+                lock (all)
+                {
+                    if (instance.ActionStarted == null && free.Contains(instance))
+                    {
+                        var others = free.Where(x => x != instance).Reverse().ToList();
+                        free.Clear();
+                        others.ForEach(free.Push);
+                        return true;
+                    }
+                }
+                semaphore.Release();
+                return false;
+            }
+
+            public void Unreserve(HmfInstance instance)
+            {
+                lock (all)
+                {
+                    if (all.Contains(instance))
+                    {
+                        free.Push(instance);
+                    }
+                }
+                semaphore.Release();
             }
 
             public void Release(HmfInstance instance)
