@@ -80,6 +80,7 @@ namespace PrilaDex.WebAPI.Core.Tests
                     new HmCn { Id = 11, Typ = 13, Idpm = 2, Cena = 3.6, Aktywna = 1, DataStart = today.AddDays(-3) });
                 context.IniFile.AddRange(
                     Ini("WEBAPI.HM", "DefaultExchangeRates", "EUR", "4"),
+                    Ini("WEBAPI.HM", "DefaultExchangeRates", "ABC", "5"),   // waluta bez definicji w programie: pomijana
                     Ini("WEBAPI.HM", "DefaultExchangeRates", "XYZ", "2"));
                 context.SaveChanges();
 
@@ -129,6 +130,10 @@ namespace PrilaDex.WebAPI.Core.Tests
 
                 Assert.Equal(new[] { "USD" }, (await service.GetDefaultExchangeRatesAsync(CancellationToken.None)).Select(s => s.Key));
                 Assert.Single(context.IniFile.Where(i => i.File == "INNY.HM"));
+
+                // kurs już usunięty nie wstrzymuje usunięcia pozostałych
+                Assert.True(await service.RemoveDefaultExchangeRatesAsync(new[] { Ini("WEBAPI.HM", "DefaultExchangeRates", "EUR", "4"), Ini("WEBAPI.HM", "DefaultExchangeRates", "USD", "3") }, CancellationToken.None));
+                Assert.Empty(await service.GetDefaultExchangeRatesAsync(CancellationToken.None));
             }
         }
 
