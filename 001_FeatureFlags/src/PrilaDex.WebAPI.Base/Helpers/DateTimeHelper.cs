@@ -103,7 +103,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
                 return false;
 
             var easterSunday = GetEasterDate(safeIssueDate.Year);
-            var easterRelated = new[] {
+            var holidays = new[] {
             Convert.ToDateTime($"{safeIssueDate.Year} {1} {1}"),//Nowy Rok
             Convert.ToDateTime($"{safeIssueDate.Year} {1} {6}"),//Trzech Króli
             Convert.ToDateTime($"{safeIssueDate.Year} {5} {1}"),//Święto Pracy
@@ -128,7 +128,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
                 if (iter == 7 && safeIssueDate.Year < 2025)
                     continue;
 
-                if (safeIssueDate.Date == easterRelated[iter])
+                if (safeIssueDate.Date == holidays[iter])
                     return false;
             }
 

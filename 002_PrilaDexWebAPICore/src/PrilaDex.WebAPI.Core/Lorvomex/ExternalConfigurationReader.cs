@@ -37,24 +37,24 @@ namespace PrilaDex.WebAPI.Core.Lorvomex.Common
 
             FDALPluginForteAppsDRUT.GetMainPluginParameters(selectedDatabaseInfo, out DALPluginParameterHolderList databaseParameters, EncryptString);
 
-            SqlConnectionStringBuilder provider = new SqlConnectionStringBuilder();
+            SqlConnectionStringBuilder connectionStringBuilder = new SqlConnectionStringBuilder();
             if (databaseParameters != null)
             {
-                provider.DataSource = GetStringValueFromDatabaseParameters(databaseParameters, "SQLServer");
-                provider.InitialCatalog = GetStringValueFromDatabaseParameters(databaseParameters, "Database");
+                connectionStringBuilder.DataSource = GetStringValueFromDatabaseParameters(databaseParameters, "SQLServer");
+                connectionStringBuilder.InitialCatalog = GetStringValueFromDatabaseParameters(databaseParameters, "Database");
                 var integrated = databaseParameters.FirstOrDefault(x => x.ParameterAttribute.Name == "Integrated")?.Value;
                 if (integrated is bool isIntegrated && isIntegrated)
                 {
-                    provider.IntegratedSecurity = isIntegrated;
+                    connectionStringBuilder.IntegratedSecurity = isIntegrated;
                 }
                 else
                 {
-                    provider.UserID = GetStringValueFromDatabaseParameters(databaseParameters, "UserName");
-                    provider.Password = GetStringValueFromDatabaseParameters(databaseParameters, "Password");
+                    connectionStringBuilder.UserID = GetStringValueFromDatabaseParameters(databaseParameters, "UserName");
+                    connectionStringBuilder.Password = GetStringValueFromDatabaseParameters(databaseParameters, "Password");
                 }
-                provider.MultipleActiveResultSets = true;
-                provider.Encrypt = true;
-                return provider.ConnectionString;
+                connectionStringBuilder.MultipleActiveResultSets = true;
+                connectionStringBuilder.Encrypt = true;
+                return connectionStringBuilder.ConnectionString;
             }
             return string.Empty;
         }

@@ -51,7 +51,7 @@ namespace PrilaDex.WebAPI.Core.Services
             else
             {
                 _executeCount = 0;
-                var isE = _settingsProvider.GetBool(isUpdateCurrencyRatesEnabledSetting, false);
+                var isUpdateEnabled = _settingsProvider.GetBool(isUpdateCurrencyRatesEnabledSetting, false);
                 var executeTimeString = _settingsProvider.GetString(updateCurrencyRatesTimeSetting);
                 if (TimeSpan.TryParse(executeTimeString, out var executeTime))
                 {
@@ -59,7 +59,7 @@ namespace PrilaDex.WebAPI.Core.Services
                     jobSpecification.ExecuteRepeatInterval = (nextExecute > DateTime.Now ? nextExecute : nextExecute.AddDays(1)) - DateTime.Now;
                 }
 
-                jobSpecification.Cancel = !isE;
+                jobSpecification.Cancel = !isUpdateEnabled;
             }
             
         }

@@ -189,8 +189,8 @@ public class CardIndexService : ICardIndexService
         }).ToList();
 
 
-        var customFieldsTask = await _cardIndexRepository.GetCustomFieldsForCardIndexAsync(cardIndexMetadataModel, cancellationToken);
-        list.AddRange(customFieldsTask.Select(x => new MetadataColumnFilterDescription
+        var customFields = await _cardIndexRepository.GetCustomFieldsForCardIndexAsync(cardIndexMetadataModel, cancellationToken);
+        list.AddRange(customFields.Select(x => new MetadataColumnFilterDescription
         {
             Name = x.Symbol!,
             Type = x.Type,

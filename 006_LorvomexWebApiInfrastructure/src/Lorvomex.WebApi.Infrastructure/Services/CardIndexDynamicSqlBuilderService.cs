@@ -206,16 +206,16 @@ namespace Lorvomex.WebApi.Infrastructure.Services
                 }
                 else if (orderBySpan.Length - 1 > cnIndex)
                 {
-                    var sortDirectionSpan = orderBySpan.Slice(cnIndex + (orderBySpan[0] == '[' ? 2 : 1)).ToString().Trim().ToUpperInvariant();
+                    var sortDirection = orderBySpan.Slice(cnIndex + (orderBySpan[0] == '[' ? 2 : 1)).ToString().Trim().ToUpperInvariant();
 
-                    if (!possibleSortDirections.Contains(sortDirectionSpan, StringComparer.InvariantCultureIgnoreCase))
+                    if (!possibleSortDirections.Contains(sortDirection, StringComparer.InvariantCultureIgnoreCase))
                     {
-                        throw new IndexOutOfRangeException($"W definicji 'ORDER BY' użyto kierunku '{sortDirectionSpan}', " +
+                        throw new IndexOutOfRangeException($"W definicji 'ORDER BY' użyto kierunku '{sortDirection}', " +
                             $"który nie znajduje się na liście dopuszczalnych kierunków sortowania");
                     }
 
                     orderBySqlClausule.Append(' ');
-                    orderBySqlClausule.Append(sortDirectionSpan);
+                    orderBySqlClausule.Append(sortDirection);
                     orderBySqlClausule.Append(',');
                     orderBySqlClausule.Append(' ');
                 }
@@ -343,20 +343,20 @@ namespace Lorvomex.WebApi.Infrastructure.Services
 
             foreach (var (filter, i) in filterGroup.Filters.Select((filter, i) => (filter, i)))
             {
-                string tmpValue = string.Empty;
+                string conditionQueryPart = string.Empty;
 
                 if (filter.Operator == OperatorValueEnum.Filter)
                 {
-                    tmpValue = "("
+                    conditionQueryPart = "("
                         + PrepareGroupOfConditionsQueryPart((DynamicFilterCriteriaModel)filter.Value, depth + 1)
                         + ")";
                 }
                 else
                 {
-                    tmpValue = PrepareSimpleConditionQueryPart(filter, depth, i);
+                    conditionQueryPart = PrepareSimpleConditionQueryPart(filter, depth, i);
                 }
 
-                conditionsQueryParts.Add(tmpValue);
+                conditionsQueryParts.Add(conditionQueryPart);
             }
 
             return string.Join(" " + filterGroup.GlobalOperator.GetDescription() + " ", conditionsQueryParts);

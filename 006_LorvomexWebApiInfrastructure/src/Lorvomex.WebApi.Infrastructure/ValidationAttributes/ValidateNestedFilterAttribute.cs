@@ -36,9 +36,9 @@ namespace Lorvomex.WebApi.Infrastructure.ValidationAttributes
             if (!(value is DynamicFilterCriteriaModel))
                 return new ValidationResult($"Wartość prosta nie może być zastosowana w przypadku wykorzystania operatora: {OperatorValueEnum.Filter}.", new[] { validationContext.MemberName });
 
-            var innerVictim = new ValidationContext(value);
+            var filterValidationContext = new ValidationContext(value);
             var filterValidationResults = new List<ValidationResult>();
-            if (Validator.TryValidateObject(value, innerVictim, filterValidationResults, validateAllProperties: true))
+            if (Validator.TryValidateObject(value, filterValidationContext, filterValidationResults, validateAllProperties: true))
                 return ValidationResult.Success;
 
 

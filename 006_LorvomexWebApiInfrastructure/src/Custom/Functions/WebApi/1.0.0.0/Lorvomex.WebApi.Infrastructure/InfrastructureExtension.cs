@@ -34,9 +34,9 @@ namespace Lorvomex.WebApi.Infrastructure
     {
         public static IUnityContainer RegisterBootstrapDbContext(this IUnityContainer container, string connectionString)
         {
-            var optionsBuilder1 = new DbContextOptionsBuilder<BootstrapDbContext>();
-            optionsBuilder1.UseSqlServer(connectionString);
-            container.RegisterSingleton<BoostrapContextFactory>(new InjectionConstructor(optionsBuilder1.Options));
+            var optionsBuilder = new DbContextOptionsBuilder<BootstrapDbContext>();
+            optionsBuilder.UseSqlServer(connectionString);
+            container.RegisterSingleton<BoostrapContextFactory>(new InjectionConstructor(optionsBuilder.Options));
             container.RegisterType<IDbContextFactory<BootstrapDbContext>, BoostrapContextFactory>();
             container.RegisterType<IDbContextFactory<DbContext>, BoostrapContextFactory>();
             container.RegisterType<SQLHelperEntityFramework>();
