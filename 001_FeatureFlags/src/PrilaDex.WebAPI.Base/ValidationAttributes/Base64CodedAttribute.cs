@@ -1,7 +1,7 @@
 using PrilaDex.WebAPI.Base.Extensions;
 using System.ComponentModel.DataAnnotations;
 
-namespace PrilaDex.WebPI.Base.ValidationAttributes
+namespace PrilaDex.WebAPI.Base.ValidationAttributes
 {
     public class Base64CodedAttribute : ValidationAttribute
     {

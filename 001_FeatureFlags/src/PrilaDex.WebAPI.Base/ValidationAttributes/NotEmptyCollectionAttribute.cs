@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 
-namespace PrilaDex.WebPI.Base.ValidationAttributes
+namespace PrilaDex.WebAPI.Base.ValidationAttributes
 {
     public class NotEmptyCollectionAttribute : ValidationAttribute
     {

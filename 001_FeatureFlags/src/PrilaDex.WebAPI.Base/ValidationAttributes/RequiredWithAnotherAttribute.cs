@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 
-namespace PrilaDex.WebPI.Base.ValidationAttributes
+namespace PrilaDex.WebAPI.Base.ValidationAttributes
 {
     /// <summary>
     /// Konstruktor główny: [RequiredWithAnother(nameof(property2))].
