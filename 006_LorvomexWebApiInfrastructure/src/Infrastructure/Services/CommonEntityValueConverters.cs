@@ -10,7 +10,7 @@ public static class CommonEntityValueConverters
     public static readonly ValueConverter<int, short> IntToSmallintConverter
        = new ValueConverter<int, short>(
            convertToProviderExpression: value => (short)value,
-           convertFromProviderExpression: value => (int)value);
+           convertFromProviderExpression: value => value);
 
     public static readonly ValueConverter<decimal, double> DecimalToFloatConverter
         = new ValueConverter<decimal, double>(
@@ -20,5 +20,5 @@ public static class CommonEntityValueConverters
     public static readonly ValueConverter<bool, short> BoolToSmallintConverter
         = new ValueConverter<bool, short>(
         convertToProviderExpression: value => value ? (short)1 : (short)0,
-        convertFromProviderExpression: value => (int)value != 0);
+        convertFromProviderExpression: value => value != 0);
 }
