@@ -21,7 +21,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
 
         public static Guid GetWebApiUniqueId()
         {
-            string value = "";
+            string value;
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Microsoft\\Cryptography"))
             {
                 value = key.GetValue("MachineGuid")?.ToString();

@@ -29,8 +29,7 @@ namespace PrilaDex.WebAPI.Base.Helpers
         public static DateTime GetFirstDayOfPreviousWeek(DateTime date)
         {
             int daysToSubtract = (int)date.DayOfWeek + 7;
-            DateTime lastWeek = date.AddDays(-daysToSubtract).Date;
-            return lastWeek;
+            return date.AddDays(-daysToSubtract).Date;
         }
 
         /// <summary>

@@ -343,7 +343,7 @@ namespace Lorvomex.WebApi.Infrastructure.Services
 
             foreach (var (filter, i) in filterGroup.Filters.Select((filter, i) => (filter, i)))
             {
-                string conditionQueryPart = string.Empty;
+                string conditionQueryPart;
 
                 if (filter.Operator == OperatorValueEnum.Filter)
                 {

@@ -128,7 +128,7 @@ public class FilterRepository
             CardIndexQueryDefinition.CountingParameters.ToArray());
         var totalPages = CalculateTotalPages(totalRecords, pageSize);
 
-        var paginationMetadata = new PaginationMetadata
+        return new PaginationMetadata
         {
             CurrentPage = currentPaginationPage,
             PreviousPage = currentPaginationPage <= 1 ? null : currentPaginationPage - 1,
@@ -136,8 +136,6 @@ public class FilterRepository
             TotalRecords = totalRecords,
             TotalPages = totalPages
         };
-
-        return paginationMetadata;
     }
 
     private async Task<PaginationMetadata> CreatePaginationMetadataAsync(int currentPaginationPage, int pageSize,
@@ -148,7 +146,7 @@ public class FilterRepository
             CardIndexQueryDefinition.CountingParameters.ToArray());
         var totalPages = CalculateTotalPages(totalRecords, pageSize);
 
-        var paginationMetadata = new PaginationMetadata
+        return new PaginationMetadata
         {
             CurrentPage = currentPaginationPage,
             PreviousPage = currentPaginationPage <= 1 ? null : currentPaginationPage - 1,
@@ -156,7 +154,6 @@ public class FilterRepository
             TotalRecords = totalRecords,
             TotalPages = totalPages
         };
-        return paginationMetadata;
     }
 
     private int CalculateTotalPages(int totalRecords, int pageSize)

@@ -34,8 +34,7 @@ namespace Lorvomex.WebApi.Infrastructure.Repositories
     {
       using (var dbContext = _contextFactory.CreateDbContext())
       {
-        var notes = dbContext.Set<RtfNotesModel>().ToList();
-        return notes;
+        return dbContext.Set<RtfNotesModel>().ToList();
       }
     }
 

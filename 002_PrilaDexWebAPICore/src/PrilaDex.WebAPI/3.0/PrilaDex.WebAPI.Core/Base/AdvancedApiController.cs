@@ -259,8 +259,7 @@ namespace PrilaDex.WebAPI.Core.Base
         {
             if (!dateFrom.HasValue)
             {
-                DateTime dtMin = SqlDateTime.MinValue.Value;
-                dateFrom = dtMin.Date;
+                dateFrom = SqlDateTime.MinValue.Value.Date;
             }
             else
             {
@@ -270,8 +269,7 @@ namespace PrilaDex.WebAPI.Core.Base
 
             if (!dateTo.HasValue)
             {
-                DateTime dtMax = SqlDateTime.MaxValue.Value;
-                dateTo = dtMax.Date;
+                dateTo = SqlDateTime.MaxValue.Value.Date;
             }
             else
             {

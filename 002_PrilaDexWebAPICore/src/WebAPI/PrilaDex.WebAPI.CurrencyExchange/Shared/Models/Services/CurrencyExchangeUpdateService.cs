@@ -76,9 +76,8 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
                 var response = await client.GetAsync(queryString);
                 response.EnsureSuccessStatusCode();
 
-                IEnumerable<ImportedCurrencyInfo> downloadedCurrency = JsonConvert.DeserializeObject<IEnumerable<ImportedCurrencyInfo>>(
+                return JsonConvert.DeserializeObject<IEnumerable<ImportedCurrencyInfo>>(
                     await response.Content.ReadAsStringAsync());
-                return downloadedCurrency;
             }
         }
 
@@ -214,8 +213,7 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
                 }
 
                 // Nadpisujemy kursem domyślnym
-                double exchangeRate = 0;
-                if (double.TryParse(customExchangeRate.Value, out exchangeRate) && exchangeRate > 0)
+                if (double.TryParse(customExchangeRate.Value, out double exchangeRate) && exchangeRate > 0)
                 {
                     var cnDefaultRate = _context.Cn
                         .Include(d => d.HmTw)
@@ -242,9 +240,8 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
         private async Task<double> TryGetDefaultExchangeRateAsync(string code, double exchangeRate, CancellationToken cancellationToken)
         {
             var defaultExchangeRate = await _defaultExchangeUpdateService.GetDefaultExchangeRateAsync(code, cancellationToken);
-            double defaultExchangeRateValue = 0;
             // Ustawienie nadpisujące wartość kursu walut
-            if (double.TryParse(defaultExchangeRate?.Value, out defaultExchangeRateValue) && defaultExchangeRateValue > 0)
+            if (double.TryParse(defaultExchangeRate?.Value, out double defaultExchangeRateValue) && defaultExchangeRateValue > 0)
                 return defaultExchangeRateValue;
 
             return exchangeRate;

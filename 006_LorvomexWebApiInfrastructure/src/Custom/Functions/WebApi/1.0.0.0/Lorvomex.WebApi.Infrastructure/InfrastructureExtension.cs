@@ -161,10 +161,9 @@ namespace Lorvomex.WebApi.Infrastructure
 
             if (!configuration.GetSection("Serilog").Exists())
             {
-                var codeColored = AnsiConsoleTheme.Code;
                 loggerConfiguration.WriteTo.Console(LogEventLevel.Verbose,
                     "[{Timestamp:HH:mm:ss} {Level:u3}] {Message:lj}{NewLine}{Exception}",
-                    theme: codeColored);
+                    theme: AnsiConsoleTheme.Code);
 
                 var path = AppDomain.CurrentDomain.BaseDirectory;
                 loggerConfiguration.WriteTo.File(
@@ -182,12 +181,11 @@ namespace Lorvomex.WebApi.Infrastructure
                 loggerConfiguration.MinimumLevel.Debug();
 
             Log.Logger = loggerConfiguration.CreateLogger();
-            var loggerFactory = LoggerFactory.Create(builder =>
+            return LoggerFactory.Create(builder =>
             {
                 builder.AddSerilog();
                 builder.SetMinimumLevel(Microsoft.Extensions.Logging.LogLevel.Trace); // poziomy ustala konfiguracja Serilog
             });
-            return loggerFactory;
         }
 
         private static ILoggerFactory GetNLogFactory(this IUnityContainer container, bool debug = false)
