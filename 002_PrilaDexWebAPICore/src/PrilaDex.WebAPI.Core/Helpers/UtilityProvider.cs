@@ -33,7 +33,7 @@ namespace PrilaDex.WebAPI.Core.Helpers
             }
 
             // Nie obsłużono żadnego scenariusza z powyższych - sytuacja nie powinna mieć nigdy miejsca 
-            return (StatusInvoiceKind)(-1);
+            return StatusInvoiceKind.NoInvoice;
         }
     }
 }

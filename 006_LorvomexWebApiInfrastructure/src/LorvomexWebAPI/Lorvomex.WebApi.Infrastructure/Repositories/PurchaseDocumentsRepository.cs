@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using Lorvomex.WebApi.Domain.Interfaces;
 using Lorvomex.WebApi.Infrastructure.DatabaseModels;
 using Lorvomex.WebApi.Infrastructure.DbContextFactory;
+using Lorvomex.WebApi.Infrastructure.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,7 +30,7 @@ namespace Lorvomex.WebApi.Infrastructure.Repositories
       {
         var models = dbContext
           .Set<DocumentModel>()
-          .Where(x => x.Type == 202)
+          .Where(x => x.Type == (short)DocumentDatabaseBaseTypes.Purchase)
           .OrderBy(x => x.Id);
         return _mapper.Map<List<ViewModels.PurchaseDocumentListElement>>(models);
       }
@@ -42,7 +43,7 @@ namespace Lorvomex.WebApi.Infrastructure.Repositories
       {
         var models = await context
           .Set<DocumentModel>()
-          .Where(x => x.Type == 202)
+          .Where(x => x.Type == (short)DocumentDatabaseBaseTypes.Purchase)
           .OrderBy(x => x.Id)
           .ToListAsync(cancellationToken);
         return _mapper.Map<List<ViewModels.PurchaseDocumentListElement>>(models);
@@ -55,7 +56,7 @@ namespace Lorvomex.WebApi.Infrastructure.Repositories
       {
         var model = dbContext
           .Set<DocumentModel>()
-          .SingleOrDefault(x => x.Id == id && x.Type == 202);
+          .SingleOrDefault(x => x.Id == id && x.Type == (short)DocumentDatabaseBaseTypes.Purchase);
         return _mapper.Map<ViewModels.PurchaseDocumentListElement>(model);
       }
     }
@@ -67,7 +68,7 @@ namespace Lorvomex.WebApi.Infrastructure.Repositories
       {
         var model = await context
           .Set<DocumentModel>()
-          .SingleOrDefaultAsync(x => x.Id == id && x.Type == 202, cancellationToken);
+          .SingleOrDefaultAsync(x => x.Id == id && x.Type == (short)DocumentDatabaseBaseTypes.Purchase, cancellationToken);
         return _mapper.Map<ViewModels.PurchaseDocumentListElement>(model);
       }
     }

@@ -48,7 +48,7 @@ namespace Lorvomex.WebApi.Infrastructure
             var optionsBuilder = new DbContextOptionsBuilder<WebApiDbContext>();
             optionsBuilder
                 .UseSqlServer(connectionString);
-            container.RegisterSingleton<PooledDbContextFactory>(new InjectionConstructor(optionsBuilder.Options, 128));
+            container.RegisterSingleton<PooledDbContextFactory>(new InjectionConstructor(optionsBuilder.Options, PooledDbContextFactory.DefaultPoolSize));
 
             container.RegisterType<IDbContextFactory<WebApiDbContext>, PooledDbContextFactory>();
             container.RegisterType<IDbContextFactory<DbContext>, PooledDbContextFactory>();
