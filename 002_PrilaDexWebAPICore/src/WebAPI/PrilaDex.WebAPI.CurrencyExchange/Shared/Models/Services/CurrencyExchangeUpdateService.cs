@@ -29,7 +29,7 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
             _nbpCurrencyRatesUrl = settingsProvider?.GetString("NbpCurrencyRatesUrl") ?? nbpCurrencyRatesUrl;
         }
 
-        // INBTEGRACJA-216 Usługa aktualizująca kursy walut
+        // Usługa aktualizująca kursy walut
         public async Task<bool> UpdateCurrencyExchangeFromNbpAsync(CancellationToken cancellationToken, bool defaultExchangeRatePriority = false)
         {
             try
