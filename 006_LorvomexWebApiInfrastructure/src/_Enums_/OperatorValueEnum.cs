@@ -36,7 +36,7 @@ namespace Lorvomex.WebApi.Infrastructure.Enums
         /// </summary>
         Filter,
 
-        // Nazwy używane przez kontrolery (003) i DynamicFilterCriteriaModelBinder (002)
+        // Nazwy używane przez kontrolery (moduł Products) i DynamicFilterCriteriaModelBinder (PrilaDex.WebAPI.Core)
         [Description("=")]
         Equals = Equal,
 

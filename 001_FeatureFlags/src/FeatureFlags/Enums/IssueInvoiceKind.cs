@@ -22,7 +22,7 @@ namespace PrilaDex.WebAPI.Base.Enums
         [Description(@"Faktura ustrukturyzowana - automatyczna wysyłka tylko do Lorvomex KSeF")]
         StructuredToKsefAutoSymf = 4,
 
-        // Wartość domyślna tras ({invoiceKind:IssueInvoiceKind=-1}) pod nazwami używanymi w kontrolerach (004)
+        // Wartość domyślna tras ({invoiceKind:IssueInvoiceKind=-1}) pod nazwami używanymi w kontrolerach (moduł Sales)
         [Description(@"Bez KSeF")]
         Default = Legacy,
 

@@ -7,7 +7,7 @@ namespace PrilaDex.WebAPI.Base.Enums
         EInvoice = 1,
         Structured = 2,
 
-        // Nazwy używane przez UtilityProvider.DetermineIssueInvoiceKind (002)
+        // Nazwy używane przez UtilityProvider.DetermineIssueInvoiceKind (PrilaDex.WebAPI.Core)
         Einvoice = EInvoice,
         EinvoiceFromValue = Structured,
         Normaly = ForcedPaper

@@ -30,7 +30,7 @@ namespace PrilaDex.WebAPI.Base.ExtensionMethods
 			return SafeSqlDateTime(date ?? DateTime.Now);
 		}
 
-		// 003 wywołuje także na DateTime (nie DateTime?)
+		// Moduł Products wywołuje także na DateTime (nie DateTime?)
 		public static DateTime SafeSqlDateTimeOrNow(this DateTime date)
 		{
 			return SafeSqlDateTimeOrNow((DateTime?)date);

@@ -20,7 +20,7 @@ namespace PrilaDex.WebAPI.Base.Interfaces
 
         Error,
 
-        // Te same rodzaje pod nazwami używanymi w modułach (003, 004, 008)
+        // Te same rodzaje pod nazwami używanymi w modułach Products i Sales oraz w serwerze PrilaDex.WebAPI
         INFO = Info,
         mtInformation = Info,
         mtWarning = Warning,
