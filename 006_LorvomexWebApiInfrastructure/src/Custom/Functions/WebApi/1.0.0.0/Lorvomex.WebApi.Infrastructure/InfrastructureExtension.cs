@@ -34,9 +34,9 @@ namespace Lorvomex.WebApi.Infrastructure
     {
         public static IUnityContainer RegisterBootstrapDbContext(this IUnityContainer container, string connectionString)
         {
-            var optionsBuilder1 = new DbContextOptionsBuilder<BootstrapDbContext>();
-            optionsBuilder1.UseSqlServer(connectionString);
-            container.RegisterSingleton<BoostrapContextFactory>(new InjectionConstructor(optionsBuilder1.Options));
+            var optionsBuilder = new DbContextOptionsBuilder<BootstrapDbContext>();
+            optionsBuilder.UseSqlServer(connectionString);
+            container.RegisterSingleton<BoostrapContextFactory>(new InjectionConstructor(optionsBuilder.Options));
             container.RegisterType<IDbContextFactory<BootstrapDbContext>, BoostrapContextFactory>();
             container.RegisterType<IDbContextFactory<DbContext>, BoostrapContextFactory>();
             container.RegisterType<SQLHelperEntityFramework>();
@@ -48,7 +48,7 @@ namespace Lorvomex.WebApi.Infrastructure
             var optionsBuilder = new DbContextOptionsBuilder<WebApiDbContext>();
             optionsBuilder
                 .UseSqlServer(connectionString);
-            container.RegisterSingleton<PooledDbContextFactory>(new InjectionConstructor(optionsBuilder.Options, 128));
+            container.RegisterSingleton<PooledDbContextFactory>(new InjectionConstructor(optionsBuilder.Options, PooledDbContextFactory.DefaultPoolSize));
 
             container.RegisterType<IDbContextFactory<WebApiDbContext>, PooledDbContextFactory>();
             container.RegisterType<IDbContextFactory<DbContext>, PooledDbContextFactory>();
@@ -161,10 +161,9 @@ namespace Lorvomex.WebApi.Infrastructure
 
             if (!configuration.GetSection("Serilog").Exists())
             {
-                var codeColored = AnsiConsoleTheme.Code;
                 loggerConfiguration.WriteTo.Console(LogEventLevel.Verbose,
                     "[{Timestamp:HH:mm:ss} {Level:u3}] {Message:lj}{NewLine}{Exception}",
-                    theme: codeColored);
+                    theme: AnsiConsoleTheme.Code);
 
                 var path = AppDomain.CurrentDomain.BaseDirectory;
                 loggerConfiguration.WriteTo.File(
@@ -182,12 +181,11 @@ namespace Lorvomex.WebApi.Infrastructure
                 loggerConfiguration.MinimumLevel.Debug();
 
             Log.Logger = loggerConfiguration.CreateLogger();
-            var loggerFactory = LoggerFactory.Create(builder =>
+            return LoggerFactory.Create(builder =>
             {
                 builder.AddSerilog();
                 builder.SetMinimumLevel(Microsoft.Extensions.Logging.LogLevel.Trace); // poziomy ustala konfiguracja Serilog
             });
-            return loggerFactory;
         }
 
         private static ILoggerFactory GetNLogFactory(this IUnityContainer container, bool debug = false)
