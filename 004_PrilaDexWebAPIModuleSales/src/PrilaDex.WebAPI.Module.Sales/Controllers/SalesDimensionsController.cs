@@ -58,7 +58,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
         {
             try
             {
-                var wymiary = salesDimensionService.GetDocumentDimensions(documentId, @default: false);
+                var wymiary = salesDimensionService.GetDocumentDimensions(documentId, standardizedFormat: false);
 
                 return Ok(wymiary);
             }
@@ -86,7 +86,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
         {
             try
             {
-                var wymiary = salesDimensionService.GetDocumentDimensions(documentNumber, buffer, @default: false);
+                var wymiary = salesDimensionService.GetDocumentDimensions(documentNumber, buffer, standardizedFormat: false);
 
                 return Ok(wymiary);
             }
@@ -114,7 +114,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
         {
             try
             {
-                var positions = salesDimensionService.GetDocumentPositionsDimensions(documentId, @default: false);
+                var positions = salesDimensionService.GetDocumentPositionsDimensions(documentId, standardizedFormat: false);
 
                 return Ok(positions);
             }
@@ -142,7 +142,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
         {
             try
             {
-                var positions = salesDimensionService.GetDocumentPositionsDimensions(documentNumber, buffer, @default: false);
+                var positions = salesDimensionService.GetDocumentPositionsDimensions(documentNumber, buffer, standardizedFormat: false);
 
                 return Ok(positions);
             }
@@ -169,7 +169,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
         {
             try
             {
-                var positions = salesDimensionService.GetDocumentPositionDimensions(positionId, @default: false);
+                var positions = salesDimensionService.GetDocumentPositionDimensions(positionId, standardizedFormat: false);
 
                 return Ok(positions);
             }

@@ -8,13 +8,13 @@ namespace PrilaDex.WebAPI.Module.Sales.Interfaces
         List<DimensionClassification> GetDimensionClassifications();
         List<DimensionClassification> GetPositionDimensionClassifications();
 
-        List<Dimension> GetDocumentDimensions(int id, bool @default = false);
-        List<Dimension> GetDocumentDimensions(string number, bool buffer, bool @default = false);
+        List<Dimension> GetDocumentDimensions(int id, bool standardizedFormat = false);
+        List<Dimension> GetDocumentDimensions(string number, bool buffer, bool standardizedFormat = false);
         
-        List<Dimension> GetDocumentPositionDimensions(int id, bool @default = false);
+        List<Dimension> GetDocumentPositionDimensions(int id, bool standardizedFormat = false);
 
-        List<PositionDimension> GetDocumentPositionsDimensions(string number, bool buffer, bool @default = false);
-        List<PositionDimension> GetDocumentPositionsDimensions(int id, bool @default = false);
+        List<PositionDimension> GetDocumentPositionsDimensions(string number, bool buffer, bool standardizedFormat = false);
+        List<PositionDimension> GetDocumentPositionsDimensions(int id, bool standardizedFormat = false);
 
         void UpdateDimension(int documentId, Dimension documentDimension);
         void UpdateDimension(string documentNumber, bool buffer, Dimension documentDimension);
