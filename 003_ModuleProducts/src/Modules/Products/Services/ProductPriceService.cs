@@ -1022,76 +1022,76 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
             IEnumerable<PriceFactor> filtered;
 
-            filtered = from people in prevPriceLists
-                       where people.ContractorId != null && people.ProductId != null
-                       select people;
+            filtered = from priceList in prevPriceLists
+                       where priceList.ContractorId != null && priceList.ProductId != null
+                       select priceList;
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ContractorId != null && people.ProductKindId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ContractorId != null && priceList.ProductKindId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ContractorKindId != null && people.ProductId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ContractorKindId != null && priceList.ProductId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ContractorKindId != null && people.ProductKindId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ContractorKindId != null && priceList.ProductKindId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ProductId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ProductId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ProductKindId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ProductKindId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           select priceList;
             }
 
-            prevPriceLists = from people in filtered select people;
-            filtered = from people in prevPriceLists
-                       where people.TimeLimited
-                       select people;
+            prevPriceLists = from priceList in filtered select priceList;
+            filtered = from priceList in prevPriceLists
+                       where priceList.TimeLimited
+                       select priceList;
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           select priceList;
             }
 
-            prevPriceLists = from people in filtered select people;
-            filtered = from people in prevPriceLists
-                       where people.DepartmentId != null && people.DepartmentId > 0
-                       select people;
+            prevPriceLists = from priceList in filtered select priceList;
+            filtered = from priceList in prevPriceLists
+                       where priceList.DepartmentId != null && priceList.DepartmentId > 0
+                       select priceList;
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           select priceList;
             }
 
-            prevPriceLists = from people in filtered select people;
+            prevPriceLists = from priceList in filtered select priceList;
 
-            var maxPriority = (from people in prevPriceLists select people.Priority).Min();
+            var maxPriority = (from priceList in prevPriceLists select priceList.Priority).Min();
             filtered = from p in prevPriceLists
                        where p.Priority == maxPriority
                        select p;
