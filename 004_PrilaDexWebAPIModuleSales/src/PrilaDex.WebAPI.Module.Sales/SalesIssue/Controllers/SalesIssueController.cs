@@ -141,13 +141,13 @@ public class SalesIssueController : AdvancedApiController, ISalesIssueController
 
             int id = this.salesService.SaveNew(document, issue, invoiceKind);
 
-            SaleDocument myObject = this.salesService.GetSaleDocument(id);
+            SaleDocument createdDocument = this.salesService.GetSaleDocument(id);
 
-            myObject.DocumentExternalMetadata = myObject.DocumentExternalMetadata.EncodeBase64();
+            createdDocument.DocumentExternalMetadata = createdDocument.DocumentExternalMetadata.EncodeBase64();
 
             return this.Created(
                 this.Url.Link("DefaultApi", new { controller = "Sales", Action = "Get", id }),
-                myObject);
+                createdDocument);
         }
         catch (ModelStateIsInvalidException ex)
         {
@@ -219,13 +219,13 @@ public class SalesIssueController : AdvancedApiController, ISalesIssueController
 
             int id = this.salesCorrectionService.SaveNew(correction, issue, invoiceKind);
 
-            SaleCorrection myObject = this.salesCorrectionService.GetSaleCorrection(id);
+            SaleCorrection createdCorrection = this.salesCorrectionService.GetSaleCorrection(id);
 
-            myObject.DocumentExternalMetadata = myObject.DocumentExternalMetadata.EncodeBase64();
+            createdCorrection.DocumentExternalMetadata = createdCorrection.DocumentExternalMetadata.EncodeBase64();
 
             return this.Created(
                 this.Url.Link("DefaultApi", new { controller = "Sales", Action = "Correction", id }),
-                myObject);
+                createdCorrection);
         }
         catch (ModelStateIsInvalidException ex)
         {
@@ -286,25 +286,25 @@ public class SalesIssueController : AdvancedApiController, ISalesIssueController
                 Enum.IsDefined(typeof(enumAdvancePaymentDocumentCharacters), issueSaleModel.Character))
             {
                 //wystawiono dokument sprzedaży
-                SaleDocument myObject = this.salesService.GetSaleDocument(issueSaleModel.IssuedDocumentId);
+                SaleDocument createdDocument = this.salesService.GetSaleDocument(issueSaleModel.IssuedDocumentId);
 
-                myObject.DocumentExternalMetadata = myObject.DocumentExternalMetadata.EncodeBase64();
+                createdDocument.DocumentExternalMetadata = createdDocument.DocumentExternalMetadata.EncodeBase64();
 
                 return this.Created(
                     this.Url.Link("DefaultApi", new { controller = "Sales", Action = "Get", id = issueSaleModel.IssuedDocumentId }),
-                        myObject);
+                        createdDocument);
             }
             else if (Enum.IsDefined(typeof(enumSupportedCorrectionCharacters), issueSaleModel.Character) ||
                 Enum.IsDefined(typeof(enumAdvancePaymentCorrectionCharacters), issueSaleModel.Character))
             {
                 //wystawiono korektę
-                SaleCorrection myObject = this.salesCorrectionService.GetSaleCorrection(issueSaleModel.IssuedDocumentId);
+                SaleCorrection createdCorrection = this.salesCorrectionService.GetSaleCorrection(issueSaleModel.IssuedDocumentId);
 
-                myObject.DocumentExternalMetadata = myObject.DocumentExternalMetadata.EncodeBase64();
+                createdCorrection.DocumentExternalMetadata = createdCorrection.DocumentExternalMetadata.EncodeBase64();
 
                 return this.Created(
                     this.Url.Link("DefaultApi", new { controller = "Sales", Action = "Correction", id = issueSaleModel.IssuedDocumentId }),
-                    myObject);
+                    createdCorrection);
             }
             else
             {
@@ -349,25 +349,25 @@ public class SalesIssueController : AdvancedApiController, ISalesIssueController
                 Enum.IsDefined(typeof(enumAdvancePaymentDocumentCharacters), issueSaleModel.Character))
             {
                 //wystawiono dokument sprzedaży
-                SaleDocument myObject = this.salesService.GetSaleDocument(issueSaleModel.IssuedDocumentId);
+                SaleDocument createdDocument = this.salesService.GetSaleDocument(issueSaleModel.IssuedDocumentId);
 
-                myObject.DocumentExternalMetadata = myObject.DocumentExternalMetadata.EncodeBase64();
+                createdDocument.DocumentExternalMetadata = createdDocument.DocumentExternalMetadata.EncodeBase64();
 
                 return this.Created(
                     this.Url.Link("DefaultApi", new { controller = "Sales", Action = "Get", id = issueSaleModel.IssuedDocumentId }),
-                        myObject);
+                        createdDocument);
             }
             else if (Enum.IsDefined(typeof(enumSupportedCorrectionCharacters), issueSaleModel.Character) ||
                 Enum.IsDefined(typeof(enumAdvancePaymentCorrectionCharacters), issueSaleModel.Character))
             {
                 //wystawiono korektę
-                SaleCorrection myObject = this.salesCorrectionService.GetSaleCorrection(issueSaleModel.IssuedDocumentId);
+                SaleCorrection createdCorrection = this.salesCorrectionService.GetSaleCorrection(issueSaleModel.IssuedDocumentId);
 
-                myObject.DocumentExternalMetadata = myObject.DocumentExternalMetadata.EncodeBase64();
+                createdCorrection.DocumentExternalMetadata = createdCorrection.DocumentExternalMetadata.EncodeBase64();
 
                 return this.Created(
                     this.Url.Link("DefaultApi", new { controller = "Sales", Action = "Correction", id = issueSaleModel.IssuedDocumentId }),
-                    myObject);
+                    createdCorrection);
             }
             else
             {
@@ -574,11 +574,11 @@ public class SalesIssueController : AdvancedApiController, ISalesIssueController
             var issuedDocumentId = this.salesService.IssueAdvancePayment(documentId, options);
 
             //wystawiono dokument Zaliczka
-            SaleDocument myObject = this.salesService.GetSaleDocument(issuedDocumentId);
+            SaleDocument createdDocument = this.salesService.GetSaleDocument(issuedDocumentId);
 
             return this.Created(
                 this.Url.Link("DefaultApi", new { controller = "Sales", Action = "Get", id = issuedDocumentId }),
-                    myObject);
+                    createdDocument);
         }
         catch (ModelStateIsInvalidException ex)
         {
@@ -619,11 +619,11 @@ public class SalesIssueController : AdvancedApiController, ISalesIssueController
             var issuedDocumentId = this.salesService.IssueAdvancePayment(documentNumber, options);
 
             //wystawiono dokument Zaliczka
-            SaleDocument myObject = this.salesService.GetSaleDocument(issuedDocumentId);
+            SaleDocument createdDocument = this.salesService.GetSaleDocument(issuedDocumentId);
 
             return this.Created(
                 this.Url.Link("DefaultApi", new { controller = "Sales", Action = "Get", id = issuedDocumentId }),
-                    myObject);
+                    createdDocument);
         }
         catch (ModelStateIsInvalidException ex)
         {
