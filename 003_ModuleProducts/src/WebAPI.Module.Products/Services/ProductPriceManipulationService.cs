@@ -205,21 +205,21 @@ namespace PrilaDex.WebAPI.Module.Products.Services
             {
 				if (!(salePrice is null) && types.Exists(x => x.Active && x.PriceType == (int)salePrice.Type))
 				{
-					CCenaTowaru towar = tw.GetCenaTowaru(salePrice.Type.GetDescription());
+					CCenaTowaru cenaTowaru = tw.GetCenaTowaru(salePrice.Type.GetDescription());
 
-					if (!(towar is null))
+					if (!(cenaTowaru is null))
 					{
-						Validate(towar.UstawPowiazanieCeny, salePrice.LinkedWithBasePrice);
-						Validate(towar.UstawWalute, salePrice.Currency.SafeNull());
-						Validate(towar.UstawTypParametru, (CHandelForte._xTypParamCeny)salePrice.PriceParameter);
+						Validate(cenaTowaru.UstawPowiazanieCeny, salePrice.LinkedWithBasePrice);
+						Validate(cenaTowaru.UstawWalute, salePrice.Currency.SafeNull());
+						Validate(cenaTowaru.UstawTypParametru, (CHandelForte._xTypParamCeny)salePrice.PriceParameter);
 
 						if (salePrice.PriceParameter == enumPriceParameter.typMarża)
 						{
-							Validate(towar.UstawParametr, salePrice.MarkupPercent);
+							Validate(cenaTowaru.UstawParametr, salePrice.MarkupPercent);
 						}
 						else
 						{
-							Validate(towar.UstawParametr, salePrice.ProfitPercent);
+							Validate(cenaTowaru.UstawParametr, salePrice.ProfitPercent);
 						}
 					}
 				}
@@ -237,13 +237,13 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 			{
 				if (!(salePrice is null) && types.Exists(x => x.Active && x.PriceType == (int)salePrice.Type))
 				{
-					var towar = tw.GetCenaTowaru(salePrice.Type.GetDescription());
+					var cenaTowaru = tw.GetCenaTowaru(salePrice.Type.GetDescription());
 					
-					if (!(towar is null))
+					if (!(cenaTowaru is null))
 					{
 						if (!salePrice.AutomaticValue || !salePrice.LinkedWithBasePrice)
 						{
-							Validate(towar.UstawCene, salePrice.Value);
+							Validate(cenaTowaru.UstawCene, salePrice.Value);
 						}
 					}
 				}
