@@ -101,14 +101,14 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
 		private string ToMediumPhoto(byte[] content, string fileExtension)
 		{
-			SkiaSharp.SKEncodedImageFormat extension = Image.GetFormatFromExtension(fileExtension);
-			return Convert.ToBase64String(Image.MediumQuality(content, extension));
+			SkiaSharp.SKEncodedImageFormat format = Image.GetFormatFromExtension(fileExtension);
+			return Convert.ToBase64String(Image.MediumQuality(content, format));
 		}
 
 		private string ToLowPhoto(byte[] content, string fileExtension)
 		{
-			SkiaSharp.SKEncodedImageFormat extension = Image.GetFormatFromExtension(fileExtension);
-			return Convert.ToBase64String(Image.LowQuality(content, extension));
+			SkiaSharp.SKEncodedImageFormat format = Image.GetFormatFromExtension(fileExtension);
+			return Convert.ToBase64String(Image.LowQuality(content, format));
 		}
     }
 }
