@@ -97,7 +97,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Reports
             return this;
         }
 
-        private void xtraReportDocument_BeforePrint(object sender, CancelEventArgs e)
+        private void xtraReportCorrection_BeforePrint(object sender, CancelEventArgs e)
         {
             if (!string.IsNullOrEmpty(document.ReceivedBy))
             {
@@ -1248,7 +1248,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Reports
             this.PageWidth = 827;
             this.PaperKind = System.Drawing.Printing.PaperKind.A4;
             this.Version = "22.2";
-            this.BeforePrint += new DevExpress.XtraReports.UI.BeforePrintEventHandler(this.xtraReportDocument_BeforePrint);
+            this.BeforePrint += new DevExpress.XtraReports.UI.BeforePrintEventHandler(this.xtraReportCorrection_BeforePrint);
             ((System.ComponentModel.ISupportInitialize)(this.xrTable1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
         }
