@@ -1191,20 +1191,20 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
             this.chf = container.Resolve<CHFactory>();
             this.chf.ClearAndEmptyKomunikaty();
-            var o = container.Resolve<CIORec>();
+            var ioRec = container.Resolve<CIORec>();
 
-            using (var a = container.Resolve<CFunkcja>())
+            using (var xFunkcja = container.Resolve<CFunkcja>())
             {
                 try
                 {
-                    o.Clear();
-                    o.SetField("dzial", (criteria.Department).SafeNull());
-                    o.SetField("typDk", criteria.TypeCode.SafeNull());
-                    o.SetField("seria", criteria.Series.SafeNull());
-                    o.SetField("opis", "Dokument utworzony przez WebAPI do wyliczenia cen towaru.");
-                    o.SetField("rezerwacja", "0");
-                    o.SetField("dataSprzedazy", criteria.Date.SafeSqlDateTime().ToString("yyyy-MM-dd"));
-                    o.SetField("dataWystawienia", criteria.Date.SafeSqlDateTime().ToString("yyyy-MM-dd"));
+                    ioRec.Clear();
+                    ioRec.SetField("dzial", (criteria.Department).SafeNull());
+                    ioRec.SetField("typDk", criteria.TypeCode.SafeNull());
+                    ioRec.SetField("seria", criteria.Series.SafeNull());
+                    ioRec.SetField("opis", "Dokument utworzony przez WebAPI do wyliczenia cen towaru.");
+                    ioRec.SetField("rezerwacja", "0");
+                    ioRec.SetField("dataSprzedazy", criteria.Date.SafeSqlDateTime().ToString("yyyy-MM-dd"));
+                    ioRec.SetField("dataWystawienia", criteria.Date.SafeSqlDateTime().ToString("yyyy-MM-dd"));
 
                     if (!string.IsNullOrEmpty(criteria.Currency))
                     {
@@ -1221,11 +1221,11 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                             throw new CurrencyRateNotFoundException(criteria.Currency, criteria.Date.SafeSqlDateTime());
                         }
 
-                        o.SetField("kurs", rateData.kurs.ToString());
-                        o.SetField("waluta", criteria.Currency);
+                        ioRec.SetField("kurs", rateData.kurs.ToString());
+                        ioRec.SetField("waluta", criteria.Currency);
                     }
                     
-                    o.SetField("typCeny", ((int)criteria.SalePriceType).ToString());
+                    ioRec.SetField("typCeny", ((int)criteria.SalePriceType).ToString());
 
                     string contractorCode = string.Empty;
                     if (criteria.Contractor.Id != null && criteria.Contractor.Id > 0)
@@ -1239,10 +1239,10 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
                     if (!string.IsNullOrEmpty(contractorCode))
                     {
-                        o.BeginSection("DaneKh");
-                        o.SetField("przeliczajCeny", "1");
-                        o.SetField("KhKod", contractorCode);
-                        o.EndSection();
+                        ioRec.BeginSection("DaneKh");
+                        ioRec.SetField("przeliczajCeny", "1");
+                        ioRec.SetField("KhKod", contractorCode);
+                        ioRec.EndSection();
                     }
                     else
                     {
@@ -1250,21 +1250,21 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                         throw new ModelStateIsInvalidException(ModelState);
                     }
 
-                    o.BeginSection("DaneOd");
-                    o.SetField("przeliczajCeny", "1");
-                    o.SetField("KhKod", contractorCode);
-                    o.EndSection();
+                    ioRec.BeginSection("DaneOd");
+                    ioRec.SetField("przeliczajCeny", "1");
+                    ioRec.SetField("KhKod", contractorCode);
+                    ioRec.EndSection();
                     
                     foreach (var product in criteria.Products)
                     {
-                        o.BeginSection("Pozycja dokumentu");
-                        o.SetField("kod", product.Code);
-                        o.SetField("ilosc", product.Quantity.ToString());
-                        o.SetField("dodajJako", "0");
-                        o.EndSection();
+                        ioRec.BeginSection("Pozycja dokumentu");
+                        ioRec.SetField("kod", product.Code);
+                        ioRec.SetField("ilosc", product.Quantity.ToString());
+                        ioRec.SetField("dodajJako", "0");
+                        ioRec.EndSection();
                     }
 
-                    nErr = base.ValidateSave(a.ImportZO, o);
+                    nErr = base.ValidateSave(xFunkcja.ImportZO, ioRec);
                     if (!ModelState.IsValid)
                     {
                         throw new ModelStateIsInvalidException(ModelState);
@@ -1282,11 +1282,11 @@ namespace PrilaDex.WebAPI.Module.Products.Services
         {
             this.chf = container.Resolve<CHFactory>();
             this.chf.ClearAndEmptyKomunikaty();
-            using (var a = container.Resolve<CFunkcja>())
+            using (var xFunkcja = container.Resolve<CFunkcja>())
             {
                 try
                 {
-                    if (Validate(a.UsunObiekt, "BDokumentZo", idZo, true) != 0)
+                    if (Validate(xFunkcja.UsunObiekt, "BDokumentZo", idZo, true) != 0)
                     {
                         logService.Error(string.Format("Próba usunięcia z buforu zamówienia wyliczenia cen o id: [{0}], się niepowiodła. Proszę ręcznie usunąć dokument z systemu.", idZo));
                     }
