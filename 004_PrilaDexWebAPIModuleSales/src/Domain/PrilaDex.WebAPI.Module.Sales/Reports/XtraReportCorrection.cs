@@ -378,11 +378,10 @@ namespace PrilaDex.WebAPI.Module.Sales.Reports
             if (settingsProvider.TryGetString("RPX", "Sale_Remarks", out string settingValue)
                 && !string.IsNullOrEmpty(settingValue))
             {
-                string emPhasize = settingValue;
                 var emphasize = false;
                 var footer = false;
 
-                (((XRSubreport)sender).ReportSource as XtraReportDescription).FillData(emPhasize, emphasize, footer);
+                (((XRSubreport)sender).ReportSource as XtraReportDescription).FillData(settingValue, emphasize, footer);
             }
             else
             {
@@ -395,11 +394,10 @@ namespace PrilaDex.WebAPI.Module.Sales.Reports
             if (settingsProvider.TryGetString("RPX", "Sale_Footer", out string settingValue)
                 && !string.IsNullOrEmpty(settingValue))
             {
-                string emPhasize = settingValue;
                 var emphasize = false;
                 var footer = true;
 
-                (((XRSubreport)sender).ReportSource as XtraReportDescription).FillData(emPhasize, emphasize, footer);
+                (((XRSubreport)sender).ReportSource as XtraReportDescription).FillData(settingValue, emphasize, footer);
             }
             else
             {
