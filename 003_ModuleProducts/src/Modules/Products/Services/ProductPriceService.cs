@@ -1015,10 +1015,10 @@ namespace PrilaDex.WebAPI.Module.Products.Services
             if (totalPriceLists == 1)
             {
                 multiplePriceLists = false;
-                return priceLists.Select(x => x);
+                return priceLists;
             }
 
-            var prevPriceLists = priceLists.Select(x => x);
+            var prevPriceLists = priceLists;
 
             IEnumerable<PriceFactor> filtered;
 
