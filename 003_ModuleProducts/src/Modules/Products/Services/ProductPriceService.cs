@@ -1156,7 +1156,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
         public PriceOrderResult OrderPrices(PriceOrderCriteria criteria)
         {
-            int idZo = Convert.ToInt32(-1);
+            int idZo = -1;
 
             hmfConnectionPool.PerformAction((factory, container) =>
             {
@@ -1187,7 +1187,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
         private int orderPrices(IUnityContainer container, PriceOrderCriteria criteria)
         {
-            var nErr = Convert.ToInt32(-1);
+            var nErr = -1;
 
             this.chf = container.Resolve<CHFactory>();
             this.chf.ClearAndEmptyKomunikaty();
@@ -1329,7 +1329,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
         private void recalculatePrices(int productId)
         {
-            var nErr = Convert.ToInt32(-1);
+            var nErr = -1;
 
             hmfConnectionPool.PerformAction((factory, container) =>
             {
@@ -1433,7 +1433,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
         private void updatePrices(int productId, ProductPricesEdit prices)
         {
-            var nErr = Convert.ToInt32(-1);
+            var nErr = -1;
 
             hmfConnectionPool.PerformAction((factory, container) =>
             {
