@@ -33,7 +33,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Services.Mappers
             if (System.Enum.IsDefined(typeof(enumDocumentStatus), model.DocumentStatus) == true)
                 item.DocumentStatus = (enumDocumentStatus)model.DocumentStatus;
             else
-                item.DocumentStatus = (enumDocumentStatus)enumDocumentStatus.docsNONE;
+                item.DocumentStatus = enumDocumentStatus.docsNONE;
 
             switch (item.ManualSettled)
             {
