@@ -952,7 +952,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Controllers
                         documentExternalMetadata = new DocumentExternalMetadataModel
                         {
                             DocumentId = externalMetadata.DocumentId,
-                            DocumentType = (int)enumDocumentType.Sale,
+                            DocumentType = enumDocumentType.Sale,
                             ExternalMetadata = externalMetadata.ExternalMetadata.DecodeBase64()
                         };
                     }
