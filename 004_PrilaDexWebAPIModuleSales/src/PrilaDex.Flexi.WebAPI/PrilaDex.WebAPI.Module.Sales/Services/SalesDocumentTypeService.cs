@@ -29,118 +29,118 @@ namespace PrilaDex.WebAPI.Module.Sales.Services
 
         public List<DocumentType> GetDEXDocumentTypes()
         {
-            return GetDocumentTypes(46);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.DEX);
         }
 
         public List<DocumentType> GetFVSMDocumentTypes()
         {
-            return GetDocumentTypes(124);            
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.FVSM);            
         }
 
         public List<DocumentType> GetFVSDocumentTypes()
         {
-            return GetDocumentTypes(40);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.FVS);
         }
 
         public List<DocumentType> GetFVWDocumentTypes()
         {
-            return GetDocumentTypes(101);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.FVW);
         }
 
         public List<DocumentType> GetSKODocumentTypes()
         {
-            return GetDocumentTypes(134);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.SKO);
         }
 
         public List<DocumentType> GetSKWDocumentTypes()
         {
-            return GetDocumentTypes(150);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.SKW);
         }
 
         public List<DocumentType> GetPARDocumentTypes()
         {
-            return GetDocumentTypes(50);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.PAR);
         }
 
         public List<DocumentType> GetSRSDocumentTypes()
         {
-            return GetDocumentTypes(79);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.SRS);
         }
 
         public List<DocumentType> GetREXDocumentTypes()
         {
-            return GetDocumentTypes(126);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.REX);
         }
 
         public List<DocumentType> GetRUSDocumentTypes()
         {
-            return GetDocumentTypes(42);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.RUS);
         }
 
         public List<DocumentType> GetWDTDocumentTypes()
         {
-            return GetDocumentTypes(114);
+            return GetDocumentTypes((int)enumSupportedDocumentCharacters.WDT);
         }
 
         public List<DocumentType> GetDXKDocumentTypes()
         {
-            return GetDocumentTypes(45);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.DXK);
         }
 
         public List<DocumentType> GetPRKDocumentTypes()
         {
-            return GetDocumentTypes(51);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.PRK);
         }
 
         public List<DocumentType> GetSRKDocumentTypes()
         {
-            return GetDocumentTypes(80);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.SRK);
         }
 
         public List<DocumentType> GetRKSDocumentTypes()
         {
-            return GetDocumentTypes(43);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.RKS);
         }
 
 
         public List<DocumentType> GetRXKDocumentTypes()
         {
-            return GetDocumentTypes(127);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.RXK);
         }
 
         public List<DocumentType> GetFVMKDocumentTypes()
         {
-            return GetDocumentTypes(125);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.FVMK);
         }
 
         public List<DocumentType> GetFKSDocumentTypes()
         {
-            return GetDocumentTypes(41);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.FKS);
         }
 
         public List<DocumentType> GetFKWDocumentTypes()
         {
-            return GetDocumentTypes(102);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.FKW);
         }
 
         public List<DocumentType> GetSKKDocumentTypes()
         {
-            return GetDocumentTypes(135);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.SKK);
         }
 
         public List<DocumentType> GetSKWKDocumentTypes()
         {
-            return GetDocumentTypes(151);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.SKWK);
         }
 
         public List<DocumentType> GetWKSDocumentTypes()
         {
-            return GetDocumentTypes(118);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.WKS);
         }
 
         public List<DocumentType> GetWDTKDocumentTypes()
         {
-            return GetDocumentTypes(120);
+            return GetDocumentTypes((int)enumSupportedCorrectionCharacters.WDTK);
         }
 
         public List<DocumentType> GetDocumentTypes(int documentCharacter)
