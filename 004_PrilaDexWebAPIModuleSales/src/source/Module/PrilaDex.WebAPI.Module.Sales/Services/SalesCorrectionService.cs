@@ -15,6 +15,7 @@ using AutoMapper;
 using PrilaDex.WebAPI.Interface.Enums;
 using PrilaDex.WebAPI.Interface.Sales.ViewModels;
 using PrilaDex.WebAPI.Interfaces;
+using PrilaDex.WebAPI.Module.Common;
 using PrilaDex.WebAPI.Module.Common.DataAdapters;
 using PrilaDex.WebAPI.Module.Common.Exceptions;
 using PrilaDex.WebAPI.Module.Common.Interfaces;
@@ -118,7 +119,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Services
             if (result != null)
                 result.Positions = _saleCorrectionPositionMapper.Map(positions);
 
-            DocumentExternalMetadataModel model = _documentExternalMetadataRepository.GetDocumentExternalMetadataByDocumentIdAndDocumentType(result.Id, 16);
+            DocumentExternalMetadataModel model = _documentExternalMetadataRepository.GetDocumentExternalMetadataByDocumentIdAndDocumentType(result.Id, enumDocumentType.Sale);
             result.DocumentExternalMetadata = model?.ExternalMetadata ?? string.Empty;
             return result;
         }
@@ -190,7 +191,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Services
 
             if (id > 0 && !string.IsNullOrEmpty(correctionDocument.DocumentExternalMetadata))
             {
-                SaveExternalMetadata(id, 16, correctionDocument.DocumentExternalMetadata);
+                SaveExternalMetadata(id, enumDocumentType.Sale, correctionDocument.DocumentExternalMetadata);
             }
 
             return id;
