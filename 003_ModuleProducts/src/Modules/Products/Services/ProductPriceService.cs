@@ -1015,83 +1015,83 @@ namespace PrilaDex.WebAPI.Module.Products.Services
             if (totalPriceLists == 1)
             {
                 multiplePriceLists = false;
-                return priceLists.Select(x => x);
+                return priceLists;
             }
 
-            var prevPriceLists = priceLists.Select(x => x);
+            var prevPriceLists = priceLists;
 
             IEnumerable<PriceFactor> filtered;
 
-            filtered = from people in prevPriceLists
-                       where people.ContractorId != null && people.ProductId != null
-                       select people;
+            filtered = from priceList in prevPriceLists
+                       where priceList.ContractorId != null && priceList.ProductId != null
+                       select priceList;
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ContractorId != null && people.ProductKindId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ContractorId != null && priceList.ProductKindId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ContractorKindId != null && people.ProductId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ContractorKindId != null && priceList.ProductId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ContractorKindId != null && people.ProductKindId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ContractorKindId != null && priceList.ProductKindId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ProductId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ProductId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           where people.ProductKindId != null
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           where priceList.ProductKindId != null
+                           select priceList;
             }
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           select priceList;
             }
 
-            prevPriceLists = from people in filtered select people;
-            filtered = from people in prevPriceLists
-                       where people.TimeLimited
-                       select people;
+            prevPriceLists = from priceList in filtered select priceList;
+            filtered = from priceList in prevPriceLists
+                       where priceList.TimeLimited
+                       select priceList;
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           select priceList;
             }
 
-            prevPriceLists = from people in filtered select people;
-            filtered = from people in prevPriceLists
-                       where people.DepartmentId != null && people.DepartmentId > 0
-                       select people;
+            prevPriceLists = from priceList in filtered select priceList;
+            filtered = from priceList in prevPriceLists
+                       where priceList.DepartmentId != null && priceList.DepartmentId > 0
+                       select priceList;
 
-            if ((from people in filtered select people).Count() == 0)
+            if ((from priceList in filtered select priceList).Count() == 0)
             {
-                filtered = from people in prevPriceLists
-                           select people;
+                filtered = from priceList in prevPriceLists
+                           select priceList;
             }
 
-            prevPriceLists = from people in filtered select people;
+            prevPriceLists = from priceList in filtered select priceList;
 
-            var maxPriority = (from people in prevPriceLists select people.Priority).Min();
+            var maxPriority = (from priceList in prevPriceLists select priceList.Priority).Min();
             filtered = from p in prevPriceLists
                        where p.Priority == maxPriority
                        select p;
@@ -1156,7 +1156,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
         public PriceOrderResult OrderPrices(PriceOrderCriteria criteria)
         {
-            int idZo = Convert.ToInt32(-1);
+            int idZo = -1;
 
             hmfConnectionPool.PerformAction((factory, container) =>
             {
@@ -1187,24 +1187,24 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
         private int orderPrices(IUnityContainer container, PriceOrderCriteria criteria)
         {
-            var nErr = Convert.ToInt32(-1);
+            var nErr = -1;
 
             this.chf = container.Resolve<CHFactory>();
             this.chf.ClearAndEmptyKomunikaty();
-            var o = container.Resolve<CIORec>();
+            var ioRec = container.Resolve<CIORec>();
 
-            using (var a = container.Resolve<CFunkcja>())
+            using (var xFunkcja = container.Resolve<CFunkcja>())
             {
                 try
                 {
-                    o.Clear();
-                    o.SetField("dzial", (criteria.Department).SafeNull());
-                    o.SetField("typDk", criteria.TypeCode.SafeNull());
-                    o.SetField("seria", criteria.Series.SafeNull());
-                    o.SetField("opis", "Dokument utworzony przez WebAPI do wyliczenia cen towaru.");
-                    o.SetField("rezerwacja", "0");
-                    o.SetField("dataSprzedazy", criteria.Date.SafeSqlDateTime().ToString("yyyy-MM-dd"));
-                    o.SetField("dataWystawienia", criteria.Date.SafeSqlDateTime().ToString("yyyy-MM-dd"));
+                    ioRec.Clear();
+                    ioRec.SetField("dzial", (criteria.Department).SafeNull());
+                    ioRec.SetField("typDk", criteria.TypeCode.SafeNull());
+                    ioRec.SetField("seria", criteria.Series.SafeNull());
+                    ioRec.SetField("opis", "Dokument utworzony przez WebAPI do wyliczenia cen towaru.");
+                    ioRec.SetField("rezerwacja", "0");
+                    ioRec.SetField("dataSprzedazy", criteria.Date.SafeSqlDateTime().ToString("yyyy-MM-dd"));
+                    ioRec.SetField("dataWystawienia", criteria.Date.SafeSqlDateTime().ToString("yyyy-MM-dd"));
 
                     if (!string.IsNullOrEmpty(criteria.Currency))
                     {
@@ -1221,11 +1221,11 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                             throw new CurrencyRateNotFoundException(criteria.Currency, criteria.Date.SafeSqlDateTime());
                         }
 
-                        o.SetField("kurs", rateData.kurs.ToString());
-                        o.SetField("waluta", criteria.Currency);
+                        ioRec.SetField("kurs", rateData.kurs.ToString());
+                        ioRec.SetField("waluta", criteria.Currency);
                     }
                     
-                    o.SetField("typCeny", ((int)criteria.SalePriceType).ToString());
+                    ioRec.SetField("typCeny", ((int)criteria.SalePriceType).ToString());
 
                     string contractorCode = string.Empty;
                     if (criteria.Contractor.Id != null && criteria.Contractor.Id > 0)
@@ -1239,10 +1239,10 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
                     if (!string.IsNullOrEmpty(contractorCode))
                     {
-                        o.BeginSection("DaneKh");
-                        o.SetField("przeliczajCeny", "1");
-                        o.SetField("KhKod", contractorCode);
-                        o.EndSection();
+                        ioRec.BeginSection("DaneKh");
+                        ioRec.SetField("przeliczajCeny", "1");
+                        ioRec.SetField("KhKod", contractorCode);
+                        ioRec.EndSection();
                     }
                     else
                     {
@@ -1250,21 +1250,21 @@ namespace PrilaDex.WebAPI.Module.Products.Services
                         throw new ModelStateIsInvalidException(ModelState);
                     }
 
-                    o.BeginSection("DaneOd");
-                    o.SetField("przeliczajCeny", "1");
-                    o.SetField("KhKod", contractorCode);
-                    o.EndSection();
+                    ioRec.BeginSection("DaneOd");
+                    ioRec.SetField("przeliczajCeny", "1");
+                    ioRec.SetField("KhKod", contractorCode);
+                    ioRec.EndSection();
                     
                     foreach (var product in criteria.Products)
                     {
-                        o.BeginSection("Pozycja dokumentu");
-                        o.SetField("kod", product.Code);
-                        o.SetField("ilosc", product.Quantity.ToString());
-                        o.SetField("dodajJako", "0");
-                        o.EndSection();
+                        ioRec.BeginSection("Pozycja dokumentu");
+                        ioRec.SetField("kod", product.Code);
+                        ioRec.SetField("ilosc", product.Quantity.ToString());
+                        ioRec.SetField("dodajJako", "0");
+                        ioRec.EndSection();
                     }
 
-                    nErr = base.ValidateSave(a.ImportZO, o);
+                    nErr = base.ValidateSave(xFunkcja.ImportZO, ioRec);
                     if (!ModelState.IsValid)
                     {
                         throw new ModelStateIsInvalidException(ModelState);
@@ -1282,11 +1282,11 @@ namespace PrilaDex.WebAPI.Module.Products.Services
         {
             this.chf = container.Resolve<CHFactory>();
             this.chf.ClearAndEmptyKomunikaty();
-            using (var a = container.Resolve<CFunkcja>())
+            using (var xFunkcja = container.Resolve<CFunkcja>())
             {
                 try
                 {
-                    if (Validate(a.UsunObiekt, "BDokumentZo", idZo, true) != 0)
+                    if (Validate(xFunkcja.UsunObiekt, "BDokumentZo", idZo, true) != 0)
                     {
                         logService.Error(string.Format("Próba usunięcia z buforu zamówienia wyliczenia cen o id: [{0}], się niepowiodła. Proszę ręcznie usunąć dokument z systemu.", idZo));
                     }
@@ -1329,7 +1329,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
         private void recalculatePrices(int productId)
         {
-            var nErr = Convert.ToInt32(-1);
+            var nErr = -1;
 
             hmfConnectionPool.PerformAction((factory, container) =>
             {
@@ -1433,7 +1433,7 @@ namespace PrilaDex.WebAPI.Module.Products.Services
 
         private void updatePrices(int productId, ProductPricesEdit prices)
         {
-            var nErr = Convert.ToInt32(-1);
+            var nErr = -1;
 
             hmfConnectionPool.PerformAction((factory, container) =>
             {

@@ -97,7 +97,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Reports
             return this;
         }
 
-        private void xtraReportDocument_BeforePrint(object sender, CancelEventArgs e)
+        private void xtraReportCorrection_BeforePrint(object sender, CancelEventArgs e)
         {
             if (!string.IsNullOrEmpty(document.ReceivedBy))
             {
@@ -378,11 +378,10 @@ namespace PrilaDex.WebAPI.Module.Sales.Reports
             if (settingsProvider.TryGetString("RPX", "Sale_Remarks", out string settingValue)
                 && !string.IsNullOrEmpty(settingValue))
             {
-                string emPhasize = settingValue;
                 var emphasize = false;
                 var footer = false;
 
-                (((XRSubreport)sender).ReportSource as XtraReportDescription).FillData(emPhasize, emphasize, footer);
+                (((XRSubreport)sender).ReportSource as XtraReportDescription).FillData(settingValue, emphasize, footer);
             }
             else
             {
@@ -395,11 +394,10 @@ namespace PrilaDex.WebAPI.Module.Sales.Reports
             if (settingsProvider.TryGetString("RPX", "Sale_Footer", out string settingValue)
                 && !string.IsNullOrEmpty(settingValue))
             {
-                string emPhasize = settingValue;
                 var emphasize = false;
                 var footer = true;
 
-                (((XRSubreport)sender).ReportSource as XtraReportDescription).FillData(emPhasize, emphasize, footer);
+                (((XRSubreport)sender).ReportSource as XtraReportDescription).FillData(settingValue, emphasize, footer);
             }
             else
             {
@@ -1248,7 +1246,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Reports
             this.PageWidth = 827;
             this.PaperKind = System.Drawing.Printing.PaperKind.A4;
             this.Version = "22.2";
-            this.BeforePrint += new DevExpress.XtraReports.UI.BeforePrintEventHandler(this.xtraReportDocument_BeforePrint);
+            this.BeforePrint += new DevExpress.XtraReports.UI.BeforePrintEventHandler(this.xtraReportCorrection_BeforePrint);
             ((System.ComponentModel.ISupportInitialize)(this.xrTable1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
         }
