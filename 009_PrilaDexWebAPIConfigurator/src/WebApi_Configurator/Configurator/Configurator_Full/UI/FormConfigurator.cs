@@ -73,14 +73,14 @@ namespace PrilaDex.WebAPI.Configurator.UI
             var repCachingSettings = _devXHelper.CreateRepositorySpinEdit(1, int.MaxValue, false, "########## min");
             var repClassificationSettings = _devXHelper.CreateRepositorySpinEdit(1, int.MaxValue, false, "########## min");
             var repSwaggerUiSettings = new RepositoryItemCheckEdit() { };
-            var repExperimentalFiretures = new RepositoryItemCheckEdit() { };
+            var repExperimentalFeatures = new RepositoryItemCheckEdit() { };
 
             _devXHelper.AddRowToGrid(vGridControlMainSettings, SERVICE_NAME, "Nazwa usługi", true, true);
             _devXHelper.AddRowToGrid(vGridControlMainSettings, SESSION_IDLE_TIMEOUT_MINUTES, "Czas bezczynności sesji", true, true, repSessionIdleTimeoutSettings);
             _devXHelper.AddRowToGrid(vGridControlMainSettings, DICTIONARY_BUFFER_REFRESH_RATE_MINUTES, "Odświeżanie słowników", true, true, repCachingSettings);
             _devXHelper.AddRowToGrid(vGridControlMainSettings, CLASSIFICATION_BUFFER_REFRESH_RATE_MINUTES, "Odświeżanie klasyfikacji", true, true, repClassificationSettings);
             _devXHelper.AddRowToGrid(vGridControlMainSettings, EnableSwaggerUi, "SwaggerUI dla WebAPI", true, true, repSwaggerUiSettings, "");
-            _devXHelper.AddRowToGrid(vGridControlMainSettings, ShowExperimentalFeatures, "Funkcje testowe", true, true, repExperimentalFiretures, "");
+            _devXHelper.AddRowToGrid(vGridControlMainSettings, ShowExperimentalFeatures, "Funkcje testowe", true, true, repExperimentalFeatures, "");
 
             vGridControlMainSettings.OptionsFilter.AllowFilter = false;
             vGridControlMainSettings.OptionsBehavior.DragRowHeaders = false;
