@@ -27,9 +27,9 @@ namespace PrilaDex.WebAPI.Controllers
     public class CompanyInformationController : ApiController, ICompanyInformationController
     {
         private readonly ICompanyInfoProvider _companyInfoProvider;
-        public CompanyInformationController(ICompanyInfoProvider ocmpanyInfoProvider)
+        public CompanyInformationController(ICompanyInfoProvider companyInfoProvider)
         {
-            _companyInfoProvider = ocmpanyInfoProvider;
+            _companyInfoProvider = companyInfoProvider;
         }
         #region GetCompanyInfo
         [HttpGet]
