@@ -19,10 +19,10 @@ namespace PrilaDex.WebAPI.Services
 
         protected void enableDisableTriggers<T>(string key, string module, bool defaultValue)
         {
-            var values_zero = Enum.GetValues(typeof(T));
+            var triggers = Enum.GetValues(typeof(T));
             if (settingsProvider.GetBool(key, module, defaultValue))
             {
-                foreach (var value in values_zero)
+                foreach (var value in triggers)
                 {
                     SyncTriggerAttribute attr = ((Enum)value).GetAttribute<SyncTriggerAttribute>();
                     triggersManager.Value.EnableTrigger(value.ToString(), attr.SchemeName, attr.TableName);
@@ -30,7 +30,7 @@ namespace PrilaDex.WebAPI.Services
             }
             else
             {
-                foreach (var value in values_zero)
+                foreach (var value in triggers)
                 {
                     SyncTriggerAttribute attr = ((Enum)value).GetAttribute<SyncTriggerAttribute>();
                     triggersManager.Value.DisableTrigger(value.ToString(), attr.SchemeName, attr.TableName);
