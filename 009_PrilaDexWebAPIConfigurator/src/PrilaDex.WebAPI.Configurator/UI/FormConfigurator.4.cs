@@ -230,10 +230,10 @@ namespace PrilaDex.WebAPI.Configurator.UI
                 UserLookAndFeel.Default.SetSkinStyle(SkinStyle.Bezier);
                 UserLookAndFeel.Default.SetStyle(LookAndFeelStyle.Skin, false, true);
 
-                bool di = _configuratorService.GetModuleSettings<bool>(ref rootElement, HMF, RUN, true);
-                bool fk = _configuratorService.GetModuleSettings<bool>(ref rootElement, FKF, RUN, false);
+                bool runHmf = _configuratorService.GetModuleSettings<bool>(ref rootElement, HMF, RUN, true);
+                bool runFkf = _configuratorService.GetModuleSettings<bool>(ref rootElement, FKF, RUN, false);
 
-                if (di && fk)
+                if (runHmf && runFkf)
                 {
                     _waitFormHelper.CloseWaitForm();
                     XtraMessageBox.Show("Zarówno moduł HMF i FKF zostały wybrane do uruchomienia! Nie można uruchomić usługi.", "Informacja");
@@ -241,11 +241,11 @@ namespace PrilaDex.WebAPI.Configurator.UI
                 }
 
                 int numberOfInstances = 1;
-                if (di)
+                if (runHmf)
                 {
                     numberOfInstances = Math.Max(1, _hUsers.Sum(x => x.InstanceNumber));
                 }
-                else if (fk)
+                else if (runFkf)
                 {
                     numberOfInstances = Math.Max(1, _fUsers.Sum(x => x.InstanceNumber));
                 }
