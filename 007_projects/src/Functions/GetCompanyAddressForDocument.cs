@@ -49,7 +49,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Customization.Functions
 
             _localization = operands?.Length > 3 ? operands[3]?.ToString() : null;
             CompanyData companyData = base.GetCompanyData(isDepartmentFunction, operands);
-            IEnumerable<PropertyInfo> propsToOmmit = propsNameToOmmit.Select(sto => typeof(CompanyData).GetProperty(sto))
+            IEnumerable<PropertyInfo> propsToOmmit = propsNameToOmmit.Select(propertyName => typeof(CompanyData).GetProperty(propertyName))
                 .Where(x => x != default(PropertyInfo))
                 .ToList();
             foreach (PropertyInfo prop in propsToOmmit)
