@@ -25,7 +25,7 @@ namespace PrilaDex.WebAPI.Services
         {
             var module = _commonSettingsProvider.HMF_Run ? "HMF" : "FKF";
             return (_settingsProvider.GetUserInformations(module) ?? new List<UserInformation>())
-                .Select(x => (ApplicationInformation)new ApplicationUserInformation(x.Login, x.ApplicationGuid))
+                .Select(x => new ApplicationUserInformation(x.Login, x.ApplicationGuid))
                 .ToList();
         }
     }
