@@ -156,7 +156,7 @@ namespace PrilaDex.WebAPI.Managers
 
                  foreach (var guid in toRemove)
                  {
-                     if (_sessions.TryRemove(guid, out var sess))
+                     if (_sessions.TryRemove(guid, out _))
                      {
                          try { _sessionIdleManager.StopSessionIdleTracking(guid); }
                          catch (Exception ex) { try { _logger?.LogTrace(ex, $"Błąd podczas zatrzymywania monitorowania sesji: {guid}"); } catch { } }
