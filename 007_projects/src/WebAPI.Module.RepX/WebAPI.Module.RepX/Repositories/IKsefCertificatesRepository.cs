@@ -78,8 +78,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Repositories
     public int? GetCertificateIdForUser(int userId)
     {
       using var dbContext = _dbContextFactory.CreateDbContext();
-      var res = dbContext.Set<KsefCertificatesUser>().Where(x => x.UserId == userId).Select(x => (int?)x.CertificateId).FirstOrDefault();
-      return res;
+      return dbContext.Set<KsefCertificatesUser>().Where(x => x.UserId == userId).Select(x => (int?)x.CertificateId).FirstOrDefault();
     }
 
     public void UpdateKsefCertificatesUsers(IEnumerable<KsefCertificatesUsersUpdate> updates)
