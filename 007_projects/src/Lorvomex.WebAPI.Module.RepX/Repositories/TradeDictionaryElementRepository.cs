@@ -1992,7 +1992,7 @@ FROM (
                                     Shortcut = elem.Name,
                                     Title = elem.Description,
                                     CurrencyValue = elem.Value,
-                                    IsActive = (elem.Flag & 128) != 0,
+                                    IsActive = (elem.Flag & VatRate.ActiveFlag) != 0,
                                     DateFrom = elem.DateFrom ?? DateTime.MinValue,
                                     DateTo = elem.DateTo ?? DateTime.MaxValue,
                                     IsNp = elem.IsNP,
