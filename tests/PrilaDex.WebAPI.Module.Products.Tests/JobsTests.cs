@@ -22,7 +22,7 @@ using Xunit;
 
 namespace PrilaDex.WebAPI.Module.Products.Tests
 {
-    /// <summary>One test per products job (P1..P8), each through its controller as the container builds it.</summary>
+    /// <summary>One test per products scenario, each through its controller as the container builds it.</summary>
     [Collection(ProductsCollection.Name)]
     public class JobsTests
     {
@@ -35,7 +35,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         internal static T Content<T>(IHttpActionResult result) => Assert.IsType<OkNegotiatedContentResult<T>>(result).Content;
 
         [Fact]
-        public void P1_Product_IsReadFromErpAndDatabase()
+        public void Product_IsReadFromErpAndDatabase()
         {
             int id = f.AddProduct("T1", tw => { tw.UstawKatalog(5); tw.GetCenaTowaru("cena 1").UstawCene(12.5m); });
             f.Db.Set(P + "RetrieveDimensionsByProductOid", new { Code = "KOLOR", Name = "Kolor", Type = 1, Value = "Czerwony", DictionaryValue = "CZ" });
@@ -61,7 +61,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         }
 
         [Fact]
-        public void P2_Product_IsCreatedInErpAndItsBarcodesWritten()
+        public void Product_IsCreatedInErpAndItsBarcodesWritten()
         {
             var unit = Guid.NewGuid();
             f.Db.Set("dbo.essp_WS_PriceTypes_RetrieveSalePriceTypes", new { PriceType = 1, Name = "cena 1", Active = true });
@@ -116,7 +116,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         }
 
         [Fact]
-        public void P3_OrderPrices_ImportsTemporaryOrderAndDeletesIt()
+        public void OrderPrices_ImportsTemporaryOrderAndDeletesIt()
         {
             int id = f.AddProduct("ZO1");
             var controller = f.Controller<ProductPricesController>();
@@ -152,7 +152,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         }
 
         [Fact]
-        public void P4_PriceList_IsReadWithDetails()
+        public void PriceList_IsReadWithDetails()
         {
             const string L = "dbo.essp_WS_PriceLists_";
             var controller = f.Controller<PriceListsController>();
@@ -175,7 +175,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         }
 
         [Fact]
-        public void P5_ProductPhotos_AreListed()
+        public void ProductPhotos_AreListed()
         {
             var controller = f.Controller<ProductPhotosController>();
             f.Db.Scalar(P + "IsExistByCode", 42);
@@ -188,7 +188,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         }
 
         [Fact]
-        public void P6_ProductDimension_IsValidatedAndUpdated()
+        public void ProductDimension_IsValidatedAndUpdated()
         {
             int id = f.AddProduct("DIM1");
             f.Db.Scalars["IsExistByOid"] = p => p["ProductOid"];
@@ -209,7 +209,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         }
 
         [Fact]
-        public void P7_CardIndex_FindByCode_BuildsTheQueryForTheErpDatabase()
+        public void CardIndex_FindByCode_BuildsTheQueryForTheErpDatabase()
         {
             var file = Path.Combine(f.SerpDir, "Resources", CardIndexMetadataModel.Products.CardIndexDefinitionFileName + ".xml");
             Directory.CreateDirectory(Path.GetDirectoryName(file));
@@ -235,7 +235,7 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
         }
 
         [Fact]
-        public void P8_TriggerManagers_SwitchSyncTriggersBySncSettings()
+        public void TriggerManagers_SwitchSyncTriggersBySncSettings()
         {
             foreach (var manager in f.Container.ResolveAll<IModuleTriggerManager>())
                 manager.EnableDisableTriggers();

@@ -18,7 +18,7 @@ using static PrilaDex.WebAPI.Module.Products.Tests.JobsTests;
 
 namespace PrilaDex.WebAPI.Module.Products.Tests
 {
-    /// <summary>The rules the products jobs rest on: price calculation, discounts, photos, page links.</summary>
+    /// <summary>The rules the products endpoints rest on: price calculation, discounts, photos, page links.</summary>
     [Collection(ProductsCollection.Name)]
     public class RulesTests
     {
