@@ -41,8 +41,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
 
         private static T content<T>(System.Web.Http.IHttpActionResult result) => Assert.IsType<OkNegotiatedContentResult<T>>(result).Content;
 
-        [Fact] // D1
-        public void D1_OldController_ReadsDocumentAndCorrectionThroughTheModuleServices()
+        [Fact]
+        public void OldController_ReadsDocumentAndCorrectionThroughTheModuleServices()
         {
             var f = document();
             var doc = content<SaleDocument>(f.Controller<OldSales>().Get(7));
@@ -60,8 +60,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Equal(HttpStatusCode.NotFound, status(new SalesFixture().Controller<OldSales>().Get(8)));
         }
 
-        [Fact] // D1: filter by a dictionary dimension
-        public void D1_FilterByDimension_DictionaryElementCodeFiltersByItsValue_UnknownCodeIsNotFound()
+        [Fact] // filter by a dictionary dimension
+        public void FilterByDimension_DictionaryElementCodeFiltersByItsValue_UnknownCodeIsNotFound()
         {
             var f = new SalesFixture();
             f.Sql.Rows("WS_Sales_RetrieveClassification", new { Oid = 3, Code = "REGION", Name = "Region", Type = 1 })
@@ -75,8 +75,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Equal(HttpStatusCode.NotFound, status(f.Controller<OldSales>().GetListByDimension("REGION", "-", "XYZ")));
         }
 
-        [Fact] // D2
-        public void D2_V2026_1_ReadsThroughTheRepository_AndPdfNeedsAConfiguredRepXDefinition()
+        [Fact]
+        public void V2026_1_ReadsThroughTheRepository_AndPdfNeedsAConfiguredRepXDefinition()
         {
             var f = document();
             var controller = f.Controller<NewSales>();
@@ -90,8 +90,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Contains("RepX", pdf.Content.ReadAsStringAsync().Result);
         }
 
-        [Fact] // D5
-        public void D5_SalesPdfPrintout_IsAPdfWithTheDocumentTexts()
+        [Fact]
+        public void SalesPdfPrintout_IsAPdfWithTheDocumentTexts()
         {
             var f = document();
             f.Sql.Rows("WS_SaleReports_Retrieve", new
@@ -122,8 +122,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Contains("FS 6/2026", correction);
         }
 
-        [Fact] // D3
-        public void D3_NewDocumentIsImportedAndIssuedInTheErp_ThenRenumbered()
+        [Fact]
+        public void NewDocumentIsImportedAndIssuedInTheErp_ThenRenumbered()
         {
             var f = document();
             f.Erp.Towary[1] = new CTowar(f.Erp) { kod = "T1" };
@@ -162,8 +162,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Equal("K3", f.Erp.Dokumenty[Tuple.Create("BDokumentSp", 2)].Sekcje.Single(x => x.NazwaSekcji == "Dane kontrahenta innego niz platnik").Pola["KhKod"]);
         }
 
-        [Fact] // D3: correction of a third-party type through the old version
-        public void D3_CorrectionOfThirdPartyType_IsRefusedWithTheRequirementMessage()
+        [Fact] // correction of a third-party type through the old version
+        public void CorrectionOfThirdPartyType_IsRefusedWithTheRequirementMessage()
         {
             var f = document();
             f.Sql.Rows("WS_SaleCorrections_RetrievePreviousByOid", new { Oid = 7, DocumentNumber = "FS 7/2026", Buffer = (short)0, Character = 40 })
@@ -179,8 +179,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Empty(f.Erp.Dokumenty);
         }
 
-        [Fact] // D3: 2026.1 correction: the documented answers for the corrected document; positions may be left out
-        public void D3_V2026_1_Correction_MissingDocumentIs404_BufferedIs409_AndPositionsMayBeLeftOut()
+        [Fact] // 2026.1 correction: the documented answers for the corrected document; positions may be left out
+        public void V2026_1_Correction_MissingDocumentIs404_BufferedIs409_AndPositionsMayBeLeftOut()
         {
             var f = document();
             var body = new PrilaDex.WebAPI.Interface.Sales.ViewModels.CorrectionIssue.V2026_1.SaleCorrectionIssue { MasterDocumentId = 7, TypeCode = "FKS" };
@@ -197,8 +197,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Contains("wymaga wypełnienia danych podmiotu trzeciego", response.Content.ReadAsStringAsync().Result);
         }
 
-        [Fact] // D4
-        public void D4_DimensionsAreReadAndWritten_AndTheCreatedLinkPointsAtSalesDimensions()
+        [Fact]
+        public void DimensionsAreReadAndWritten_AndTheCreatedLinkPointsAtSalesDimensions()
         {
             var f = document();
             f.Sql.Rows("WS_Sales_RetrieveDimensionsByDocumentOid", new { Code = "REG", Name = "Region", Value = "PL" })
@@ -216,8 +216,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Equal(HttpStatusCode.BadRequest, status(unknown));
         }
 
-        [Fact] // D4: aspects
-        public void D4_AspectSplitsAreRecalculatedToThePositionValue_AndSavedAsDivisions()
+        [Fact] // aspects
+        public void AspectSplitsAreRecalculatedToThePositionValue_AndSavedAsDivisions()
         {
             var f = document();
             f.Sql.Value("WS_Sales_IsPositionExistByOid", 70)
@@ -244,8 +244,8 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Equal(HttpStatusCode.BadRequest, status(f.Controller<Dimensions>().UpdateAspect(edit)));
         }
 
-        [Fact] // D6
-        public void D6_SyncTriggersFollowTheSettings_AndClassificationBufferReadsTheModuleDefinitions()
+        [Fact]
+        public void SyncTriggersFollowTheSettings_AndClassificationBufferReadsTheModuleDefinitions()
         {
             var f = new SalesFixture();
             f.Container.RegisterType<ITriggersManager, PrilaDex.WebAPI.DAL.SQLCreator.Services.TriggersManager>();
