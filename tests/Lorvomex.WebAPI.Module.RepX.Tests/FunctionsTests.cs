@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Lorvomex.WebAPI.Module.RepX.Tests
 {
-    /// <summary>R4: the module's report functions as layouts call them (through the process-wide registry the module fills).</summary>
+    /// <summary>The module's report functions as layouts call them (through the process-wide registry the module fills).</summary>
     [Collection(RepXFixture.Collection)]
     public class FunctionsTests
     {
@@ -37,7 +37,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         private static object Call(string name, params object[] operands) => CustomFunctions.GetCustomFunction(name).Evaluate(operands);
 
         [Fact]
-        public void R4_Pure_formatting_functions()
+        public void Pure_formatting_functions()
         {
             Assert.Contains("dwanaście", (string)Call("AmountToWords", 12.5m));
             Assert.Contains("twelve eur 50/100", ((string)Call("AmountToWords", 12.5, "EUR", true)).ToLowerInvariant());
@@ -52,7 +52,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         [Fact]
-        public void R4_Dictionary_values_and_translations_come_from_the_database()
+        public void Dictionary_values_and_translations_come_from_the_database()
         {
             Assert.Equal("Niemcy", Call("GetDictionaryValue", 2, "Kraje", "Title"));
             Assert.Equal("PL", Call("GetDictionaryValue", "1", "Kraje"));
@@ -66,7 +66,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         [Fact]
-        public void R4_Company_data_with_a_department_as_receiver()
+        public void Company_data_with_a_department_as_receiver()
         {
             Assert.Equal("Oddział Kraków", Call("GetCompanyDataForDocument", "Name", "2026-02-01", 5));
             Assert.Equal("1111111111", Call("GetCompanyDataForDocument", "Nip", "2026-02-01", 5));

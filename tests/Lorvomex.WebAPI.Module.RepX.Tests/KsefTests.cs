@@ -39,7 +39,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         [Fact]
-        public void R3_Both_links_of_a_structured_invoice_are_built_from_the_document_and_the_users_certificate()
+        public void Both_links_of_a_structured_invoice_are_built_from_the_document_and_the_users_certificate()
         {
             var controller = fixture.Controller<KsefDocumentsQRController>();
 
@@ -50,14 +50,14 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
             string signed = "qr.ksef.mf.gov.pl/certificate/Nip/2222222222/1111111111/01F20A5D352AE590/" + HashUrl;
             Assert.StartsWith("https://" + signed + "/", certificate);
             Assert.True(IsPssSignature(Encoding.UTF8.GetBytes(signed), FromBase64Url(certificate.Substring(signed.Length + 9)), key));
-            // the same links as report functions (R4), and the error text on request
+            // the same links as report functions, and the error text on request
             Assert.Equal(invoice, CustomFunctions.GetCustomFunction("GetKsefDocumentQRLink").Evaluate(106));
             Assert.StartsWith("https://" + signed + "/", (string)CustomFunctions.GetCustomFunction("GetKsefCertificateQRLink").Evaluate(107, false));
             Assert.Contains("[404]", (string)CustomFunctions.GetCustomFunction("GetKsefDocumentQRLink").Evaluate(404, true));
         }
 
         [Fact]
-        public async Task R3_Missing_or_unstructured_document_and_a_user_without_certificate_give_404()
+        public async Task Missing_or_unstructured_document_and_a_user_without_certificate_give_404()
         {
             var controller = fixture.Controller<KsefDocumentsQRController>();
             fixture.Db.Rows["[KsefCertificatesUsers] AS"] = p => Enumerable.Empty<System.Collections.Generic.IDictionary<string, object>>();

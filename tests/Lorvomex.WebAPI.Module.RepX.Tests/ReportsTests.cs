@@ -133,7 +133,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         [Fact]
-        public void R1_Definitions_are_listed_from_the_database()
+        public void Definitions_are_listed_from_the_database()
         {
             var result = fixture.Controller<ReportsController>().GetDefinitions();
 
@@ -144,7 +144,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         [Fact]
-        public async Task R2_Report_is_printed_to_pdf_with_print_data_parameters_and_functions()
+        public async Task Report_is_printed_to_pdf_with_print_data_parameters_and_functions()
         {
             var data = new PrintData
             {
@@ -170,7 +170,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         [Fact]
-        public async Task R2_Sql_data_source_layout_prints_each_object_with_its_own_header_and_positions()
+        public async Task Sql_data_source_layout_prints_each_object_with_its_own_header_and_positions()
         {
             var controller = fixture.Controller<ReportsController>();
 
@@ -193,7 +193,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
         }
 
         [Fact]
-        public async Task R2_Definition_not_on_the_server_gives_422_and_a_missing_one_404()
+        public async Task Definition_not_on_the_server_gives_422_and_a_missing_one_404()
         {
             var controller = fixture.Controller<ReportsController>();
 
