@@ -72,7 +72,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
             Assert.Equal("1111111111", Call("GetCompanyDataForDocument", "Nip", "2026-02-01", 5));
             Assert.Equal("Lorvomex Sp. z o.o.", Call("GetCompanyDataForDocument", "Name", "2026-02-01", 6));
             Assert.Equal("Nieprawidłowa nazwa pola: 'Foo'.", Call("GetCompanyDataForDocument", "Foo", "2026-02-01", 5));
-            // the omitted part is cleared on the company data read (slip: the property was taken from another class)
+            // the omitted part is cleared on the company data read (the property is looked up on CompanyData itself)
             Assert.Equal("00-001 Warszawa, Poland", Call("GetCompanyAddressForDocument", "2026-02-01", 0, "EN", "Street", "HouseNo", "ApartmentNo"));
             Assert.Equal("00-001 Warszawa, Polna 1 / 2, Polska", Call("GetCompanyAddressForDocument", "2026-02-01", 0, ""));
         }

@@ -54,7 +54,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             f.Sql.Value("WS_Sales_RetrieveCharacterByOid", 41)
                 .Rows("WS_SaleCorrections_Retrieve", new { Oid = 7, DocumentNumber = "FKS 1/2026", ThirdPartyContractorId = (int?)5, ThirdPartyContractorAddressId = (int?)6 });
             var correction = content<SaleCorrection>(f.Controller<OldSales>().GetCorrection(7));
-            Assert.Equal(5, correction.ThirdPartyContractorId);       // slip: was overwritten by the address id
+            Assert.Equal(5, correction.ThirdPartyContractorId);       // the contractor id, not the address id
             Assert.Equal(6, correction.ThirdPartyContractorAddressId);
 
             Assert.Equal(HttpStatusCode.NotFound, status(new SalesFixture().Controller<OldSales>().Get(8)));
@@ -81,7 +81,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             var f = document();
             var controller = f.Controller<NewSales>();
             var doc = content<SaleDocument>(controller.GetSaleDocumentAsync(7, CancellationToken.None).Result);
-            Assert.Equal(12, doc.RecipientAddressId);                 // slip: was mapped from RecipientOid (11)
+            Assert.Equal(12, doc.RecipientAddressId);                 // the address id, not RecipientOid (11)
             Assert.Equal("Nabywca Sp. z o.o.", doc.BuyerAddress.Name);
             Assert.Equal(70, doc.Positions.Single().Id);
 
@@ -175,7 +175,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
             Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
             var message = response.Content.ReadAsStringAsync().Result;
             Assert.Contains("wymaga wypełnienia danych podmiotu trzeciego", message);
-            Assert.DoesNotContain("Nie odnaleziono", message);               // slip: reported through the "not found" helper
+            Assert.DoesNotContain("Nie odnaleziono", message);               // the refusal is not reported as "not found"
             Assert.Empty(f.Erp.Dokumenty);
         }
 
@@ -209,7 +209,7 @@ namespace PrilaDex.WebAPI.Module.Sales.Tests
 
             var created = f.Controller<Dimensions>().UpdatePosition(70, new Dimension { Code = "REG", Value = "DE" }).ExecuteAsync(CancellationToken.None).Result;
             Assert.Equal(HttpStatusCode.Created, created.StatusCode);
-            Assert.Contains("/SalesDimensions/Position", created.Headers.Location.ToString());   // slip: linked to "OrderDimensions"
+            Assert.Contains("/SalesDimensions/Position", created.Headers.Location.ToString());   // links to "SalesDimensions", not "OrderDimensions"
             Assert.Contains(f.Sql.Calls, x => x.EndsWith("WS_Sales_UpdatePositionDimensionByPositionOid"));
 
             var unknown = f.Controller<Dimensions>().UpdatePosition(70, new Dimension { Code = "XXX", Value = "DE" });
