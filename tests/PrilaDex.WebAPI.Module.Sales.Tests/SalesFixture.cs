@@ -30,7 +30,7 @@ using Unity;
 namespace PrilaDex.WebAPI.Module.Sales.Tests
 {
     /// <summary>
-    /// The module's container as the server builds it (module Configure, AutoMapper built after the modules, 006 repositories),
+    /// The module's container as the server builds it (module Configure, AutoMapper built after the modules, the Infrastructure repositories),
     /// with fakes only at the database seam (ISQLHelper rows, EF InMemory) and the ERP stand-in (a fresh CHFactory per action).
     /// </summary>
     internal sealed class SalesFixture
