@@ -14,7 +14,7 @@ using PrilaDex.WebAPI.Interface.ViewModels;
 using PrilaDex.WebAPI.Module.Products.Controllers;
 using SkiaSharp;
 using Xunit;
-using static PrilaDex.WebAPI.Module.Products.Tests.JobsTests;
+using static PrilaDex.WebAPI.Module.Products.Tests.ProductsTests;
 
 namespace PrilaDex.WebAPI.Module.Products.Tests
 {

@@ -24,10 +24,10 @@ namespace PrilaDex.WebAPI.Module.Products.Tests
 {
     /// <summary>One test per products scenario, each through its controller as the container builds it.</summary>
     [Collection(ProductsCollection.Name)]
-    public class JobsTests
+    public class ProductsTests
     {
         private readonly ProductsFixture f;
-        public JobsTests(ProductsFixture fixture) { f = fixture; f.Db.Reset(); }
+        public ProductsTests(ProductsFixture fixture) { f = fixture; f.Db.Reset(); }
 
         private const string P = "dbo.essp_WS_Products_";
 

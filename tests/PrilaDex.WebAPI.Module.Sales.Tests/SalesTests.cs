@@ -22,7 +22,7 @@ using NewSales = PrilaDex.WebAPI.Module.Sales.Controllers.V2026_1.SalesControlle
 
 namespace PrilaDex.WebAPI.Module.Sales.Tests
 {
-    public class SalesJobsTests
+    public class SalesTests
     {
         private static SalesFixture document(int character = 40)
         {
