@@ -246,14 +246,20 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
                 {
                     if (instance.ActionStarted == null && free.Contains(instance))
                     {
-                        var others = free.Where(x => x != instance).Reverse().ToList();
-                        free.Clear();
-                        others.ForEach(free.Push);
+                        TakeOutOfFree(instance);
                         return true;
                     }
                 }
                 semaphore.Release();
                 return false;
+            }
+
+            /// <summary>Usuwa instancję ze stosu wolnych, zachowując kolejność pozostałych (wywołanie pod blokadą all).</summary>
+            private void TakeOutOfFree(HmfInstance instance)
+            {
+                var others = free.Where(x => x != instance).Reverse().ToList();
+                free.Clear();
+                others.ForEach(free.Push);
             }
 
             public void Unreserve(HmfInstance instance)
@@ -305,9 +311,7 @@ namespace PrilaDex.WebAPI.HMFConnection.Services
                     }
                     else
                     {
-                        var others = free.Where(x => x != instance).Reverse().ToList();
-                        free.Clear();
-                        others.ForEach(free.Push);
+                        TakeOutOfFree(instance);
                     }
                     missing++;
                     return true;
