@@ -8,5 +8,6 @@ if [ ! -f stubs/feed/Microsoft.Data.SqlClient.SNI.2.0.0.nupkg ]; then
   dotnet pack stubs/Microsoft.Data.SqlClient.SNI/Microsoft.Data.SqlClient.SNI.csproj -o stubs/feed -v q -nologo
 fi
 dotnet build PrilaDex.WebAPI.sln -nologo -v q
-# The configurator tests open WinForms windows: the tests run under a virtual display.
-xvfb-run -a dotnet test PrilaDex.WebAPI.sln --no-build -nologo
+# The configurator tests open WinForms windows: the tests run under a virtual display, which must not
+# reset (and refuse connections for a moment) when another test process closes its own connection.
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test PrilaDex.WebAPI.sln --no-build -nologo
