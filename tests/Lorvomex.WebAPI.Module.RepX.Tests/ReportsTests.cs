@@ -10,6 +10,7 @@ using System.Web.Http;
 using System.Web.Http.Results;
 using Lorvomex.WebAPI.Interface.RepX.ViewModels;
 using Lorvomex.WebAPI.Module.RepX.Controllers;
+using Lorvomex.WebAPI.Module.RepX.Customization;
 using PrilaDex.WebAPI.Interface.Common.ViewModels;
 using Xunit;
 
@@ -190,6 +191,12 @@ namespace Lorvomex.WebAPI.Module.RepX.Tests
             Assert.Contains("Lampa x 1", pdfs[1]);
             Assert.DoesNotContain("ZO/15", pdfs[1]);
             Assert.DoesNotContain("Kabel", pdfs[1]);
+
+            // the layout's data source names the custom fields of a classification by their own names
+            var dataSource = new LorvomexSqlDataSource();
+            Assert.Equal("Pole własne: Kolor", dataSource.GetFieldDisplayName(new[] { "Dokumenty sprzedaży", "CDim_Kolor" }));
+            Assert.Equal("Pole własne: Kolor", dataSource.GetFieldDisplayName(new[] { "Dokumenty sprzedaży", "Pozycje", "CDim_Kolor_Val" }));
+            Assert.Equal("CDim_Kolor", dataSource.GetFieldDisplayName(new[] { "Magazyny", "CDim_Kolor" }));
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace PrilaDex.WebAPI.Core.Tests
         {
             var today = DateTime.Now.Date;
             var json = "[{\"table\":\"A\",\"no\":\"240/A/NBP/2026\",\"effectiveDate\":\"" + today.ToString("yyyy-MM-dd") + "\",\"rates\":[" +
-                       "{\"currency\":\"euro\",\"code\":\"EUR\",\"mid\":4.25},{\"currency\":\"dolar amerykański\",\"code\":\"USD\",\"mid\":3.75}]}]";
+                       "{\"currency\":\"euro\",\"code\":\"EUR\",\"mid\":4.25},{\"currency\":\"dolar amerykański\",\"code\":\"USD\",\"mid\":3.75},{\"currency\":\"frank szwajcarski\",\"code\":\"CHF\",\"mid\":4.5}]}]";
             var (listener, url, paths) = StartNbp(200, json);
             using (listener)
             using (var context = NewContext())
@@ -77,8 +77,11 @@ namespace PrilaDex.WebAPI.Core.Tests
                     new HmTw { Id = 4, Typ = 1, Kod = "EUR", Nazwa = "towar o kodzie waluty", Sww = "" });
                 context.Cn.AddRange(
                     new HmCn { Id = 10, Typ = 13, Idpm = 1, Cena = 4.1, Aktywna = 1, DataStart = today.AddDays(-3) },
-                    new HmCn { Id = 11, Typ = 13, Idpm = 2, Cena = 3.6, Aktywna = 1, DataStart = today.AddDays(-3) });
+                    new HmCn { Id = 11, Typ = 13, Idpm = 2, Cena = 3.6, Aktywna = 1, DataStart = today.AddDays(-3) },
+                    new HmCn { Id = 12, Typ = 13, Idpm = 2, Cena = 3.6, Aktywna = 0, DataStart = today });
                 context.IniFile.AddRange(
+                    Ini("HM.INI", "Import kursów walut NBP", "DodajWalute", "1"),
+                    Ini("HM.INI", "Import kursów walut NBP", "NadpiszWaluty", "1"),
                     Ini("WEBAPI.HM", "DefaultExchangeRates", "EUR", "4"),
                     Ini("WEBAPI.HM", "DefaultExchangeRates", "ABC", "5"),   // waluta bez definicji w programie: pomijana
                     Ini("WEBAPI.HM", "DefaultExchangeRates", "XYZ", "2"));
@@ -93,11 +96,12 @@ namespace PrilaDex.WebAPI.Core.Tests
                 var active = context.Cn.Where(c => c.Typ == 13 && c.Aktywna == 1).ToList();
                 Assert.Equal(3, active.Count);
                 Assert.Equal(4d, active.Single(c => c.Idpm == 1).Cena);       // kurs domyślny ma pierwszeństwo
-                Assert.Equal(3.75d, active.Single(c => c.Idpm == 2).Cena);    // kurs NBP
+                Assert.Equal(3.75d, active.Single(c => c.Idpm == 2).Cena);    // kurs NBP nadpisuje zapisany kurs z dziś (NadpiszWaluty)
                 Assert.Equal(2d, active.Single(c => c.Idpm == 3).Cena);       // waluta spoza NBP: kurs domyślny na dziś
                 Assert.All(active, c => Assert.Equal(today, c.DataStart));
-                Assert.Equal("240/A/NBP/2026", context.Tw.Single(t => t.Id == 2).Sww);
+                Assert.Equal("240/A/NBP/2026", context.Tw.Single(t => t.Id == 1).Sww);
                 Assert.Equal("", context.Tw.Single(t => t.Id == 4).Sww);
+                Assert.Equal("frank szwajcarski", context.Tw.Single(t => t.Typ == 109 && t.Kod == "CHF").Nazwa);   // DodajWalute
             }
         }
 

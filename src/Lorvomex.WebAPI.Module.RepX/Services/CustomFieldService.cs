@@ -132,7 +132,7 @@ namespace Lorvomex.WebAPI.Module.RepX.Services
                 {
                     var (customFieldName, isDictionaryCustomField) = GetCustomFieldDataFromName(fieldPath[fieldPath.Length - 1]);
 
-                    var result = new GetCustomFieldResult();
+                    var result = new GetCustomFieldResult { Name = customFieldName };
                     result.IsActive = result.IsActive && !(result.IsDictionary && !isDictionaryCustomField);
                     return result;
                 }

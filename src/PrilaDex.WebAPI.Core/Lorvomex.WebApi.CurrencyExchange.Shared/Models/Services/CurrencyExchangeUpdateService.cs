@@ -264,8 +264,8 @@ namespace Lorvomex.WebApi.CurrencyExchange.Shared.Models.Services
                 Table = table?.Value ?? "A",
                 CurrencyRateDate = currencyRateDate?.Value ?? "data publikacji",
                 DateFrom = DateTime.Now.Date - TimeSpan.FromDays(1),
-                AddNewCurrencies = false,
-                ReplaceCurrencies = false
+                AddNewCurrencies = addNewCurrencies?.Value == "1",
+                ReplaceCurrencies = replaceCurrencies?.Value == "1"
             };
         }
 
